@@ -1,0 +1,10 @@
+namespace ATSIICore
+{
+    public class DefaultPaperInfoMonitor : IPaperInfoMonitor
+    {
+        public bool CheckIfPaperInfoAvailable()
+        {
+            return true;
+        }
+    }
+}

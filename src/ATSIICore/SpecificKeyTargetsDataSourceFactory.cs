@@ -1,0 +1,12 @@
+using AlraLio.Utility.DB;
+
+namespace ATSIICore
+{
+    public class SpecificKeyTargetsDataSourceFactory
+    {
+        public DBSpecificKeyTargetsDataSource BuildDBSpecificKeyTargetsDataSource()
+        {
+            return new DBSpecificKeyTargetsDataSource(DataBaseConnectionSingleton.GetSqlConnection());
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace ATSIICore.UI.TargetDetailPanels
+{
+	public delegate void ModifyFiredDelegate  ();
+	public delegate void ImportG7TolerancesDelegate ();
+
+}

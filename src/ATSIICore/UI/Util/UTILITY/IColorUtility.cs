@@ -1,0 +1,9 @@
+using System.Drawing;
+
+namespace Util
+{
+	public interface IColorUtility
+	{
+		Color GetDisplayColor(ATSIICore.ColorData colorData);
+	}
+}

@@ -1,0 +1,21 @@
+using NUnit.Framework;
+
+namespace ATSIICore.Editors
+{
+    [TestFixture]
+    public class ColorCertCGATSParserTest
+    {
+        ColorCertCGATSParser _parser;
+
+        [SetUp]
+        public void SetUp()
+        {
+            _parser = new ColorCertCGATSParser(@"C:\tmp\cgats\Other CGATS\SWOP2006_Coated5.txt");
+        }
+
+        [Test]
+        public void TestConstructor()
+        {
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ATSIICore.Measurement.Capricorn
+{
+    public interface ISimpleWhiteCalibration
+    {
+        bool Calibrate();
+    }
+}

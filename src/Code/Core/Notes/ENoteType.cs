@@ -1,0 +1,8 @@
+namespace ATSIICore.Notes
+{
+    public enum ENoteType
+    {
+        JobNote,
+        SheetNote
+    }
+}

@@ -1,0 +1,8 @@
+namespace ATSIICore.OutputGenerator
+{
+    public enum EDataOutputMode
+    {
+        SPECTRAL,   
+        DENSITY
+    }
+}

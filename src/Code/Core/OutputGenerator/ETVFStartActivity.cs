@@ -1,0 +1,11 @@
+namespace ATSIICore.OutputGenerator
+{
+    public enum ETVFStartActivity
+    {
+        LoadJob,
+        ChangeTarget,
+        ChangeKeyTarget,
+        SetOKSheet,
+        DeleteOKSheet
+    }
+}

@@ -1,0 +1,7 @@
+namespace ATSIICore.OutputGenerator
+{
+    public interface ITVFFileWriter
+    {
+        bool WriteTVFFile(EValueFileFormat eValueFileFormat, bool bIsFront);
+    }
+}

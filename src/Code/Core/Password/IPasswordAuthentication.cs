@@ -1,0 +1,11 @@
+namespace ATSIICore.Password
+{
+    /// <summary>
+    /// Interface for a password authentication encapsulating the password
+    /// validation logic.
+    /// </summary>
+    public interface IPasswordAuthentication
+    {
+        bool IsAuthenticated();
+    }
+}

@@ -1,0 +1,7 @@
+namespace ATSIICore.Report
+{
+    public interface IJobColorResultsAverager
+    {
+        JobAttributeColorResults AverageAttributeResults(JobColorResults jobColorResults);
+    }
+}

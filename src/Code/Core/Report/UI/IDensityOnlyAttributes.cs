@@ -1,0 +1,7 @@
+namespace ATSIICore.Report.UI
+{
+    public interface IDensityOnlyAttributes
+    {
+        void SetDensityOnly(bool bDensityOnly);
+    }
+}

@@ -1,0 +1,9 @@
+using AlraLio.UI;
+
+namespace ATSIICore.SheetReport
+{
+    public interface ISheetReportOptionsView : IShowDialog
+    {
+        bool OpenFileInBrowser { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using AlraLio.ColorEnumerations;
+
+namespace ATSIICore.SpotMeasurement
+{
+    public interface IIllumObsFetcher
+    {
+        EIllumObs GetIllumObs();
+        EDensityStatus GetDensityStatus();
+    }
+}

@@ -1,0 +1,24 @@
+using ATSIICore;
+using ATSIICore.Jobs;
+using ATSIICore.Report.UI;
+
+namespace ATSIICore.Report
+{
+    public class ReportDensityOnlyController
+    {
+        private readonly IDensityOnlyAttributes m_view;
+        private readonly DBJobDataSource m_jobDataSource;
+
+        public ReportDensityOnlyController( JobDataSourceFactory jobDataSourceFactory)
+        {
+            m_jobDataSource = jobDataSourceFactory.CreateDBJobDataSource();
+        }
+
+        protected ReportDensityOnlyController()
+        { }
+
+        public virtual void UpdateDensityOnlyView(int iJobID)
+        {
+        }
+    }
+}

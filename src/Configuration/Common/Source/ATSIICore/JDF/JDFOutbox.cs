@@ -1,0 +1,10 @@
+namespace ATSIICore.JDF
+{
+	/// <summary>
+	/// Summary description for JDFOutbox.
+	/// </summary>
+	public class JDFOutbox
+	{
+		public JDFOutbox() {}
+	}
+}

@@ -1,0 +1,9 @@
+namespace ATSIICore.Connection.Exact
+{ 
+    public enum EMeasurementStandardType
+    {
+        M0M1,
+        M2,
+       M3
+    }
+}

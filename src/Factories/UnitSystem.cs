@@ -1,0 +1,14 @@
+using AlraLio.Localization;
+using AlraLio.Utility.Units;
+
+
+namespace Util.Units
+{
+    public class UnitSystem
+    {
+        public static IUnit GetSystemUnit()
+        {
+            return Millimeter.Self;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using ATSIICore.Connection.Handheld;
+
+namespace Handheld
+{
+    public interface IHandheldConnectionStatus
+    {
+       bool IsDeviceConnected { get; }
+       bool IsDensityOnlyDevice { get; }
+       EConnectionType GetConnectionType();
+    }
+}

@@ -1,0 +1,7 @@
+namespace ATSIICore.Database.AutoArchive
+{
+    public interface IArchiveAsyncLauncher
+    {
+        void StartAutoArchiveIfNeeded();
+    }
+}

@@ -1,0 +1,5 @@
+namespace ATSIICore.Database.Selection {
+    public interface IDatabaseSelectionItem {
+        string GetSelection();
+    }
+}

@@ -1,0 +1,7 @@
+namespace ATSIICore.Driver.Commands
+{
+    public interface ICommandEncoder
+    {
+        byte[] GetCommandStream();
+    }
+}

@@ -1,0 +1,13 @@
+namespace ATSIICore.Editors
+{
+    public enum EEditorActionType
+    {
+        Create,
+        Delete,
+        Rename,
+        Duplicate,
+        Edit,
+        Import,
+        Export
+    }
+}

@@ -1,0 +1,12 @@
+namespace ATSIICore.Editors
+{
+    public enum EEditorType
+    {
+        PressEditor,
+        TargetLibraryEditor,
+        TargetEditor,
+        ColorBarEditor,
+        ProfileTargetEditor,
+        ProjectTemplateEditor
+    }
+}

@@ -1,0 +1,8 @@
+namespace ATSIICore.Errors
+{
+    public interface IError
+    {
+        string Description { get; }
+        string Detail { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ATSIICore.Errors
+{
+    public interface IErrorReporter
+    {
+        bool HasErrors();
+    }
+}

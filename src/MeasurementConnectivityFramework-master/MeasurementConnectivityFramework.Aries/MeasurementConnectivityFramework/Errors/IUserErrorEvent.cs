@@ -1,0 +1,15 @@
+namespace ATSIICore.Errors
+
+{
+
+    public interface IUserErrorEvent
+
+    {
+
+        void AddUserErrorEventListener(UserErrorEvent del);
+
+        void RemoveUserErrorEventListener(UserErrorEvent del);
+
+    }
+
+}

@@ -1,0 +1,4 @@
+namespace ATSIICore.Errors
+{
+    public delegate void UserErrorEvent(UserError error, bool bIsScanError);
+}

@@ -1,0 +1,7 @@
+namespace ATSIICore.Jobs
+{
+    public interface IJobDensityInformation
+    {
+        bool DensityOnlyJob { get; }
+    }
+}

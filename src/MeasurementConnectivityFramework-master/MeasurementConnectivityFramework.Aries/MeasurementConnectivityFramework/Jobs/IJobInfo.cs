@@ -1,0 +1,12 @@
+using ATSIICore.Targets;
+using AlraLio.ColorEnumerations;
+
+namespace ATSIICore.Jobs
+{
+    public interface IJobInfo : IJobInfoDB
+    {
+        EStandardType CurrentSideStandardType { get; }
+
+        ECalSpaceType GetCalibrationSpaceType();
+    }
+}

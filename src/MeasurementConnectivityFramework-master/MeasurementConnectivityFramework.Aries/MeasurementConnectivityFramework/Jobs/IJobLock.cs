@@ -1,0 +1,10 @@
+using System;
+
+namespace ATSIICore.Jobs
+{
+    public interface IJobLock : IDisposable
+    {
+        void Unlock();
+        bool IsLocked { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ATSIICore.Jobs
+{ 
+    public interface IJobPerfectingType
+    {
+		  EJobPerfectingType GetJobPerfectingType();
+    }
+}

@@ -1,0 +1,7 @@
+namespace ATSIICore.Jobs
+{
+    public interface IPerfecting
+    {
+        bool IsJobPerfecting(int iJobID);
+    }
+}

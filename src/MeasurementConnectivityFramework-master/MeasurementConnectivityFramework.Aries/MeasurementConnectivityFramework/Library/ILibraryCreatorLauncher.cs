@@ -1,0 +1,9 @@
+using System.Windows.Forms;
+
+namespace ATSIICore.Library
+{
+    public interface ILibraryCreatorLauncher
+    {
+	 string LaunchCreateSequence(IWin32Window owner);
+    }
+}

@@ -1,0 +1,7 @@
+namespace ATSIICore.Library
+{
+    public interface IReloadList
+    {
+		  void ReloadSelectionList();
+    }
+}

@@ -1,0 +1,8 @@
+namespace ATSIICore.Measurement
+{
+    public interface IDisconnectConnection
+    {
+		  void Disconnect();
+
+    }
+}

@@ -1,0 +1,7 @@
+namespace ATSIICore.Measurement
+{
+    public interface IKeepAliveStopper
+    {
+		  bool StopKeepAlive();
+    }
+}

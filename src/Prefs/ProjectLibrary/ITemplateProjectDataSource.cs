@@ -1,0 +1,11 @@
+using System.Collections;
+using JobData;
+
+namespace ProjectLibrary
+{
+	public interface ITemplateProjectDataSource
+	{
+		ArrayList ListProjectNames();
+		void StoreProject(Project project);
+	}
+}

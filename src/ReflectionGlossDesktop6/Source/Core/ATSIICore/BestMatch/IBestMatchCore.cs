@@ -1,0 +1,7 @@
+namespace ATSIICore.BestMatch
+{
+    internal interface IBestMatchCore
+    {
+        void f(double[] x, double[] y, int num);
+    }
+}

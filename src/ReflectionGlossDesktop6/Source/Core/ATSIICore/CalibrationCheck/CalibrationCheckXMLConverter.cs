@@ -1,0 +1,9 @@
+using System.Xml;
+
+namespace ATSIICore.CalibrationCheck
+{
+    public interface ICalibrationCheckXMLConverter
+    {
+        XmlDocument ConvertCalibrationCheckXmlFromInstrumentToReportXml(XmlDocument xmlFromInstrument);
+    }
+}

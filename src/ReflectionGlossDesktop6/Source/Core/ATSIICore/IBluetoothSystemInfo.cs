@@ -1,0 +1,7 @@
+namespace ATSIICore
+{
+    public interface IBluetoothSystemInfo
+    {
+        string[] GetAvailableBluetoothDevices();
+    }
+}

@@ -1,0 +1,9 @@
+using ATSIICore.Jobs;
+
+namespace ATSIICore
+{
+    public interface IJobUploader
+    {
+        void Upload(Job job);
+    }
+}

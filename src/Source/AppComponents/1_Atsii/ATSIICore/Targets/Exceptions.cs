@@ -1,0 +1,13 @@
+using System;
+
+namespace ATSIICore.LegacyImport
+{
+    public class ExceptionColorData : Exception
+    {
+        public ExceptionColorData()
+            : base()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace ATSIICore.LegacyImport
+{
+    public class Target3ColorOverprint : Target
+    {
+        private TargetColor
+            m_overprintColor;
+
+        private EAttributeType
+            m_deltaEAttType;
+    }
+}

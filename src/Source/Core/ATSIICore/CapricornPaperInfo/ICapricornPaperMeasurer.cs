@@ -1,0 +1,8 @@
+namespace ATSIICore.CapricornPaperInfo
+{
+    public interface ICapricornPaperMeasurer
+    {
+        CapricornPaperMeasurement MeasurePaper();
+        void CancelMeasurePaper();
+    }
+}

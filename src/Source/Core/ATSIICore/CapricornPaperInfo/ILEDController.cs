@@ -1,0 +1,9 @@
+namespace ATSIICore
+{
+    public interface ILEDController
+    {
+        bool SetMeasurementErrorState();
+        bool SetCalibrationErrorState();
+        bool SetDefaultState();
+    }
+}

@@ -1,0 +1,9 @@
+namespace ATSIICore.CapricornPaperInfo
+{
+    public interface ICapricornPaperInfoHolder
+    {
+        bool HasPaperInfo();
+
+        TCapricornPaperInfo PaperInfo { get; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace ATSIICore.Connection
+{
+    public interface IKeepAliveInstrument
+    {
+        bool IsConnected();
+
+        bool SetIsConnectedTurnTrueToFalse();
+
+        bool SendKeepAliveCommand();
+    }
+}

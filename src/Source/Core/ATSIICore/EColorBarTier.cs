@@ -1,0 +1,8 @@
+namespace ATSIICore
+{
+    public enum EColorBarTier
+    {
+        BOTTOM = 0,
+        TOP = 1
+    }
+}

@@ -1,0 +1,9 @@
+namespace ATSIICore
+{
+    public enum EPatchManagedStatus
+    {
+        Enabled = 0,
+        ManagedOut = 1,
+        Disabled = 2
+    }
+}

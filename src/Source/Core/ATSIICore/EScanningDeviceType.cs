@@ -1,0 +1,8 @@
+namespace ATSIICore
+{
+    public enum EScanningDeviceType
+    {
+        AutoScan = 0,
+        ManualScan = 1
+    }
+}

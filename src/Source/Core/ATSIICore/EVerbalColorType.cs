@@ -1,0 +1,8 @@
+namespace ATSIICore
+{
+    public enum EVerbalColorType
+    {
+        LAB = 0,
+        LCH = 1
+    }
+}

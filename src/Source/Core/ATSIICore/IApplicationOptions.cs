@@ -1,0 +1,8 @@
+namespace ATSIICore
+{
+    public interface IApplicationOptions
+    {
+        int MaximumNumberOfSupportedInkwells(PressInterface.EPressType pressType);
+        int MaximumInkWellsPerSideForPerfecting();
+    }
+}

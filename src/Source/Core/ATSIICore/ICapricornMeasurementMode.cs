@@ -1,0 +1,11 @@
+namespace ATSIICore
+{
+    public interface ICapricornMeasurementMode
+    {
+        EStationButtonMode StationButtonMode
+        {
+            get;
+            set;
+        }
+    }
+}

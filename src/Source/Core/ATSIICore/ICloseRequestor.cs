@@ -1,0 +1,7 @@
+namespace ATSIICore
+{
+    public interface ICloseRequestor
+    {
+        void RequestClose();
+    }
+}

@@ -1,0 +1,9 @@
+using AlraLio.ColorEnumerations;
+
+namespace ATSIICore
+{
+    public interface ICurrentSystemCalSpaceType
+    {
+        ECalSpaceType CurrentCalSpace { get; }
+   }
+}

@@ -1,0 +1,9 @@
+namespace ATSIICore
+{
+    public interface IGoodItemNameInfoModel
+    {
+        bool IsInvalidItemName(string itemName);
+        bool IsItemInLibrary(string itemName);
+        string GetItemTypeName();
+    }
+}

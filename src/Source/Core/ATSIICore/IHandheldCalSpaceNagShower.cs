@@ -1,0 +1,7 @@
+namespace ATSIICore
+{
+    public interface IHandheldCalSpaceNagShower
+    {
+        void HandleMismatchedCalSpaceException(MismatchedCalSpaceException e);
+    }
+}

@@ -1,0 +1,12 @@
+using ATSIICore.Jobs;
+using ATSIICore.Targets;
+using ATSIICore.Inks;
+using ATSIICore.Sheets;
+
+namespace ATSIICore
+{
+    public interface IIsEmptyObject
+    {
+        bool IsEmpty();
+    }
+}

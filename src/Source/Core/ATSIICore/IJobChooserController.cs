@@ -1,0 +1,9 @@
+namespace ATSIICore
+{
+    public interface IJobChooserController
+    {
+        event JobSelectedDelegate eJobSelectedDelegate;
+    }
+
+    public delegate void JobSelectedDelegate(string strJob);
+}

@@ -1,0 +1,9 @@
+using ATSIICore.Report;
+
+namespace ATSIICore
+{
+	public interface IJobColorResultCalculator
+	{
+        void CalculateJobColorResultValuesFromActualValues(JobColorResult colorResult);
+	}
+}

@@ -1,0 +1,16 @@
+using ATSIICore.Inks;
+using ATSIICore.Jobs;
+
+namespace ATSIICore
+{
+	public interface IPaperInfoMonitor
+	{
+        /// <summary>
+        /// Deprecated
+        /// </summary>
+        /// <returns></returns>
+        bool CheckIfPaperInfoAvailable();
+
+        bool CheckIfPaperInfoAvailable(Job job, Ink[] ink);
+    }
+}

@@ -1,0 +1,11 @@
+using AlraLio.Utility;
+
+namespace ATSIICore
+{
+	public interface IReceiverSpotMeasurementStationButtonPushed : ISimpleStationButtonPushedEnabler
+	{
+		event GenericEventWithBoolHandler EnableStateChanged;
+
+		bool SpotMeasurementModeEnabled { get; set; }
+	}
+}

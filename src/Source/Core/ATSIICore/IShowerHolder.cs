@@ -1,0 +1,7 @@
+namespace ATSIICore
+{
+    public interface IShowerHolder
+    {
+        GenericGUI.ShowerWaitDialog Shower { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ATSIICore
+{
+    public interface IValidPrintContrast
+    {
+        bool IsValidPrintContrast(int iTint);
+    }
+}

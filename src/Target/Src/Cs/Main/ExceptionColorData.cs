@@ -1,0 +1,11 @@
+using System;
+
+namespace ATSIICore
+{
+	public class ExceptionColorData : System.Exception
+	{
+		public ExceptionColorData() : base()
+		{
+		}
+	}
+}

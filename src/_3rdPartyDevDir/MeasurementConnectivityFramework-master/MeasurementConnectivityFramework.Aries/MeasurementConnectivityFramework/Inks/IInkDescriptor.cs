@@ -1,0 +1,11 @@
+using System.Drawing;
+
+namespace ATSIICore.Inks
+{
+    public interface IInkDescriptor
+    {
+		  Color GetColor();
+		  string InkUniqueName { get; }
+		  string ColorLibraryName { get; }
+    }
+}
