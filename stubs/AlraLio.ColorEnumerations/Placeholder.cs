@@ -1,0 +1,4 @@
+// Stand-in for AlraLio.ColorEnumerations (vendor colour enumerations and structs).
+namespace AlraLio.ColorEnumerations
+{
+}
