@@ -211,11 +211,4 @@ namespace ATSIICore
         }
     }
 
-    public interface IPostScanOptions
-    {
-        bool GetIsSVFOnAfterScan();
-        bool GetIsPCPOOnAfterScan();
-        bool GetIsTVFOnAfterScan();
-        bool GetIsXMLOnAfterScan();
-    }
 }
