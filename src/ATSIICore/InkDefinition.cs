@@ -2,7 +2,6 @@ using System;
 
 using System.Collections;
 
-using ATSIICore.Udo;
 
 namespace ATSIICore.Inks
 {

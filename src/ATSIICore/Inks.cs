@@ -10,7 +10,6 @@ using AlraLio.Utility.Application;
 using AlraLio.ColorContainer;
 using AlraLio.CxF;
 using ATSIICore.Targets;
-using ATSIICore.Translations;
 using System.Diagnostics.CodeAnalysis;
 
 namespace ATSIICore.Inks

@@ -1,4 +1,3 @@
-using ATSIICore.EventArgsHelper;
 using System;
 using AlraLio.Utility;
 using ATSIICore.JobList;

@@ -1,5 +1,4 @@
 using System.Diagnostics.CodeAnalysis;
-using ATSIICore.Locale;
 using System;
 
 namespace ATSIICore.Exceptions

@@ -5,7 +5,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Text.RegularExpressions;
 using System.Xml;
-using ATSIICore.ColorBar;
+using ColorBar;
 using ATSIICore.OutputGenerator;
 using ATSIICore.Report;
 using ATSIICore.Sheets;
@@ -341,7 +341,7 @@ namespace ATSIICore.Report
 
                                 // Extract InkColorName from the majo process black
                                 if (attType == EAttributeType.ATTRIBUTE_DENSITY &&
-                                    currentPatchType == EPatchType.MAJORMASS_BLACK)
+                                    currentPatchType == EPatchType.SOLID)
                                 {
                                     if (colorName != examineColorName)
                                     {
@@ -773,7 +773,7 @@ namespace ATSIICore.Report
                                 }
                                 break;
                             case EAttributeType.ATTRIBUTE_DENSITY:
-                                if (patchType == EPatchType.MAJORMASS_BLACK)
+                                if (patchType == EPatchType.SOLID)
                                 {
                                     _solidInkDensityFailure = true;
                                 }

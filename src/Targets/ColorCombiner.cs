@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using ATSIICore.Handheld;
+using Handheld;
 using ColorBar;
 using AlraLio.ColorEnumerations;
 using AlraLio.ColorEnumerations.ColorStructs;

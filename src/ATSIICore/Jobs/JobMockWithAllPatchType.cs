@@ -15,8 +15,6 @@ using AlraLio;
 using AlraLio.ColorEnumerations;
 using ATSIICore.TargetTolerance;
 using ATSIICore.Profiling;
-using ATSIICore.Recognition;
-using ATSIICore.StandardTypeTargetTolerance;
 
 using AlraLio.Utility.IniFile;
 

@@ -8,7 +8,6 @@ using AlraLio.XdsIII.DataSets.Job;
 using AlraLio.ColorEnumerations;
 using AlraLio.NonCoreColEnums;
 
-using ATSIICore.Properties;
 using ATSIICore.Profiling;
 using ATSIICore.Sheets;
 using ATSIICore.Targets;

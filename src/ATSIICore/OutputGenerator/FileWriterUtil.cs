@@ -398,12 +398,12 @@ namespace ATSIICore.OutputGenerator
             public void testAreThereDuds()
             {
                 ColorData data = new ColorData(new double[31], EIllumObs.eD50_TwoDegrees, EDensityStatus.eds_Status_T);
-                ATSIICore.ColorBar.MeasuredColorBarSegment segment = new ATSIICore.ColorBar.MeasuredColorBarSegment();
-                segment.AddPatchMeasured(new ATSIICore.ColorBar.PatchMeasured(ATSIICore.ColorBar.Patch.CreateSolid(1, 5, 5, true, 1), data, 5, 5, false, 1));
-                segment.AddPatchMeasured(new ATSIICore.ColorBar.PatchMeasured(ATSIICore.ColorBar.Patch.CreateSolid(1, 5, 5, true, 1), data, 5, 5, false, 1));
-                segment.AddPatchMeasured(new ATSIICore.ColorBar.PatchMeasured(ATSIICore.ColorBar.Patch.CreateSolid(1, 5, 5, true, 1), data, 5, 5, false, 1));
+                ColorBar.MeasuredColorBarSegment segment = new ColorBar.MeasuredColorBarSegment();
+                segment.AddPatchMeasured(new ColorBar.PatchMeasured(ColorBar.Patch.CreateSolid(1, 5, 5, true, 1), data, 5, 5, false, 1));
+                segment.AddPatchMeasured(new ColorBar.PatchMeasured(ColorBar.Patch.CreateSolid(1, 5, 5, true, 1), data, 5, 5, false, 1));
+                segment.AddPatchMeasured(new ColorBar.PatchMeasured(ColorBar.Patch.CreateSolid(1, 5, 5, true, 1), data, 5, 5, false, 1));
                 NUnit.Framework.Assert.IsFalse(AreThereDuds(segment));
-                segment.AddPatchMeasured(new ATSIICore.ColorBar.PatchMeasured(ATSIICore.ColorBar.Patch.CreateSolid(1, 5, 5, true, 1), data, 5, 5, true, 1));
+                segment.AddPatchMeasured(new ColorBar.PatchMeasured(ColorBar.Patch.CreateSolid(1, 5, 5, true, 1), data, 5, 5, true, 1));
                 NUnit.Framework.Assert.IsTrue(AreThereDuds(segment));
             }
 
@@ -436,18 +436,18 @@ namespace ATSIICore.OutputGenerator
             public void testAreThereDoubleDigitInkWells()
             {
                 ColorData data = new ColorData(new double[31], EIllumObs.eD50_TwoDegrees, EDensityStatus.eds_Status_T);
-                ATSIICore.ColorBar.MeasuredColorBarSegment segment = new ATSIICore.ColorBar.MeasuredColorBarSegment();
-                segment.AddPatchMeasured(new ATSIICore.ColorBar.PatchMeasured(ATSIICore.ColorBar.Patch.CreateSolid(1, 5, 5, true, 1), data, 5, 5, false, 1));
-                segment.AddPatchMeasured(new ATSIICore.ColorBar.PatchMeasured(ATSIICore.ColorBar.Patch.CreatePaper(5, 5, true, 2), data, 5, 5, false, 1));
-                segment.AddPatchMeasured(new ATSIICore.ColorBar.PatchMeasured(ATSIICore.ColorBar.Patch.CreateGraySolid(1, 2, 3, 5, 5, true, 3), data, 5, 5, false, 1));
-                segment.AddPatchMeasured(new ATSIICore.ColorBar.PatchMeasured(ATSIICore.ColorBar.Patch.CreateGrayTint(1, 2, 3, 1, 1, 1, 5, 5, true, 4), data, 5, 5, false, 1));
-                segment.AddPatchMeasured(new ATSIICore.ColorBar.PatchMeasured(ATSIICore.ColorBar.Patch.CreateNotUsed(5, 5, 5), data, 5, 5, false, 1));
-                segment.AddPatchMeasured(new ATSIICore.ColorBar.PatchMeasured(ATSIICore.ColorBar.Patch.CreateOverPrint(1, 2, 5, 5, true, 6), data, 5, 5, false, 1));
-                segment.AddPatchMeasured(new ATSIICore.ColorBar.PatchMeasured(ATSIICore.ColorBar.Patch.CreateOverPrintTint(1, 2, 1, 1, 5, 5, true, 7), data, 5, 5, false, 1));
-                segment.AddPatchMeasured(new ATSIICore.ColorBar.PatchMeasured(ATSIICore.ColorBar.Patch.CreateTint(1, 1, 5, 5, true, 8), data, 5, 5, false, 1));
+                ColorBar.MeasuredColorBarSegment segment = new ColorBar.MeasuredColorBarSegment();
+                segment.AddPatchMeasured(new ColorBar.PatchMeasured(ColorBar.Patch.CreateSolid(1, 5, 5, true, 1), data, 5, 5, false, 1));
+                segment.AddPatchMeasured(new ColorBar.PatchMeasured(ColorBar.Patch.CreatePaper(5, 5, true, 2), data, 5, 5, false, 1));
+                segment.AddPatchMeasured(new ColorBar.PatchMeasured(ColorBar.Patch.CreateGraySolid(1, 2, 3, 5, 5, true, 3), data, 5, 5, false, 1));
+                segment.AddPatchMeasured(new ColorBar.PatchMeasured(ColorBar.Patch.CreateGrayTint(1, 2, 3, 1, 1, 1, 5, 5, true, 4), data, 5, 5, false, 1));
+                segment.AddPatchMeasured(new ColorBar.PatchMeasured(ColorBar.Patch.CreateNotUsed(5, 5, 5), data, 5, 5, false, 1));
+                segment.AddPatchMeasured(new ColorBar.PatchMeasured(ColorBar.Patch.CreateOverPrint(1, 2, 5, 5, true, 6), data, 5, 5, false, 1));
+                segment.AddPatchMeasured(new ColorBar.PatchMeasured(ColorBar.Patch.CreateOverPrintTint(1, 2, 1, 1, 5, 5, true, 7), data, 5, 5, false, 1));
+                segment.AddPatchMeasured(new ColorBar.PatchMeasured(ColorBar.Patch.CreateTint(1, 1, 5, 5, true, 8), data, 5, 5, false, 1));
                 NUnit.Framework.Assert.IsFalse(AreThereDoubleDigitInkWells(segment));
 
-                segment.AddPatchMeasured(new ATSIICore.ColorBar.PatchMeasured(ATSIICore.ColorBar.Patch.CreateOverPrint(1, 10, 5, 5, true, 9), data, 5, 5, false, 1));
+                segment.AddPatchMeasured(new ColorBar.PatchMeasured(ColorBar.Patch.CreateOverPrint(1, 10, 5, 5, true, 9), data, 5, 5, false, 1));
                 NUnit.Framework.Assert.IsTrue(AreThereDoubleDigitInkWells(segment));
             }
 
@@ -484,20 +484,20 @@ namespace ATSIICore.OutputGenerator
                 
                 // should be this order regardless of how the measured patch objects are positioned
                 // within the segments.
-                ATSIICore.ColorBar.PatchMeasured orderedPatch1 = new ATSIICore.ColorBar.PatchMeasured(ATSIICore.ColorBar.Patch.CreateSolid(1, 5, 5, true, 1), data, 5, 5, false, 1);
-                ATSIICore.ColorBar.PatchMeasured orderedPatch2 = new ATSIICore.ColorBar.PatchMeasured(ATSIICore.ColorBar.Patch.CreateTint(1, 1, 5, 5, true, 2), data, 5, 5, false, 1);
-                ATSIICore.ColorBar.PatchMeasured orderedPatch3 = new ATSIICore.ColorBar.PatchMeasured(ATSIICore.ColorBar.Patch.CreatePaper(5, 5, true, 3), data, 5, 5, false, 1);
+                ColorBar.PatchMeasured orderedPatch1 = new ColorBar.PatchMeasured(ColorBar.Patch.CreateSolid(1, 5, 5, true, 1), data, 5, 5, false, 1);
+                ColorBar.PatchMeasured orderedPatch2 = new ColorBar.PatchMeasured(ColorBar.Patch.CreateTint(1, 1, 5, 5, true, 2), data, 5, 5, false, 1);
+                ColorBar.PatchMeasured orderedPatch3 = new ColorBar.PatchMeasured(ColorBar.Patch.CreatePaper(5, 5, true, 3), data, 5, 5, false, 1);
                 
-                ATSIICore.ColorBar.MeasuredColorBarSegment[] zone1 = new ATSIICore.ColorBar.MeasuredColorBarSegment[2];
-                ATSIICore.ColorBar.MeasuredColorBarSegment[] zone2 = new ATSIICore.ColorBar.MeasuredColorBarSegment[2];
-                ATSIICore.ColorBar.MeasuredColorBarSegment[] zone3 = new ATSIICore.ColorBar.MeasuredColorBarSegment[2];
-                ATSIICore.ColorBar.MeasuredColorBarSegment[] zone5 = new ATSIICore.ColorBar.MeasuredColorBarSegment[2];
+                ColorBar.MeasuredColorBarSegment[] zone1 = new ColorBar.MeasuredColorBarSegment[2];
+                ColorBar.MeasuredColorBarSegment[] zone2 = new ColorBar.MeasuredColorBarSegment[2];
+                ColorBar.MeasuredColorBarSegment[] zone3 = new ColorBar.MeasuredColorBarSegment[2];
+                ColorBar.MeasuredColorBarSegment[] zone5 = new ColorBar.MeasuredColorBarSegment[2];
                 for (int i = 0; i < 2; i++)
                 {
-                    zone1[i] = new ATSIICore.ColorBar.MeasuredColorBarSegment();
-                    zone2[i] = new ATSIICore.ColorBar.MeasuredColorBarSegment();
-                    zone3[i] = new ATSIICore.ColorBar.MeasuredColorBarSegment();
-                    zone5[i] = new ATSIICore.ColorBar.MeasuredColorBarSegment();
+                    zone1[i] = new ColorBar.MeasuredColorBarSegment();
+                    zone2[i] = new ColorBar.MeasuredColorBarSegment();
+                    zone3[i] = new ColorBar.MeasuredColorBarSegment();
+                    zone5[i] = new ColorBar.MeasuredColorBarSegment();
                 }
 
                 zone1[0].AddPatchMeasured(orderedPatch1);
@@ -512,7 +512,7 @@ namespace ATSIICore.OutputGenerator
                 sheet.AppendNewZone(3, zone3);
                 sheet.AppendNewZone(5, zone5);
 
-                ATSIICore.ColorBar.MeasuredColorBarSegment actualSegment = GetZoneAndTierOrderedPatchesFromSheet(sheet);
+                ColorBar.MeasuredColorBarSegment actualSegment = GetZoneAndTierOrderedPatchesFromSheet(sheet);
 
                 NUnit.Framework.Assert.AreEqual(4, actualSegment.Count);
                 NUnit.Framework.Assert.AreSame(orderedPatch1, actualSegment[0]);
@@ -531,20 +531,20 @@ namespace ATSIICore.OutputGenerator
 
                 // should be this order regardless of how the measured patch objects are positioned
                 // within the segments.
-                ATSIICore.ColorBar.PatchMeasured orderedPatch1 = new ATSIICore.ColorBar.PatchMeasured(ATSIICore.ColorBar.Patch.CreateSolid(1, 5, 5, true, 1), data, 5, 5, false, 1);
-                ATSIICore.ColorBar.PatchMeasured orderedPatch2 = new ATSIICore.ColorBar.PatchMeasured(ATSIICore.ColorBar.Patch.CreateTint(1, 1, 5, 5, true, 2), data, 5, 5, false, 1);
-                ATSIICore.ColorBar.PatchMeasured orderedPatch3 = new ATSIICore.ColorBar.PatchMeasured(ATSIICore.ColorBar.Patch.CreatePaper(5, 5, true, 3), data, 5, 5, false, 1);
+                ColorBar.PatchMeasured orderedPatch1 = new ColorBar.PatchMeasured(ColorBar.Patch.CreateSolid(1, 5, 5, true, 1), data, 5, 5, false, 1);
+                ColorBar.PatchMeasured orderedPatch2 = new ColorBar.PatchMeasured(ColorBar.Patch.CreateTint(1, 1, 5, 5, true, 2), data, 5, 5, false, 1);
+                ColorBar.PatchMeasured orderedPatch3 = new ColorBar.PatchMeasured(ColorBar.Patch.CreatePaper(5, 5, true, 3), data, 5, 5, false, 1);
                 
-                ATSIICore.ColorBar.MeasuredColorBarSegment[] zone1 = new ATSIICore.ColorBar.MeasuredColorBarSegment[2];
-                ATSIICore.ColorBar.MeasuredColorBarSegment[] zone2 = new ATSIICore.ColorBar.MeasuredColorBarSegment[2];
-                ATSIICore.ColorBar.MeasuredColorBarSegment[] zone3 = new ATSIICore.ColorBar.MeasuredColorBarSegment[2];
-                ATSIICore.ColorBar.MeasuredColorBarSegment[] zone5 = new ATSIICore.ColorBar.MeasuredColorBarSegment[2];
+                ColorBar.MeasuredColorBarSegment[] zone1 = new ColorBar.MeasuredColorBarSegment[2];
+                ColorBar.MeasuredColorBarSegment[] zone2 = new ColorBar.MeasuredColorBarSegment[2];
+                ColorBar.MeasuredColorBarSegment[] zone3 = new ColorBar.MeasuredColorBarSegment[2];
+                ColorBar.MeasuredColorBarSegment[] zone5 = new ColorBar.MeasuredColorBarSegment[2];
                 for (int i = 0; i < 2; i++)
                 {
-                    zone1[i] = new ATSIICore.ColorBar.MeasuredColorBarSegment();
-                    zone2[i] = new ATSIICore.ColorBar.MeasuredColorBarSegment();
-                    zone3[i] = new ATSIICore.ColorBar.MeasuredColorBarSegment();
-                    zone5[i] = new ATSIICore.ColorBar.MeasuredColorBarSegment();
+                    zone1[i] = new ColorBar.MeasuredColorBarSegment();
+                    zone2[i] = new ColorBar.MeasuredColorBarSegment();
+                    zone3[i] = new ColorBar.MeasuredColorBarSegment();
+                    zone5[i] = new ColorBar.MeasuredColorBarSegment();
                 }
 
                 zone1[0].AddPatchMeasured(orderedPatch1);
@@ -559,7 +559,7 @@ namespace ATSIICore.OutputGenerator
                 sheet.AppendNewZone(3, zone3);
                 sheet.AppendNewZone(5, zone5);
 
-                ATSIICore.ColorBar.MeasuredColorBarSegment actualSegment = GetZoneAndTierOrderedPatchesFromSheet(sheet);
+                ColorBar.MeasuredColorBarSegment actualSegment = GetZoneAndTierOrderedPatchesFromSheet(sheet);
 
                 NUnit.Framework.Assert.AreEqual(4, actualSegment.Count);
                 NUnit.Framework.Assert.AreSame(orderedPatch1, actualSegment[0]);
@@ -575,7 +575,7 @@ namespace ATSIICore.OutputGenerator
             public void testGetPrintingUnit()
             {
                 ColorData data = new ColorData(new double[31], EIllumObs.eD50_TwoDegrees, EDensityStatus.eds_Status_T);
-                ATSIICore.ColorBar.PatchMeasured patch = new ATSIICore.ColorBar.PatchMeasured(ATSIICore.ColorBar.Patch.CreateOverPrint(1, 2, 5, 5, true, 1), data, 5, 5, false, 1);
+                ColorBar.PatchMeasured patch = new ColorBar.PatchMeasured(ColorBar.Patch.CreateOverPrint(1, 2, 5, 5, true, 1), data, 5, 5, false, 1);
 
                 for (int i = 1; i <= 2; i++)
                 {

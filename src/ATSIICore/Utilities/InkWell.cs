@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using ATSIICore.Common;
-using ATSIICore.SpectralOps;
 using AlraLio;
 using AlraLio.Colors.Data;
 using AlraLio.Colors.Lab;

@@ -1,4 +1,4 @@
-using ATSIICore.ColorBar;
+using ColorBar;
 using System;
 using System.Collections.Generic;
 

@@ -626,7 +626,7 @@ namespace JobData
         /// <param name="colorbar"> solid color bar</param>
         public static void GeneratePatchDefinitionsIfSolidColorbar(int numberZones, double zoneWidth, ColorBarDefinition colorbar)
         {
-            if (null != colorbar && colorbar.ColorbarType == EColorbarType.Solidbar)
+            if (null != colorbar && colorbar.ColorbarType == EColorbarType.SolidBar)
             {
                 ((ColorBarSegmentSolidBar)colorbar.ColorBarSegment).GeneratePatchDefinitionForEveryZone(numberZones, zoneWidth);
             }

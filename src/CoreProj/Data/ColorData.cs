@@ -4,7 +4,6 @@ using System.Runtime.Serialization;
 using ATSIICore.Calculations;
 using ATSIICore.Utility;
 using global::Util;
-using Util.ColorBasic;
 using AlraLio.ColorEnumerations;
 using AlraLio.ColorEnumerations.ColorStructs;
 using AlraLio.ColorMath;

@@ -10,7 +10,6 @@ using AlraLio.Utility;
 using AlraLio.Utility.Collections;
 using ATSIICore.Inks;
 using ATSIICore.Util;
-using ATSIICore.Util.Region;
 using ATSIICore.Jobs.Exceptions;
 using GenericGUI;
 

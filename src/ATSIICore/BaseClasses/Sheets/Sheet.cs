@@ -443,7 +443,7 @@ namespace ATSIICore.Sheets
                     // Then check for all ink well keys and set all colors to disabled if any ink well is off
                     foreach (ColorBar.PatchMeasured cm in cb)
                     {
-                        List<int> lstCurrentInkwellKeys = cm.GetInkwellsForPatch();
+                        int[] lstCurrentInkwellKeys = cm.GetInkwellsForPatch();
                         EPatchManagedStatus ePatchStatus = m_PatchEnabler.IsPatchEnabled(cm.Type, lstCurrentInkwellKeys, cm.ZoneNumber);
                         cm.Enabled = ePatchStatus == EPatchManagedStatus.Enabled; // turn off this patch if its keys are off
                     }

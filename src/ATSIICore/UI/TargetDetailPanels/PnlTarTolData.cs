@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using ATSII.Utilities;
 using AlraLio.UI;
 using AlraLio.UI.Dialogs;
 using AlraLio.UI.Scalable.Control;

@@ -2,7 +2,6 @@ using ATSIICore.Sheets;
 using ATSIICore.Utility;
 using AlraLio.Utility;
 using AlraLio.Utility.IniFile;
-using ATSIICore.Report.Data;
 
 namespace ATSIICore.SheetReport.SheetReportOptions.Data
 { 

@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using ATSIICore.Interfaces;
 using AlraLio.ColorEnumerations;
 using AlraLio.Utility.IniFile;
 

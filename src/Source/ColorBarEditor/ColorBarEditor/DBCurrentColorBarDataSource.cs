@@ -5,8 +5,6 @@ using System.Data.SqlClient;
 
 using AccessControl;
 using ColorBar;
-using ColorBar.Impl;
-using ColorBar.Interface;
 using PatchBuilder;
 using ATSIICore;
 

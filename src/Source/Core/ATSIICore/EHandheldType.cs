@@ -2,6 +2,7 @@ namespace ATSIICore
 {
     public enum EHandheldType
     {
+        Unknown = -1,
         Aries = 0,
         SpectroEye = 1,
         Handheld530 = 2,

@@ -2,7 +2,6 @@ using System.Data.SqlClient;
 
 //common namespaces
 using AlraLio.Utility;
-using ATSIICore.MeasurementComparison;
 namespace ATSIICore.Profiling
 {
     public class DBTemplateProfilingTargetDataSource : DBProfilingTargetDataSource

@@ -1,5 +1,3 @@
-using ATSIICore.Library.ColorBar;
-using ATSIICore.Library.Target.Press;
 
 namespace ATSIICore.Library
 {

@@ -15,7 +15,6 @@ using AlraLio.XdsIII.XCD;
 using AlraLio.XdsIII.XCD.Util;
 using AlraLio.XdsIII.XCD.XML.Parameters;
 using ATSIICore.Targets;
-using ATSIICore.Parameters;
 using AlraLio.XdsIII.XUP;
 using AlraLio.XdsIII.XUP.XCD;
 using AlraLio.XdsIII.XUP.XCD.Test;

@@ -4,7 +4,6 @@ using System.IO;
 using System.Reflection;
 using ATSIICore.Driver.Commands;
 using ATSIICore.Errors;
-using ATSIICore.Utils;
 using GenericGUI;
 using AlraLio.Utility;
 using AlraLio.Utility.Logging;

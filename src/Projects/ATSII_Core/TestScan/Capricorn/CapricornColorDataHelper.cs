@@ -1,7 +1,4 @@
 using System;
-using ATSIICore.ColorBuilderScanLib;
-using ATSIICore.PostMeasurementProcessing.Interfaces;
-using ATSIICore.PostMeasurementProcessing.Models;
 using ATSIICore.SpotMeasurement;
 using AlraLio.ColorEnumerations;
 using AlraLio.ColorEnumerations.ColorStructs;

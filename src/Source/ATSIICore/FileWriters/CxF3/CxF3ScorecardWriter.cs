@@ -858,7 +858,7 @@ namespace ATSIICore.FileWriters
         private static List<PatchMeasured> GetPatchesForThisStandard(MeasuredColorBarSegment cb, TPatchSignature patchSig)
         {
             var patchesForStandard = new List<PatchMeasured>();
-            foreach (var patch in cb)
+            foreach (PatchMeasured patch in cb)
             {
                 if (patch.GetTPatchSignature().Equals(patchSig))
                     patchesForStandard.Add(patch);
@@ -869,7 +869,7 @@ namespace ATSIICore.FileWriters
         private static List<PatchMeasured> GetTintPatchesForThisStandard(MeasuredColorBarSegment cb, int inkNum)
         {
             var patchesForStandard = new List<PatchMeasured>();
-            foreach (var patch in cb)
+            foreach (PatchMeasured patch in cb)
             {
                 if (patch.Type == EPatchType.TINT && patch.GetInkwellsForPatch()[0] == inkNum)
                     patchesForStandard.Add(patch);

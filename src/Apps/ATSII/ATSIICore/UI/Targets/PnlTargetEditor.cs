@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using ATSIICore.TargetTolerance;
 using ATSIICore.Targets;
-using ATSIICore.UI.Common;
 using Handheld;
 using AlraLio.ColorEnumerations;
 using AlraLio.UI.Scalable;
@@ -12,7 +11,6 @@ using AlraLio.UI.Scalable.Control;
 using AlraLio.UI.TigerStudio.Buttons;
 using AlraLio.UI.TigerStudio;
 using AlraLio.Utility;
-using ATSIICore.Attributes;
 
 namespace ATSIICore.UI.Targets
 {

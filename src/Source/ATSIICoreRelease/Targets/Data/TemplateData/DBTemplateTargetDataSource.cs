@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
 using ATSIICore.ColorLibrary;
-using ATSIICore.PaletteColor;
 using ATSIICore.TargetTolerance;
 using ATSIICore.DefaultSettings;
 using AlraLio.ColorEnumerations;

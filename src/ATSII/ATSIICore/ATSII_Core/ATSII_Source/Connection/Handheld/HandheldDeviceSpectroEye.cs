@@ -69,6 +69,7 @@ namespace Handheld
 
 		protected HandheldDeviceSpectroEye() : base(null)
 		{
+			_handheldStartHelper = new HandheldDeviceStartHelper();
 		}
 
 		/// <summary>
