@@ -232,7 +232,7 @@ namespace ATSIICore.Inks
         /// <returns>The ink's color.</returns>
         public virtual Color GetColor()
         {
-            return Util.ColorUtility.GetDisplayColor( _colorData[0] );
+            return global::Util.ColorUtility.GetDisplayColor( _colorData[0] );
         }
 
         /// <summary>

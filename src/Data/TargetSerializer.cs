@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Runtime.Serialization;
 using System.Xml.Linq;
-using ATSIICore.LegacyImport;
 using ATSIICore.TargetTolerance;
 using ATSIICore.Targets;
 using ATSIICore.Utility;
@@ -74,7 +73,7 @@ namespace ATSIICore.Data
         private T DeserializeLegacyFile(string fileName, string typeName)
         {
             var legacyObject = _legacyTargetSerializer.Deserialize(fileName);
-            var converter = new LegacyTypesConverter();
+            var converter = new LegacyImport.LegacyTypesConverter();
 
             if (typeName == "Array")
             {

@@ -112,7 +112,7 @@ namespace ATSIICore.JobList
 
         protected override void LoadProjects()
         {
-            string[] listProjects =
+            var listProjects =
                 DBDataSourceHelper.ListAllNames(m_Connection, "sp_ListTemplateProjects", "pjName");
             foreach (string strProject in listProjects)
             {

@@ -297,11 +297,11 @@ namespace ATSIICore.Jobs
             DensitometricMeasurementCondition = densitometricMeasCond;
             if (paper.HasColorDataFor(colorimetricMeasCond))
             {
-                m_paperColorData = paper.ColorDataList.First(cd => cd.ColorimetricMeasurementCondition == ColorimetricMeasurementCondition).Clone();
+                m_paperColorData = (ColorData)paper.ColorDataList.First(cd => cd.ColorimetricMeasurementCondition == ColorimetricMeasurementCondition).Clone();
             }
             else
             {
-                m_paperColorData = paper.ColorDataList.First().Clone();
+                m_paperColorData = (ColorData)paper.ColorDataList.First().Clone();
                 ColorimetricMeasurementCondition = m_paperColorData.ColorimetricMeasurementCondition;
                 DensitometricMeasurementCondition = m_paperColorData.DensitometricMeasurementCondition;
             }

@@ -8,6 +8,7 @@ using AlraLio.XdsIII.DataSets.Job;
 using AlraLio.ColorEnumerations;
 using AlraLio.NonCoreColEnums;
 
+using ATSIICore.Inks;
 using ATSIICore.Profiling;
 using ATSIICore.Sheets;
 using ATSIICore.Targets;

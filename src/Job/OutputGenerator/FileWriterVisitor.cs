@@ -171,7 +171,7 @@ namespace ATSIICore.OutputGenerator
 
         private bool IsScanProduction()
         {
-            return m_job.GetSheetStateMode().GetCurrentMode(m_job.IsSheetFront()) != SheetStateModeInfo.StateMode.Setup;
+            return m_job.GetSheetStateMode().GetCurrentMode(m_job.IsSheetFront()) != ESheetState.EMakeReady;
         }
 
         public void WriteCLFFileIfEnabled(bool launchCLCProcess, bool writeBothPerfectingSides)

@@ -10,7 +10,7 @@ namespace ATSIICore.UI.TargetDetailPanels
 {
 	public class PnlTarTolDetails : ScalablePanel
 	{
-		private readonly Targets.IEditableTargetDeterminer m_editableTargetDeterminer;
+		private readonly ATSIICore.Targets.IEditableTargetDeterminer m_editableTargetDeterminer;
 		protected PnlTargetDetailsAttributeData m_pnlTargetHeader;
 		private PnlTargetDetailsAttributeData m_pnlTarget1;
 		private PnlTargetDetailsAttributeData m_pnlTarget2;
@@ -449,7 +449,7 @@ namespace ATSIICore.UI.TargetDetailPanels
 		}
 		#endregion
 
-		public PnlTarTolDetails(Targets.IEditableTargetDeterminer editableTargetDeterminer)
+		public PnlTarTolDetails(ATSIICore.Targets.IEditableTargetDeterminer editableTargetDeterminer)
 		{
 			m_editableTargetDeterminer = editableTargetDeterminer;
 			//
@@ -484,7 +484,7 @@ namespace ATSIICore.UI.TargetDetailPanels
 			m_pnlTolerances.Add(m_pnlTolerance8);
 		}
 
-		protected bool IsTargetEditable(EAttributeType attributeType, Targets.EStandardType standardType)
+		protected bool IsTargetEditable(EAttributeType attributeType, ATSIICore.Targets.EStandardType standardType)
 		{
 			return m_editableTargetDeterminer.GetEditableTargets(standardType).Contains(attributeType);
 		} 

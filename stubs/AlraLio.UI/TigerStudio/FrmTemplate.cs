@@ -1,12 +1,12 @@
 // Stand-in for the vendor library AlraLio.UI.TigerStudio: FrmTemplate, the base form of the TigerStudio dialogs (a header bar
-// with help, info and close buttons, an optional lighter centre panel, and fitting the form to the user's screen).
+// with help, info and close buttons and an optional lighter centre panel), on the scalable form.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
 
 namespace AlraLio.UI.TigerStudio
 {
-	public class FrmTemplate : Form
+	public class FrmTemplate : AlraLio.UI.Scalable.Form.ScalableForm
 	{
 		private readonly Panel _pnlHeader;
 		private readonly Button _btnHelp;
@@ -91,21 +91,6 @@ namespace AlraLio.UI.TigerStudio
 			}
 		}
 
-		// Shrinks the form to the working area of its screen when it is larger, and keeps it on that screen.
-		public void AdjustFormToUsersResolution()
-		{
-			Rectangle rectWork = Screen.FromControl(this).WorkingArea;
-			int iWidth = Math.Min(Width, rectWork.Width);
-			int iHeight = Math.Min(Height, rectWork.Height);
-			if (iWidth != Width || iHeight != Height)
-			{
-				Size = new Size(iWidth, iHeight);
-				AutoScroll = true;
-			}
-			int iLeft = Math.Max(rectWork.Left, Math.Min(Left, rectWork.Right - Width));
-			int iTop = Math.Max(rectWork.Top, Math.Min(Top, rectWork.Bottom - Height));
-			Location = new Point(iLeft, iTop);
-		}
 
 		protected override void OnPaint(PaintEventArgs e)
 		{

@@ -159,7 +159,7 @@ namespace ATSIICore.Sheets
         private TAverageCalculatedValue Average(TAverageCalculatedValue currentAverage, int amount, TAverageCalculatedValue values)
         {
             double av1 = ((currentAverage.DValue1 * amount) + values.DValue1) / (amount + 1);
-            if (currentAverage.EValueType == EAVERAGEVALUETYPE.ONE_VALUE)
+            if (currentAverage.EValueType == EAverageCalculatedValueType.SINGLE_VALUE)
             {
                 return new TAverageCalculatedValue(av1);
             }

@@ -3,6 +3,8 @@ namespace ATSIICore.OutputGenerator
     public enum EDataOutputMode
     {
         SPECTRAL,   
-        DENSITY
+        DENSITY,
+        DENSITY_AND_COLORIMETRIC = SPECTRAL,
+        DENSITY_ONLY = DENSITY
     }
 }

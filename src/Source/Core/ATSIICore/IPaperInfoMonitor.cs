@@ -11,6 +11,5 @@ namespace ATSIICore
         /// <returns></returns>
         bool CheckIfPaperInfoAvailable();
 
-        bool CheckIfPaperInfoAvailable(Job job, Ink[] ink);
     }
 }

@@ -70,7 +70,7 @@ namespace ATSIICore
 		{
 			foreach (var targetColor in target.GetTargetColors())
 			{
-				if (targetColor.ColorType == ColorBar.EPatchType.DENSITY || targetColor.ColorType == ColorBar.EPatchType.PAPER)
+				if (targetColor.ColorType == ColorBar.EPatchType.SOLID || targetColor.ColorType == ColorBar.EPatchType.PAPER)
 				{
 					foreach (var colorData in targetColor.ColorDataList)
 					{
@@ -128,7 +128,7 @@ namespace ATSIICore
 		//------------------------------------------------------------------------------------------------------------------
 		private bool DoesTargetHaveReflectances(TargetColor targetColor)
 		{
-			if (targetColor.ColorType == ColorBar.EPatchType.DENSITY || targetColor.ColorType == ColorBar.EPatchType.PAPER)
+			if (targetColor.ColorType == ColorBar.EPatchType.SOLID || targetColor.ColorType == ColorBar.EPatchType.PAPER)
 			{
 				return targetColor.ColorDataList.First().GetColorDataType() == ColorData.EColorDataType.EReflectances;
 			}

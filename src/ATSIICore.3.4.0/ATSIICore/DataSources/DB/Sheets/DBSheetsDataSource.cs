@@ -580,9 +580,6 @@ namespace ATSIICore.Sheets
                                 case EAttributeType.ATTRIBUTE_G7_NEUTRAL_TINT_DENSITY:
                                     cmdZoneAvg.Parameters["@zaG7NeutralTintDensity"].Value = Convert.ToDecimal(av.ActualValue.DValue1);
                                     break;
-                                case EAttributeType.ATTRIBUTE_EMPTY:
-                                case EAttributeType.ATTRIBUTE_LPAB:
-                                case EAttributeType.ATTRIBUTE_SCORE:
                                 default:
                                     throw new ApplicationException(string.Format("Invalid attribute: {0}", attr));
                             }
