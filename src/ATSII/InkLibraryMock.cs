@@ -32,7 +32,7 @@ namespace ATSII
                 0,
                 null,
                 AlraLio.ColorEnumerations.EDensityResponse.eResponseM,
-                new ColorData[] { pinkDryHiSpecCdata });
+                new ColorData[] { pinkDryHiSpecCdata }, ATSIICore.Targets.EStandardType.NONE);
 
             ColorData silverCdata =
                 new ColorData(
@@ -52,7 +52,7 @@ namespace ATSII
                     0,
                     null,
                     AlraLio.ColorEnumerations.EDensityResponse.eResponseStatusE,
-                    new ColorData[] { silverCdata }
+                    new ColorData[] { silverCdata }, ATSIICore.Targets.EStandardType.NONE
                     );
 
             ColorData goldCdata =
@@ -73,7 +73,7 @@ namespace ATSII
                     0,
                     null,
                     AlraLio.ColorEnumerations.EDensityResponse.eResponseA,
-                    new ColorData[] { goldCdata }
+                    new ColorData[] { goldCdata }, ATSIICore.Targets.EStandardType.NONE
                     );
 
             ColorData purpleCdata =
@@ -94,7 +94,7 @@ namespace ATSII
                     0,
                     null,
                     AlraLio.ColorEnumerations.EDensityResponse.eResponseM,
-                    new ColorData[] { purpleCdata }
+                    new ColorData[] { purpleCdata }, ATSIICore.Targets.EStandardType.NONE
                     );
 
             ColorData yellowCdata =
@@ -147,7 +147,7 @@ namespace ATSII
                     0,
                     null,
                     AlraLio.ColorEnumerations.EDensityResponse.eResponseA,
-                    new ColorData[] { yellowCdata }
+                    new ColorData[] { yellowCdata }, ATSIICore.Targets.EStandardType.NONE
                     );
 
             ColorData magentaCdata =
@@ -200,7 +200,7 @@ namespace ATSII
                     0,
                     null,
                     AlraLio.ColorEnumerations.EDensityResponse.eResponseM,
-                    new ColorData[] { magentaCdata }
+                    new ColorData[] { magentaCdata }, ATSIICore.Targets.EStandardType.NONE
                     );
 
             ColorData cyanCdata =
@@ -221,7 +221,7 @@ namespace ATSII
                     0,
                     null,
                     AlraLio.ColorEnumerations.EDensityResponse.eResponseSquareBrackets,
-                    new ColorData[] { cyanCdata }
+                    new ColorData[] { cyanCdata }, ATSIICore.Targets.EStandardType.NONE
                     );
 
             ColorData whiteCdata =
@@ -242,7 +242,7 @@ namespace ATSII
                     0,
                     null,
                     AlraLio.ColorEnumerations.EDensityResponse.eResponseStatusE,
-                    new ColorData[] { whiteCdata }
+                    new ColorData[] { whiteCdata }, ATSIICore.Targets.EStandardType.NONE
                     );
 
             ColorData darkCyanCdata =
@@ -295,7 +295,7 @@ namespace ATSII
                     0,
                     null,
                     AlraLio.ColorEnumerations.EDensityResponse.eResponseSquareBrackets,
-                    new ColorData[] { darkCyanCdata }
+                    new ColorData[] { darkCyanCdata }, ATSIICore.Targets.EStandardType.NONE
                     );
 
             ColorData blackCdata =
@@ -316,7 +316,7 @@ namespace ATSII
                     0,
                     null,
                     AlraLio.ColorEnumerations.EDensityResponse.eResponseStatusE,
-                    new ColorData[] { blackCdata }
+                    new ColorData[] { blackCdata }, ATSIICore.Targets.EStandardType.NONE
                     );
 
             ColorData greenCdata =
@@ -369,7 +369,7 @@ namespace ATSII
                     0,
                     null,
                     AlraLio.ColorEnumerations.EDensityResponse.eResponseA,
-                    new ColorData[] { greenCdata }
+                    new ColorData[] { greenCdata }, ATSIICore.Targets.EStandardType.NONE
                     );
 
             ColorData orangeCdata =
@@ -422,7 +422,7 @@ namespace ATSII
                     0,
                     null,
                     AlraLio.ColorEnumerations.EDensityResponse.eResponseA,
-                    new ColorData[] { orangeCdata }
+                    new ColorData[] { orangeCdata }, ATSIICore.Targets.EStandardType.NONE
                     );
 
             return inks;

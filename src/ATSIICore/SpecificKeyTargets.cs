@@ -16,5 +16,15 @@ namespace ATSIICore
         {
             _keyTargets[iKeyNumber] = dTarget;
         }
+
+        public bool HasInkKeyTarget(int iKeyNumber)
+        {
+            return _keyTargets.ContainsKey(iKeyNumber);
+        }
+
+        public double GetInkKeyTarget(int iKeyNumber)
+        {
+            return _keyTargets[iKeyNumber];
+        }
     }
 }

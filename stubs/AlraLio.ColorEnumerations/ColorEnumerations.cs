@@ -136,51 +136,6 @@ namespace AlraLio.ColorEnumerations
         None = 255, UNDEFINED = 255, Nondefined = 255, Unknown = 255, Undefined = 255, CURRENT_CONDITON = 255,
     }
 
-    // Display names of the density statuses, used in messages shown to the user.
-    public class ResourceBundleEDensityStatus
-    {
-        private static ResourceBundleEDensityStatus _instance;
-
-        public static ResourceBundleEDensityStatus GetResourceBundle()
-        {
-            if (_instance == null)
-            {
-                _instance = new ResourceBundleEDensityStatus();
-            }
-            return _instance;
-        }
-
-        public string GetString(EDensityStatus densityStatus)
-        {
-            switch (densityStatus)
-            {
-                case EDensityStatus.eds_Status_A:
-                    return "Status A";
-                case EDensityStatus.eStatusM:
-                    return "Status M";
-                case EDensityStatus.eds_Status_T:
-                    return "Status T";
-                case EDensityStatus.eds_Status_E:
-                    return "Status E";
-                case EDensityStatus.eds_Status_I:
-                    return "Status I";
-                case EDensityStatus.eds_Status_Ex:
-                    return "Ex";
-                case EDensityStatus.eds_Status_Tx:
-                    return "Tx'";
-                case EDensityStatus.eds_Status_HiFi:
-                    return "Hi-Fi";
-                case EDensityStatus.eds_Status_Hexadecachrome:
-                    return "Hexachrome";
-                case EDensityStatus.eds_Spectral:
-                    return "Spectral";
-                case EDensityStatus.eds_Spectral_X:
-                    return "Spectral X";
-                default:
-                    return "Unknown";
-            }
-        }
-    }
 
     // Delta E formula.
     public enum EDEType

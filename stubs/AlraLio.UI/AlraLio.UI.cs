@@ -120,6 +120,26 @@ namespace AlraLio.UI
         }
     }
 
+    // Creates the font of the scalable controls from the font enums.
+    public static class ScalableFontFactory
+    {
+        public static Font CreateFont(EFontType eType, EFontSize eSize, EFontStyle eStyle)
+        {
+            return ScalableFonts.Create(eType, eSize, eStyle);
+        }
+    }
+
+    // Colour helpers of the controls.
+    public static class ColorUtil
+    {
+        // Black on light colours, white on dark ones (by the colour's luma).
+        public static Color GetBestTextColorFor(Color background)
+        {
+            double dLuma = 0.299 * background.R + 0.587 * background.G + 0.114 * background.B;
+            return dLuma >= 128 ? Color.Black : Color.White;
+        }
+    }
+
     // Panel of the light-gray shade the editors use as background of a group of controls.
     public class LightGrayPanel : Scalable.Control.ScalablePanel
     {

@@ -6,20 +6,23 @@ namespace AlraLio.Utility.Application
 {
     // The product an application belongs to. The files spell the same product in several ways; the
     // aliases share one value. Database instances (ATSIIConstants, tests of ArchiveCommandBuilder) show
-    // ATS/ATSII = IntelliTrax, CTX = Capricorn and ZONE_CONTROL = ZoneControl; the instrument panels show
-    // Spectro (SpectroEye, IntelliTrax), Cap (Capricorn) and Exact (eXact, ZoneControl).
+    // ATS/ATSII = IntelliTrax, CTX = Capricorn and ZONE_CONTROL = ZoneControl (ApplicationLoader's editor
+    // message names the three as ColorBar, Capricorn and ZoneControl); the instrument panels show
+    // Spectro (SpectroEye, IntelliTrax), Cap (Capricorn) and Exact (eXact, ZoneControl). IntelliTrax is the
+    // default value: the project's tests set default(EApplicationType) where one of the three apps is needed.
     public enum EApplicationType
     {
-        None = 0,
+        None = -1,
 
-        IntelliTrax = 1,
-        INTELLITRAX = 1,
-        IT = 1,
-        ITX = 1,
-        ATS = 1,
-        ATSII = 1,
-        X3Application = 1,
-        Spectro = 1,
+        IntelliTrax = 0,
+        INTELLITRAX = 0,
+        IT = 0,
+        ITX = 0,
+        ATS = 0,
+        ATSII = 0,
+        X3Application = 0,
+        Spectro = 0,
+        ColorBar = 0,
 
         EasyTrax = 2,
         ET = 2,
@@ -39,7 +42,6 @@ namespace AlraLio.Utility.Application
         ColorFlow = 5,
         COLORFLOW = 5,
 
-        ColorBar = 6,
         Freedom = 7,
         LightSpeed = 8,
         XVActUl = 9,

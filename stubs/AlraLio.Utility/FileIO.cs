@@ -37,9 +37,18 @@ namespace AlraLio.Utility.FileIO
 
     public class FileUtility : IFileUtility
     {
+        // Joins with the separator the first path already uses: a Windows path (the program folders the
+        // registry names) keeps its backslashes, anything else is joined as this system joins paths.
         public string CombinePath(string strPath1, string strPath2)
         {
-            return Path.Combine(strPath1 ?? string.Empty, strPath2 ?? string.Empty);
+            strPath1 = strPath1 ?? string.Empty;
+            strPath2 = strPath2 ?? string.Empty;
+            if (strPath1.Contains("\\") && !strPath1.Contains("/"))
+            {
+                bool bRooted = strPath2.StartsWith("\\") || (strPath2.Length > 1 && strPath2[1] == ':');
+                return bRooted ? strPath2 : strPath1.TrimEnd('\\') + "\\" + strPath2;
+            }
+            return Path.Combine(strPath1, strPath2);
         }
 
         public bool FileExists(string strFileSpec)

@@ -157,6 +157,11 @@ namespace GenericGUI
 		}
 
 		// Yes/No question with an "apply to all" check box; bApplyToAll receives the check box state.
+		public virtual DialogResult PopupYesNoApplyToAllMessageBox(string strMessage, ref bool bApplyToAll)
+		{
+			return PopupYesNoApplyToAllMessageBox(strMessage, string.Empty, ref bApplyToAll);
+		}
+
 		public virtual DialogResult PopupYesNoApplyToAllMessageBox(string strMessage, string strTitle, ref bool bApplyToAll)
 		{
 			return PopupYesNoApplyToAllMessageBox(strMessage, strTitle, "Apply to all", ref bApplyToAll);

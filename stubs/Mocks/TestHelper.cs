@@ -7,9 +7,15 @@ namespace AlraLio.Utility
     // Base of fixtures that count events with EventCatchers.
     public class TestHelper
     {
+        // Checks the number of events the catcher got since the last check, then starts counting anew (so a
+        // fixture's TearDown can check that no event came unchecked).
         protected void AssertEventCount(EventCatcher catcher, int iExpected)
         {
             int iCount = catcher == null ? 0 : catcher.updates;
+            if (catcher != null)
+            {
+                catcher.updates = 0;
+            }
             Assert.AreEqual(iExpected, iCount, "number of events caught");
         }
     }

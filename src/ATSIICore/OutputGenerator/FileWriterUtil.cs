@@ -397,7 +397,7 @@ namespace ATSIICore.OutputGenerator
             [NUnit.Framework.Test]
             public void testAreThereDuds()
             {
-                ColorData data = new ColorData(new double[31], EIllumObs.eD50_TwoDegrees, EDensityStatus.eds_Status_T);
+                ColorData data = new ColorData(new double[31], EIllumObs.eD50_TwoDegrees, EDensityStatus.eds_Status_T, ECalSpaceType.EDefault);
                 ColorBar.MeasuredColorBarSegment segment = new ColorBar.MeasuredColorBarSegment();
                 segment.AddPatchMeasured(new ColorBar.PatchMeasured(ColorBar.Patch.CreateSolid(1, 5, 5, true, 1), data, 5, 5, false, 1));
                 segment.AddPatchMeasured(new ColorBar.PatchMeasured(ColorBar.Patch.CreateSolid(1, 5, 5, true, 1), data, 5, 5, false, 1));
@@ -435,7 +435,7 @@ namespace ATSIICore.OutputGenerator
             [NUnit.Framework.Test]
             public void testAreThereDoubleDigitInkWells()
             {
-                ColorData data = new ColorData(new double[31], EIllumObs.eD50_TwoDegrees, EDensityStatus.eds_Status_T);
+                ColorData data = new ColorData(new double[31], EIllumObs.eD50_TwoDegrees, EDensityStatus.eds_Status_T, ECalSpaceType.EDefault);
                 ColorBar.MeasuredColorBarSegment segment = new ColorBar.MeasuredColorBarSegment();
                 segment.AddPatchMeasured(new ColorBar.PatchMeasured(ColorBar.Patch.CreateSolid(1, 5, 5, true, 1), data, 5, 5, false, 1));
                 segment.AddPatchMeasured(new ColorBar.PatchMeasured(ColorBar.Patch.CreatePaper(5, 5, true, 2), data, 5, 5, false, 1));
@@ -480,7 +480,7 @@ namespace ATSIICore.OutputGenerator
             [NUnit.Framework.Test]
             public void testGetZoneAndTierOrderedPatchesFromSheet_BottomSide()
             {
-                ColorData data = new ColorData(new double[31], EIllumObs.eD50_TwoDegrees, EDensityStatus.eds_Status_T);
+                ColorData data = new ColorData(new double[31], EIllumObs.eD50_TwoDegrees, EDensityStatus.eds_Status_T, ECalSpaceType.EDefault);
                 
                 // should be this order regardless of how the measured patch objects are positioned
                 // within the segments.
@@ -527,7 +527,7 @@ namespace ATSIICore.OutputGenerator
             [NUnit.Framework.Test]
             public void testGetZoneAndTierOrderedPatchesFromSheet()
             {
-                ColorData data = new ColorData(new double[31], EIllumObs.eD50_TwoDegrees, EDensityStatus.eds_Status_T);
+                ColorData data = new ColorData(new double[31], EIllumObs.eD50_TwoDegrees, EDensityStatus.eds_Status_T, ECalSpaceType.EDefault);
 
                 // should be this order regardless of how the measured patch objects are positioned
                 // within the segments.
@@ -574,7 +574,7 @@ namespace ATSIICore.OutputGenerator
             [NUnit.Framework.Test]
             public void testGetPrintingUnit()
             {
-                ColorData data = new ColorData(new double[31], EIllumObs.eD50_TwoDegrees, EDensityStatus.eds_Status_T);
+                ColorData data = new ColorData(new double[31], EIllumObs.eD50_TwoDegrees, EDensityStatus.eds_Status_T, ECalSpaceType.EDefault);
                 ColorBar.PatchMeasured patch = new ColorBar.PatchMeasured(ColorBar.Patch.CreateOverPrint(1, 2, 5, 5, true, 1), data, 5, 5, false, 1);
 
                 for (int i = 1; i <= 2; i++)

@@ -44,7 +44,7 @@ namespace ATSIICore.Targets
 
         public virtual TargetColor CreateSolid(string name, TemplateColorGroup library, List<ColorData> cd)
         {
-            var tc = TargetColor.CreateSolid(name, library, values: cd);
+            var tc = TargetColor.CreateSolid(name, library, 0, null, cd);
             tc.ColorDataList = cd;
 
             return tc;
@@ -56,7 +56,7 @@ namespace ATSIICore.Targets
             var cd = handheldDataList.Select(hhData => new ColorData(hhData.GetReflectanceArray(), illumObs,
                                                                      densityStatus, hhData.CalSpaceType,
                                                                      hhData.ColorimetricMeasurementCondition)).ToList();
-            var tc = TargetColor.CreateSolid(name, library, values: cd);
+            var tc = TargetColor.CreateSolid(name, library, 0, null, cd);
             tc.ColorDataList = cd;
 
             return tc;
@@ -68,7 +68,7 @@ namespace ATSIICore.Targets
             var cd = handheldDataList.Select(hhData => new ColorData(hhData.GetReflectanceArray(), illumObs,
                                                                      densityStatus, hhData.CalSpaceType,
                                                                      hhData.ColorimetricMeasurementCondition)).ToList();
-            var tc = TargetColor.CreatePaper(name, library, values: cd);
+            var tc = TargetColor.CreatePaper(name, library, 0, null, cd);
             tc.ColorDataList = cd;
 
             return tc;
@@ -76,7 +76,7 @@ namespace ATSIICore.Targets
 
         public virtual TargetColor CreateSolid(string name, TemplateColorGroup library, IList<ColorData> cd)
         {
-            return TargetColor.CreateSolid(name, library, values: cd);
+            return TargetColor.CreateSolid(name, library, 0, null, cd);
         }
     }
 }

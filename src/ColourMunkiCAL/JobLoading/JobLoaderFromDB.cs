@@ -133,7 +133,7 @@ namespace ATSIICore.JobLoading
 			Hashtable hashssID = new Hashtable();
 			DBProjectDataSource projectDataSource = projectDataSourceFactory.CreateCurrentProjectDataSource(strJobName, iJbID, -1, hashUsedTints, hashssID, configurationSettings, pressToolIniFile, ats2INIFile, _colorDataSourceFactory, _defaultSystemCalSpaceType);
 
-			JobDataSource jobDataSource = _jobDataSourceFactory.CreateDBJobDataSource();
+			DBJobDataSource jobDataSource = _jobDataSourceFactory.CreateDBJobDataSource();
 			bool bIsJobDensityOnly = jobDataSource.IsJobDensityOnlyJob(iJbID);
 			double dJobSheetLength = jobDataSource.GetJobSheetLength(iJbID);
 			EJobOriginType jobOriginType = jobDataSource.GetJobOriginType(iJbID);
@@ -159,7 +159,7 @@ namespace ATSIICore.JobLoading
 					if (cbDef.ColorBarSegment.IsAnyColorbarSegmentTooLong(1200.0))
 						throw new ApplicationException(string.Format(ResourceBundleATSIICore.GetResourceBundle().GetString("Color bar is longer than {0}mm"), 1200));
 
-					if (cbDef.ColorBarSegment.IsAnyPatchDifferentWidth())
+					if (cbDef.ColorBarSegment.IsAnyPatchDifferentWidth() != 0)
 						throw new ApplicationException(ResourceBundleATSIICore.GetResourceBundle().GetString("Color bar contains inconsistent patch widths."));
 				}
 			}
@@ -324,7 +324,7 @@ namespace ATSIICore.JobLoading
 
 		private static void SetSpecificKeyTargets(Hashtable hashColors, int jbID, TarTolsWrapper ttWrapper, bool isFront)
 		{
-			SpecificKeyTargetsDataSource dataSource = new SpecificKeyTargetsDataSourceFactory().BuildDBSpecificKeyTargetsDataSource();
+			DBSpecificKeyTargetsDataSource dataSource = new SpecificKeyTargetsDataSourceFactory().BuildDBSpecificKeyTargetsDataSource();
 
 			foreach (int coID in hashColors.Keys)
 			{
@@ -1001,7 +1001,7 @@ namespace ATSIICore.JobLoading
 		
 		private void LoadMeasurementConditionsForAJob(Job job)
 		{
-			JobDataSource dataSource = _jobDataSourceFactory.CreateDBJobDataSource();
+			DBJobDataSource dataSource = _jobDataSourceFactory.CreateDBJobDataSource();
 
 			job.ColorimetricMeasurementCondition = dataSource.GetJobColorimetricMeasurementCondition(job.JobID);
 
@@ -1021,13 +1021,13 @@ namespace ATSIICore.JobLoading
         
         private void LoadSubstrateCompensationForJob(Job job)
         {
-            JobDataSource dataSource = _jobDataSourceFactory.CreateDBJobDataSource();
+            DBJobDataSource dataSource = _jobDataSourceFactory.CreateDBJobDataSource();
             job.IsG7SubstrateCompJob = dataSource.IsG7SubstrateCompJob(job.JobID);
         }
 
         private void LoadNetProfilerForJob(Job job)
         {
-            JobDataSource dataSource = _jobDataSourceFactory.CreateDBJobDataSource();
+            DBJobDataSource dataSource = _jobDataSourceFactory.CreateDBJobDataSource();
             job.IsNetProfilerJob = dataSource.IsNetProfilerJob(job.JobID);
         }
     }

@@ -2,6 +2,7 @@
 // panels (plain, connection-state and perfecting-symbol panels) and group box: WinForms controls with the
 // vendor's font enums, border and selection state.
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -138,6 +139,7 @@ namespace AlraLio.UI.Scalable.Control
         private Image _imageSelected;
         private Image _imageUnSelected;
         private bool _bSelected;
+        private Dictionary<System.Windows.Forms.Control, Rectangle> _originalBounds;
 
         public Image BackGroundImageSelected { get { return _imageSelected; } set { _imageSelected = value; UpdateBackground(); } }
         public Image BackGroundImageUnSelected { get { return _imageUnSelected; } set { _imageUnSelected = value; UpdateBackground(); } }
@@ -146,6 +148,42 @@ namespace AlraLio.UI.Scalable.Control
         {
             get { return _bSelected; }
             set { _bSelected = value; UpdateBackground(); }
+        }
+
+        // Remembers the bounds the panel and its controls were laid out with, for Scale().
+        public void SaveCurrentLocationAsOriginal()
+        {
+            _originalBounds = new Dictionary<System.Windows.Forms.Control, Rectangle>();
+            SaveBounds(this);
+        }
+
+        // Lays the panel and its controls out again from their original bounds, scaled from the 96 dpi
+        // they were designed at to the dpi of the screen.
+        public void Scale()
+        {
+            if (_originalBounds == null)
+            {
+                SaveCurrentLocationAsOriginal();
+            }
+            float fScale;
+            using (Graphics graphics = CreateGraphics())
+            {
+                fScale = graphics.DpiX / 96f;
+            }
+            foreach (KeyValuePair<System.Windows.Forms.Control, Rectangle> pair in _originalBounds)
+            {
+                Rectangle rect = pair.Value;
+                pair.Key.Bounds = new Rectangle((int)(rect.X * fScale), (int)(rect.Y * fScale), (int)(rect.Width * fScale), (int)(rect.Height * fScale));
+            }
+        }
+
+        private void SaveBounds(System.Windows.Forms.Control control)
+        {
+            _originalBounds[control] = control.Bounds;
+            foreach (System.Windows.Forms.Control child in control.Controls)
+            {
+                SaveBounds(child);
+            }
         }
 
         private void UpdateBackground()

@@ -183,7 +183,12 @@ namespace AlraLio.UI.TigerStudio.Buttons
 		private bool _bPreventKeyboard;
 		private string _strKeyboardTitle;
 
+		public delegate void TextChangedEventHandler();
+
 		public event Action TextChangedEvent;
+
+		// Raised with TextChangedEvent, for the callers that subscribe with the handler delegate.
+		public event TextChangedEventHandler eTextChangedEvent;
 
 		public BtnEditBox()
 		{
@@ -239,6 +244,11 @@ namespace AlraLio.UI.TigerStudio.Buttons
 			if (handler != null)
 			{
 				handler();
+			}
+			TextChangedEventHandler textChangedHandler = eTextChangedEvent;
+			if (textChangedHandler != null)
+			{
+				textChangedHandler();
 			}
 		}
 

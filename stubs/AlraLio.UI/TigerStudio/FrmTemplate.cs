@@ -16,6 +16,7 @@ namespace AlraLio.UI.TigerStudio
 		private bool _bCloseVisible = true;
 		private bool _bHelpVisible = true;
 		private bool _bInfoVisible = true;
+		private bool _bLaunchWindow;
 
 		// Raised when the header's close button is clicked (or DoClose is called); its handlers close the form.
 		public event Action CloseAction;
@@ -76,6 +77,19 @@ namespace AlraLio.UI.TigerStudio
 			set { _bCenterPanelVisible = value; Invalidate(); }
 		}
 
+		// A window the application is launched with (e.g. the password entry shown before the main window): it is shown in the
+		// taskbar, centred on the screen and brought to the front when shown. Other windows are centred on their parent.
+		public bool LaunchWindow
+		{
+			get { return _bLaunchWindow; }
+			set
+			{
+				_bLaunchWindow = value;
+				ShowInTaskbar = value;
+				StartPosition = value ? FormStartPosition.CenterScreen : FormStartPosition.CenterParent;
+			}
+		}
+
 		// Asks the form to close: CloseAction's handlers (e.g. a presenter) decide and close the form; without handlers the form
 		// closes itself.
 		public void DoClose()
@@ -105,6 +119,15 @@ namespace AlraLio.UI.TigerStudio
 						e.Graphics.FillRectangle(brush, rectCenter);
 					}
 				}
+			}
+		}
+
+		protected override void OnShown(EventArgs e)
+		{
+			base.OnShown(e);
+			if (_bLaunchWindow)
+			{
+				Activate();
 			}
 		}
 

@@ -9,7 +9,7 @@ namespace ATSIICore.Connection.Exact
 
 	using ATSIICore.Utility;
 
-	using Handheld;
+	using global::Handheld;
 
 	#pragma warning disable 1591
 

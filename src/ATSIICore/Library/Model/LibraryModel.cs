@@ -54,7 +54,7 @@ namespace ATSIICore.Library.Model
         public virtual int GetItemInLibraryIndex(string name)
         {
             ArrayList itemNames = GetItemNames();
-            int index = Utility.GoodItemNameInformationShower.GetIndexOfNameInListOfItems(name, itemNames);
+            int index = GoodItemNameInformationShower.GetIndexOfNameInListOfItems(name, itemNames);
             return index;
         }
 
@@ -63,7 +63,7 @@ namespace ATSIICore.Library.Model
             if (!IsItemSelectionListSelected)
             {
                 throw new System.ApplicationException(string.Format(
-                    Reporting.ResourceBundleATSIICore.GetResourceBundle().GetString(
+                    ResourceBundleATSIICore.GetResourceBundle().GetString(
                     "LibraryModel.No {0} name is selected in the List Selection Box"), GetLibraryType()));
             }
 
@@ -86,7 +86,7 @@ namespace ATSIICore.Library.Model
             if(!IsItemSelectionListSelected)
             {
                 throw new System.ApplicationException(string.Format(
-                    Reporting.ResourceBundleATSIICore.GetResourceBundle().GetString(
+                    ResourceBundleATSIICore.GetResourceBundle().GetString(
                     "LibraryModel.No {0} name is selected in the List Selection Box"), GetLibraryType()));
             }
 

@@ -357,7 +357,7 @@ namespace ATSIICore
             });
         }
 
-        [Test, Ignore]
+        [Test, Ignore("ignored by its author (NUnit 2 reasonless Ignore)")]
         public void TestConvertTargetToXRGASolid()
         {
             Expect.Call(_targetMock.GetTargetColors()).Return(new TargetColor[] { _targetColorMock1 });
@@ -403,7 +403,7 @@ namespace ATSIICore
             });
         }
 
-        [Test, Ignore]
+        [Test, Ignore("ignored by its author (NUnit 2 reasonless Ignore)")]
         public void TestConvertTargetToXRGAPaper()
         {
             Expect.Call(_targetMock.GetTargetColors()).Return(new TargetColor[] { _targetColorMock1 });
@@ -450,7 +450,7 @@ namespace ATSIICore
             });
         }
 
-        [Test, Ignore]
+        [Test, Ignore("ignored by its author (NUnit 2 reasonless Ignore)")]
         public void TestConvertTargetToXRGANonSolidPaper()
         {
             Expect.Call(_targetMock.GetTargetColors()).Return(new TargetColor[] { _targetColorMock1 });

@@ -6,7 +6,6 @@ using AlraLio.UI;
 using AlraLio.Utility;
 using AlraLio.ColorEnumerations;
 using AlraLio.ColorLibIII;
-using AlraLio.ATSII.UI;
 
 using ATSIICore.TargetTolerance;
 

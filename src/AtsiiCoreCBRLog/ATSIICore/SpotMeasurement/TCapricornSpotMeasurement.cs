@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using AlraLio.ColorEnumerations;
+using ColorStructs = AlraLio.ColorEnumerations.ColorStructs;
 using AlraLio.Utility;
 
 namespace ATSIICore.SpotMeasurement

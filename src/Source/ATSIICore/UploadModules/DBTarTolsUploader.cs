@@ -12,6 +12,7 @@ namespace ATSIICore
 
 	using ColorBar;
 
+	using AlraLio.ColorLibIIIExtensions;
 	using AlraLio.Utility.Application;
 
 	using global::Util;

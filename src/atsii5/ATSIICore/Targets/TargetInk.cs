@@ -35,7 +35,7 @@ namespace ATSIICore.Targets
             {
                 throw new ArgumentNullException( "solidTargetColor" );
             }
-            if( solidTargetColor.ColorType != EPatchType.SOLID )
+            if( solidTargetColor.ColorType != ColorBar.EPatchType.SOLID )
             {
                 throw new InvalidColorTypeException( String.Format( "ColorType must be SOLID but was [{0}].", solidTargetColor.ColorType ) );
             }
@@ -81,7 +81,7 @@ namespace ATSIICore.Targets
             {
                 throw new ArgumentNullException( "solidTargetColor" );
             }
-            if( solidTargetColor.ColorType != EPatchType.SOLID )
+            if( solidTargetColor.ColorType != ColorBar.EPatchType.SOLID )
             {
                 throw new InvalidColorTypeException( String.Format( "ColorType must be SOLID but was [{0}].", solidTargetColor.ColorType ) );
             }

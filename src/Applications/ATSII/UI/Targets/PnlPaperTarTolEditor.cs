@@ -85,7 +85,7 @@ namespace ATSIICore.UI.Targets
 
         public void UpdateLabValues()
         {
-            ColorStructs.CIELABCOORD lab = _targetInk.TargetColor.ColorDataFor(_measurementCondition).GetLab();
+            AlraLio.ColorEnumerations.ColorStructs.CIELABCOORD lab = _targetInk.TargetColor.ColorDataFor(_measurementCondition).GetLab();
             _tartolL.SetTarTolData(0, 0, lab.L);
             _tartola.SetTarTolData(0, 0, lab.a);
             _tartolb.SetTarTolData(0, 0, lab.b);

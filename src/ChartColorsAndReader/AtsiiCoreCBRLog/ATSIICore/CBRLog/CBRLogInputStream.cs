@@ -2,6 +2,7 @@ using System;
 using System.IO;
 
 using AlraLio.ColorEnumerations;
+using ColorStructs = AlraLio.ColorEnumerations.ColorStructs;
 
 namespace ATSIICore.CBRLog
 {

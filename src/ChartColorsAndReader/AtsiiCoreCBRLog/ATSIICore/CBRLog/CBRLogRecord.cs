@@ -1,6 +1,7 @@
 using System;
 
 using AlraLio.ColorEnumerations;
+using ColorStructs = AlraLio.ColorEnumerations.ColorStructs;
 
 namespace ATSIICore.CBRLog
 {

@@ -2,6 +2,7 @@ using System;
 using ATSIICore.Measurement.Capricorn;
 using GenericGUI;
 using AlraLio.ColorEnumerations;
+using ColorStructs = AlraLio.ColorEnumerations.ColorStructs;
 using AlraLio.Utility;
 
 namespace ATSIICore.SpotMeasurement

@@ -91,6 +91,32 @@ namespace JobData
 			throw new NotSupportedException(ResourceBundleATSIICore.GetResourceBundle().GetString(
 				"This is not supported in the xml version."));
 		}
+
+		/// <summary>
+		/// The profiling target data source the projects of the file name their profiling targets in.
+		/// </summary>
+		protected override IProfilingTargetDataSource GetProfilingTargetDataSource()
+		{
+			return m_profilingTargetDataSource;
+		}
+
+		/// <summary>
+		/// XML databases keep the profiling options in the project row of the file; there is no data source for them.
+		/// </summary>
+		/// <returns><c>null</c></returns>
+		protected override IProfilingOptionsDataSource GetProfilingOptionsDataSource()
+		{
+			return null;
+		}
+
+		/// <summary>
+		/// XML databases keep the profiling environment in the project row of the file; there is no data source for it.
+		/// </summary>
+		/// <returns><c>null</c></returns>
+		protected override IProfilingEnvironmentDataSource GetProfilingEnvironmentDataSource()
+		{
+			return null;
+		}
 		
 		/// <summary>
 		/// Gets the data set for performing operations on. It reloads the data from the file each time, so that changes

@@ -38,6 +38,9 @@ using AlraLio.XdsIII.XUP.Forms.XCD;
 using AlraLio.XdsIII.XUP.XCD.TestProperties;
 using AlraLio.XdsIII.XML.Forms;
 using AlraLio.XdsIII.XUP.Accessor;
+using AlraLio.ColorEnumerations;
+using BtnScrollLeft = AlraLio.UI.TigerStudio.Buttons.BtnScrollLeft;
+using BtnScrollRight = AlraLio.UI.TigerStudio.Buttons.BtnScrollRight;
 
 namespace ATSIICore.UI.TargetDetailPanels
 {
@@ -295,14 +298,14 @@ namespace ATSIICore.UI.TargetDetailPanels
 		    this._pnlRightHeading = new AlraLio.UI.Scalable.Control.ScalablePanel();
 		    this._btnBack = new AlraLio.UI.TigerStudio.Buttons.BtnScrollLeft();
 		    this._btnMore = new AlraLio.UI.TigerStudio.Buttons.BtnScrollRight();
-		    this.m_pnlTarTol5 = new AlraLio.UI.TigerStudio.DataGrid.PnlToleranceDetailsAttributeDataExpanded();
-		    this.m_pnlTarTol6 = new AlraLio.UI.TigerStudio.DataGrid.PnlToleranceDetailsAttributeDataExpanded();
-		    this.m_pnlTarTol4 = new AlraLio.UI.TigerStudio.DataGrid.PnlToleranceDetailsAttributeDataExpanded();
-		    this.m_pnlTarTol7 = new AlraLio.UI.TigerStudio.DataGrid.PnlToleranceDetailsAttributeDataExpanded();
-		    this.m_pnlTarTol3 = new AlraLio.UI.TigerStudio.DataGrid.PnlToleranceDetailsAttributeDataExpanded();
-		    this.m_pnlTarTol2 = new AlraLio.UI.TigerStudio.DataGrid.PnlToleranceDetailsAttributeDataExpanded();
-		    this.m_pnlTarTol1 = new AlraLio.UI.TigerStudio.DataGrid.PnlToleranceDetailsAttributeDataExpanded();
-		    this.m_pnlTarTolHeader = new AlraLio.UI.TigerStudio.DataGrid.PnlToleranceDetailsAttributeDataExpanded();
+		    this.m_pnlTarTol5 = new ATSIICore.UI.TargetDetailPanels.PnlToleranceDetailsAttributeDataExpanded();
+		    this.m_pnlTarTol6 = new ATSIICore.UI.TargetDetailPanels.PnlToleranceDetailsAttributeDataExpanded();
+		    this.m_pnlTarTol4 = new ATSIICore.UI.TargetDetailPanels.PnlToleranceDetailsAttributeDataExpanded();
+		    this.m_pnlTarTol7 = new ATSIICore.UI.TargetDetailPanels.PnlToleranceDetailsAttributeDataExpanded();
+		    this.m_pnlTarTol3 = new ATSIICore.UI.TargetDetailPanels.PnlToleranceDetailsAttributeDataExpanded();
+		    this.m_pnlTarTol2 = new ATSIICore.UI.TargetDetailPanels.PnlToleranceDetailsAttributeDataExpanded();
+		    this.m_pnlTarTol1 = new ATSIICore.UI.TargetDetailPanels.PnlToleranceDetailsAttributeDataExpanded();
+		    this.m_pnlTarTolHeader = new ATSIICore.UI.TargetDetailPanels.PnlToleranceDetailsAttributeDataExpanded();
 		    this.SuspendLayout();
 		    // 
 		    // m_pnlTarTolHorizontal

@@ -24,7 +24,7 @@ namespace ATSIICore.Measurement.Capricorn
                                      illumObs,
                                      densityStatus,
                                      MeasuredCalSpaceTypeUtility.GetCalSpaceType(measurement.MeasurementData.MeasuredCalSpaceType),
-                                     DeviceMeasurementCondition.M0);
+                                     DeviceMeasurementCondition.M0, DeviceMeasurementCondition.M0);
             }
 
             // polarized
@@ -77,7 +77,7 @@ namespace ATSIICore.Measurement.Capricorn
                         illumObs,
                         densityStatus,
                         MeasuredCalSpaceTypeUtility.GetCalSpaceType(spotMeasurement.MeasuredCalSpaceType),
-                        DeviceMeasurementCondition.M0);
+                        DeviceMeasurementCondition.M0, DeviceMeasurementCondition.M0);
                 }
             }
             else

@@ -37,7 +37,7 @@ namespace ATSIICore.UI
             CenterPanelVisible = true;
             HelpVisible = false;
             InfoVisible = false;
-            var helpEvent = HelpHelper.CreateHelpEvent(GetType(), this);
+            var helpEvent = HelpHelper.CreateHelpEvent(GetType(), this, null);
             HelpAction += helpEvent.DisplayHelpDialog;
             AdjustFormToUsersResolution();
         }

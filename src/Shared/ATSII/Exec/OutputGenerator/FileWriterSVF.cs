@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text;
 using ATSIICore.Util;
 using ATSIICore.Utility;
+using TarTol = ATSIICore;
 #endregion // Using directives
 
 namespace ATSIICore.OutputGenerator
@@ -1062,7 +1063,7 @@ namespace ATSIICore.OutputGenerator
                         strLine += sb.ToString();
 
                         var _refls = ink.GetInkColor();
-                        double[] _reflectances = (_refls.IsReflsAvailable()) ? _refls.GetRefls() : ColorLibIIIEx.LabToRefl(_refls.GetLab(), _refls.GetIllumObs());
+                        double[] _reflectances = (_refls.IsReflsAvailable()) ? _refls.GetRefls() : AlraLio.ColorMath.ColorLibIIIEx.LabToRefl(_refls.GetLab(), _refls.GetIllumObs());
 
                         foreach (double refl in _reflectances)
                         {

@@ -7,14 +7,12 @@ namespace ATSIICore.TargetTolerance
     /// Retarget target/tolerance of a solid whose defaults come from a parent target/tolerance: it starts from the
     /// parent's running-to-numbers target, takes its action and control tolerances from the parent, and while its ink
     /// well runs to the OK sheet it gives the parent's target of the zone; otherwise it runs to its own numbers target.
+    /// A target the operator set for the ink key comes first.
     /// </summary>
     [Serializable]
     public class TarTolRetargetWithDefaults : TarTolRetarget
     {
         private readonly TarTol _parentTarTol;
-        private readonly OKSheetState _okSheetState;
-        private readonly OKSheetInkWellState _okSheetInkWellState;
-        private readonly int _iInkWellNumber;
 
         public TarTolRetargetWithDefaults(
             TarTol parentTarTol,
@@ -34,9 +32,6 @@ namespace ATSIICore.TargetTolerance
                 measCond)
         {
             _parentTarTol = parentTarTol;
-            _okSheetState = okSheetState;
-            _okSheetInkWellState = okSheetInkWellState;
-            _iInkWellNumber = iInkWellNumber;
         }
 
         private static TarTol CheckParent(TarTol parentTarTol)
@@ -48,17 +43,9 @@ namespace ATSIICore.TargetTolerance
             return parentTarTol;
         }
 
-        /// <summary>
-        /// True when the press runs to the OK sheet and the ink well of this colour does too.
-        /// </summary>
-        public override bool RunningToOKSheet
-        {
-            get { return _okSheetState.RunningToOKSheet && _okSheetInkWellState.RunningToOKSheet(_iInkWellNumber); }
-        }
-
         public override double GetTarget(int iZoneOneBase, DeviceMeasurementCondition measCond)
         {
-            if (RunningToOKSheet)
+            if (!HasSpecificKeyTarget(iZoneOneBase) && RunningToOKSheet)
             {
                 return _parentTarTol.GetTarget(iZoneOneBase, measCond);
             }

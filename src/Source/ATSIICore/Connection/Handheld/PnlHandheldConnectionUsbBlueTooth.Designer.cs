@@ -1,6 +1,7 @@
 using AlraLio.UI.Scalable.Control;
 using AlraLio.UI.TigerStudio.Buttons;
 using AlraLio.UI.TigerStudio.ListBox;
+using BtnRadio = AlraLio.UI.TigerStudio.Buttons.BtnRadio;
 
 namespace ATSIICore.Connection.Handheld
 {

@@ -15,6 +15,8 @@ using AlraLio.UI.TigerStudio;
 using AlraLio.UI.TigerStudio.ListBox;
 using AlraLio.UI.TigerStudio.Buttons;
 using AlraLio.Utility;
+using BtnScrollLeft = AlraLio.UI.TigerStudio.Buttons.BtnScrollLeft;
+using BtnScrollRight = AlraLio.UI.TigerStudio.Buttons.BtnScrollRight;
 
 #endregion
 

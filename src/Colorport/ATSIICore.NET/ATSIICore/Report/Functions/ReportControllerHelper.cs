@@ -4,7 +4,6 @@ using GenericGUI;
 using AlraLio.Utility.Collections;
 using AlraLio.Utility.Diagnostics;
 using AlraLio.Utility.IniFile;
-using AlraLio.Utility.SOAP.Client;
 using Environment = System.Environment;
 using InvalidOperationException = System.InvalidOperationException;
 

@@ -34,7 +34,7 @@ namespace ATSIICore.UI.ColorChooser
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmInkChooser));
             this._btnSave = new AlraLio.UI.TigerStudio.Buttons.BtnActionHighlighted();
-            this._inkwellSelector = new ATSIICore.UI.ColorChooser.InkwellSelector();
+            this._inkwellSelector = new ATSIICore.UI.InkwellSelector();
             this._xrgaLogo = new AlraLio.UI.XRGALogo();
             this._lblColorLibrary = new AlraLio.UI.Scalable.Control.ScalableLabel();
             this._lblColorName = new AlraLio.UI.Scalable.Control.ScalableLabel();
@@ -246,7 +246,7 @@ namespace ATSIICore.UI.ColorChooser
         }
         #endregion
 
-        private ATSIICore.UI.ColorChooser.InkwellSelector _inkwellSelector;
+        private ATSIICore.UI.InkwellSelector _inkwellSelector;
         private AlraLio.UI.TigerStudio.Buttons.BtnActionHighlighted _btnSave;
         private AlraLio.UI.XRGALogo _xrgaLogo;
         private AlraLio.UI.Scalable.Control.ScalableLabel _lblColorLibrary;

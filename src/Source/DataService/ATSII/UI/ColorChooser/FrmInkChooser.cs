@@ -19,7 +19,7 @@ namespace ATSIICore.UI.ColorChooser
     /// <summary>
     /// A color chooser that uses an ink wells and color library.
     /// </summary>
-    public partial class FrmInkChooser : FrmTemplate, IInkChooserView
+    public partial class FrmInkChooser : FrmTemplate, IInkChooserView, IColorLibraryChooserView
     {
         #region Public Events
 

@@ -26,5 +26,11 @@ namespace ATSIICore.Measurement.Capricorn
     {
       get { return m_message; }
     }
+
+    /// <summary>Details shown under the message: the status code of the exchange.</summary>
+    public string Details
+    {
+      get { return string.Format("Error code: {0}", m_code); }
+    }
   }
 }

@@ -174,7 +174,8 @@ namespace Handheld
 			}
 			StoreLastConnectedPort(portStr, bIsSerial);
 
-			if (!bVirtual)
+			// the Capricorn station tells its calibration space only with its measurements
+			if (!bVirtual && !(device is HandheldDeviceCapricorn))
 			{
 				ECalSpaceType deviceCalSpace = device.GetDeviceCalSpaceType();
 				ECalSpaceType systemCalSpace = GetCurrentSystemCalSpaceType().CurrentCalSpace;
@@ -210,6 +211,12 @@ namespace Handheld
 				case EHandheldType.Handheld530:
 					return new HandheldDevice5XX(strPort, bIsSerial, new SameCalSpaceTransform(), GetCurrentSystemCalSpaceType());
 				default:
+					// the Capricorn station is the handheld of the models the manager does not connect itself, once it is configured
+					HandheldDeviceCapricorn capricornDevice = HandheldDeviceFactory.GetHandheldDeviceCapricorn();
+					if (capricornDevice != null)
+					{
+						return capricornDevice;
+					}
 					throw new NotSupportedException(string.Format(
 						"The handheld model [{0}] is connected through its own instrument connection, not through the handheld device manager.", handheldType));
 			}
@@ -274,7 +281,11 @@ namespace Handheld
 			if (device != null)
 			{
 				device.RemoveAllListeners();
-				device.Dispose();
+				// the Capricorn device is shared through the HandheldDeviceFactory, which releases it
+				if (!(device is HandheldDeviceCapricorn))
+				{
+					device.Dispose();
+				}
 			}
 		}
 

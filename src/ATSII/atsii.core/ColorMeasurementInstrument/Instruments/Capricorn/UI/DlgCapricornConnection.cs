@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using AlraLio.UI;
 using AlraLio.UI.Scalable.Control;
+using BtnEditBox = AlraLio.UI.TigerStudio.Buttons.BtnEditBox;
 using AlraLio.UI.Scalable.Form;
 using AlraLio.Utility;
 using AlraLio.Help.UI;

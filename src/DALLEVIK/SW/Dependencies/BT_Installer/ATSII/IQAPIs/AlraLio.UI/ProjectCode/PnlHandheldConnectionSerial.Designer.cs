@@ -2,6 +2,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using AlraLio.UI;
 using AlraLio.UI.Scalable.Control;
+using BtnEditBox = AlraLio.UI.TigerStudio.Buttons.BtnEditBox;
 
 namespace ATSIICore
 {
