@@ -10,7 +10,7 @@ namespace ATSIICore.Editors
         [SetUp]
         public void SetUp()
         {
-            _parser = new ColorCertCGATSParser(@"C:\tmp\cgats\Other CGATS\SWOP2006_Coated5.txt");
+            _parser = new ColorCertCGATSParser(System.IO.Path.Combine(TestContext.CurrentContext.TestDirectory, "Files", "Data", "SWOP2006_Coated5.txt"));
         }
 
         [Test]

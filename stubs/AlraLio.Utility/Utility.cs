@@ -453,12 +453,31 @@ namespace AlraLio.Utility
                 _port.Open();
                 return true;
             }
+            catch (System.IO.IOException) when (Environment.OSVersion.Platform == PlatformID.Unix && IsTerminalLine(strPortName))
+            {
+                // a line without modem control lines (a pseudo-terminal), which Mono's SerialPort cannot open
+                CloseComPort();
+                return true;
+            }
             catch (Exception)
             {
                 if (!bKeepOpenOnError)
                 {
                     CloseComPort();
                 }
+                return false;
+            }
+        }
+
+        private static bool IsTerminalLine(string strPortName)
+        {
+            try
+            {
+                AlraLio.XdsIII.TerminalLine.Open(strPortName, 9600, System.IO.Ports.Parity.None, System.IO.Ports.StopBits.One).Dispose();
+                return true;
+            }
+            catch (System.IO.IOException)
+            {
                 return false;
             }
         }

@@ -76,6 +76,7 @@ namespace AlraLio.XdsIII
         private int _iConnectTimeoutMs = DEFAULT_CONNECT_TIMEOUT;
 
         private SerialPort _serialPort;
+        private TerminalLine _terminalLine;
         private Socket _socket;
         private Thread _threadReader;
         private volatile bool _bReading;
@@ -380,7 +381,8 @@ namespace AlraLio.XdsIII
 
         private bool IsOpen()
         {
-            return (_serialPort != null && _serialPort.IsOpen) || (_socket != null && _socket.Connected);
+            return (_serialPort != null && _serialPort.IsOpen) || (_terminalLine != null && _terminalLine.IsOpen)
+                   || (_socket != null && _socket.Connected);
         }
 
         private void OpenSerialPort()
@@ -390,7 +392,17 @@ namespace AlraLio.XdsIII
                 Handshake = _bUseCTS ? Handshake.RequestToSend : Handshake.None,
                 WriteTimeout = DEFAULT_CONNECT_TIMEOUT
             };
-            serialPort.Open();
+            try
+            {
+                serialPort.Open();
+            }
+            catch (IOException) when (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                // a line without modem control lines (a pseudo-terminal): opened through termios instead
+                serialPort.Dispose();
+                _terminalLine = TerminalLine.Open(_strPortName, _iBaudRate, _parity, _stopBits);
+                return;
+            }
             _serialPort = serialPort;
         }
 
@@ -430,6 +442,11 @@ namespace AlraLio.XdsIII
                 }
                 _serialPort = null;
             }
+            if (_terminalLine != null)
+            {
+                _terminalLine.Dispose();
+                _terminalLine = null;
+            }
             if (_socket != null)
             {
                 try
@@ -453,10 +470,12 @@ namespace AlraLio.XdsIII
             lock (_lockWrite)
             {
                 SerialPort serialPort;
+                TerminalLine terminalLine;
                 Socket socket;
                 lock (_lockState)
                 {
                     serialPort = _serialPort;
+                    terminalLine = _terminalLine;
                     socket = _socket;
                 }
 
@@ -465,6 +484,11 @@ namespace AlraLio.XdsIII
                     if (serialPort != null && serialPort.IsOpen)
                     {
                         serialPort.Write(byMessage, 0, byMessage.Length);
+                        return true;
+                    }
+                    if (terminalLine != null && terminalLine.IsOpen)
+                    {
+                        terminalLine.Write(byMessage, 0, byMessage.Length);
                         return true;
                     }
                     if (socket != null && socket.Connected)
@@ -525,13 +549,19 @@ namespace AlraLio.XdsIII
         private int ReadSome(byte[] byBuffer)
         {
             SerialPort serialPort;
+            TerminalLine terminalLine;
             Socket socket;
             lock (_lockState)
             {
                 serialPort = _serialPort;
+                terminalLine = _terminalLine;
                 socket = _socket;
             }
 
+            if (terminalLine != null)
+            {
+                return terminalLine.Read(byBuffer);
+            }
             if (serialPort != null)
             {
                 if (!serialPort.IsOpen)

@@ -34,7 +34,7 @@ namespace ATSIICore.Jobs
                 new ColorBarDefinitionMock(),
                 new ColorBarDefinitionMock(),
                 new InkWellKeyStatusTracker(32, inkWells),
-                null,
+                TargetColor.CreateDefaultPaper(EIllumObs.P0_2degree, EDensityStatus.eStatusT),
                 2d,
                 1d,
                 2d,

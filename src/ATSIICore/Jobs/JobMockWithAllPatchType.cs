@@ -54,7 +54,7 @@ namespace ATSIICore.Jobs
                 new ColorBarDefinitionWithAllTypePatchMock(),
                 new ColorBarDefinitionWithAllTypePatchMock(),
                 new InkWellKeyStatusTracker(32, inkWells),
-                null,
+                TargetColor.CreateDefaultPaper(EIllumObs.P0_2degree, EDensityStatus.eStatusT),
                 2d,
                 1d,
                 2d,

@@ -376,13 +376,13 @@ namespace ATSIICore.Jobs
                 m_sheetStateMode.SetCurrentMode(sheetState, false);
                 return;
             }
-            m_sheetStateMode.SetCurrentMode(sheetState);
+            m_sheetStateMode.SetCurrentMode(sheetState, true);
         }
         public virtual ESheetState GetCurrentMode(bool bFront)
         {
             if (!bFront)
-                return GetCurrentMode(false);
-            return GetCurrentMode();
+                return m_sheetStateMode.GetCurrentMode(false);
+            return m_sheetStateMode.GetCurrentMode(true);
         }
 
         protected bool IsSuperPerfector()

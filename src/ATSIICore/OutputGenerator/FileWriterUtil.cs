@@ -311,10 +311,10 @@ namespace ATSIICore.OutputGenerator
         /// Formats a given double to be as expected by the XRD3 file.
         /// </summary>
         /// <param name="dVal">Double value to format</param>
-        /// <returns>Formatted value as a string with 3 decimal places.</returns>
+        /// <returns>Formatted value as a string with 2 decimal places.</returns>
         public static string FormatDouble(double dVal)
         {
-            return string.Format(NUMFORMAT_DEFAULT, "{0:0.000}", dVal);
+            return string.Format(NUMFORMAT_DEFAULT, "{0:0.00}", dVal);
         }
 
         /// <summary>

@@ -131,7 +131,7 @@ namespace ATSIICore.SheetReport
         private void DialogOnOkButtonClicked()
         {
             var xslPath = "SheetReport.rdlx";
-            var dataPath = _iniFileFactory.GetDefaultFileWriterDirectory() + @"\SheetReport.xml";
+            var dataPath = System.IO.Path.Combine(_iniFileFactory.GetDefaultFileWriterDirectory(), "SheetReport.xml");
 
             _generator.Generate(_job.GetJobID(), _job.GetJobName(), _job.GetProjectName(), _model.SheetNumber, 
                 _perfecting.IsJobPerfecting(_job.GetJobID()), _model.IsFrontPerfecting, _model.ActualMode, 

@@ -84,6 +84,14 @@ namespace ATSIICore.Targets
         }
 
         /// <summary>
+        /// Creates a SOLID TargetColor without a PantoneLIVE version and GUID and calculates its DensityResponse.
+        /// </summary>
+        public static TargetColor CreateSolid(string stripName, TemplateColorGroup tcLib, List<ColorData> values)
+        {
+            return CreateSolid(stripName, tcLib, 0, null, values);
+        }
+
+        /// <summary>
         /// Only creates a SOLID TargetColor object and calculates its DensityResponse.
         /// </summary>
         public static TargetColor CreateSolid(
@@ -316,6 +324,16 @@ namespace ATSIICore.Targets
             tintPatch.SetTargetColor(solid1, 1);
 
             return tintPatch;
+        }
+
+        /// <summary>
+        /// Create a TINT TargetColor, with determination of density response, from a colour without a
+        /// PantoneLIVE version and GUID.
+        /// </summary>
+        public static TargetColor CreateTint(string stripName, TemplateColorGroup tcLib, List<ColorData> values,
+            int tintPercentage)
+        {
+            return CreateTint(stripName, tcLib, 0, null, values, tintPercentage);
         }
 
         /// <summary>
@@ -924,6 +942,18 @@ namespace ATSIICore.Targets
         }
 
         /// <summary>
+        /// Create GRAY BALANCE TargetColor from colours without a PantoneLIVE version and GUID.
+        /// </summary>
+        public static TargetColor CreateGrayBalance(TemplateColorGroup colorGroup,
+            string stripName1, TemplateColorGroup tcLib1, List<ColorData> values, int tintPercent1,
+            string stripName2, TemplateColorGroup tcLib2, List<ColorData> values2, int tintPercent2,
+            string stripName3, TemplateColorGroup tcLib3, List<ColorData> values3, int tintPercent3)
+        {
+            return CreateGrayBalance(colorGroup, stripName1, tcLib1, 0, null, values, tintPercent1,
+                stripName2, tcLib2, 0, null, values2, tintPercent2, stripName3, tcLib3, 0, null, values3, tintPercent3);
+        }
+
+        /// <summary>
         /// Create GRAY BALANCE TargetColor and determine: Color density responses in overall DR determination.
         /// Color1, Color2 and Color3 will each have a determined density response.
         /// </summary>
@@ -1363,6 +1393,14 @@ namespace ATSIICore.Targets
                     throw new InvalidColorTypeException("ColorData can only be set by SOLID or PAPER color.");
                 }
             }
+        }
+
+        /// <summary>
+        /// The first ColorData of a SOLID or PAPER color.
+        /// </summary>
+        public virtual ColorData ColorData
+        {
+            get { return ColorDataList.First(); }
         }
 
         /// <summary>

@@ -535,7 +535,7 @@ namespace ATSIICore.OutputGenerator
             else
             {
                 strFiledName = m_job.Project + "_" + m_job.GetJobName() + strFileSuffix + strExtension;
-                strFiledName = strSVFFileDirectory + "\\" + FileIO.File.ConvertToValidFilename(strFiledName);
+                strFiledName = Path.Combine(strSVFFileDirectory, FileIO.File.ConvertToValidFilename(strFiledName));
             }
             return strFiledName;
         }

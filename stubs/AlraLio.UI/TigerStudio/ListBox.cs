@@ -160,7 +160,10 @@ namespace AlraLio.UI.TigerStudio.ListBox
 		protected override void OnBackColorChanged(EventArgs e)
 		{
 			base.OnBackColorChanged(e);
-			_lstbx.BackColor = BackColor;
+			if (BackColor.A == 255)
+			{
+				_lstbx.BackColor = BackColor;
+			}
 		}
 
 		private void SyncList()

@@ -96,7 +96,8 @@ namespace AlraLio.UI.TigerStudio
 			base.OnBackColorChanged(e);
 			foreach (TextBox txt in new[] { _txtTarget, _txtAction, _txtControl })
 			{
-				if (txt.ReadOnly)
+				// a text box takes no transparent colour
+				if (txt.ReadOnly && BackColor.A == 255)
 				{
 					txt.BackColor = BackColor;
 				}
@@ -117,7 +118,7 @@ namespace AlraLio.UI.TigerStudio
 			txt.ReadOnly = !bEditable;
 			txt.TabStop = bEditable;
 			txt.BorderStyle = bEditable ? BorderStyle.FixedSingle : BorderStyle.None;
-			txt.BackColor = bEditable ? Color.White : BackColor;
+			txt.BackColor = bEditable ? Color.White : (BackColor.A == 255 ? BackColor : SystemColors.Control); // a text box takes no transparent colour
 		}
 
 		// Target, action and control fields share the width in fixed columns (so rows stay aligned when a field is hidden).

@@ -12,7 +12,7 @@ namespace ATSIICore.Database.AutoArchive
 		private readonly IFileUtility _fileUtility;
 		private readonly IRegistryUtility _registryUtility;
 
-		public const string OSQL_PATH = "C:\\Program Files\\Microsoft SQL Server\\150\\Tools\\Binn\\OSQL.EXE";
+		public const string OSQL_PATH = "Microsoft SQL Server\\110\\Tools\\Binn\\OSQL.EXE";
 
 		private string _archiveProcessName;
 		private const string ARCHIVE_ARGS_FORMAT = "-Q \"EXEC sp_AutoArchiveExecuteUsingOptions '{0}'\" -S \"{1}\" -d {2} -E";			//OSQL arguments

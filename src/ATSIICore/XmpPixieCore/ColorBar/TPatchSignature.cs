@@ -1,7 +1,7 @@
 namespace ColorBar
 {
     [System.Serializable]
-    public struct TPatchSignature
+    public class TPatchSignature
     {
         public EPatchType PatchType;
 
@@ -16,6 +16,10 @@ namespace ColorBar
         public int ITintPercent2;
 
         public int ITintPercent3;
+
+        public TPatchSignature()
+        {
+        }
 
         public TPatchSignature(EPatchType ePatchType, int iInkWell1, int iInkWell2, int iInkWell3, int iTintPercent1,
             int iTintPercent2, int iTintPercent3)
@@ -44,6 +48,20 @@ namespace ColorBar
             ITintPercent1 = 100;
             ITintPercent2 = -1;
             ITintPercent3 = -1;
+        }
+
+        // a signature names a patch by its values: equal values are the same key (target colour maps, sets)
+        public override bool Equals(object obj)
+        {
+            return obj is TPatchSignature tps && PatchType == tps.PatchType && IInkWell1 == tps.IInkWell1
+                && IInkWell2 == tps.IInkWell2 && IInkWell3 == tps.IInkWell3 && ITintPercent1 == tps.ITintPercent1
+                && ITintPercent2 == tps.ITintPercent2 && ITintPercent3 == tps.ITintPercent3;
+        }
+
+        public override int GetHashCode()
+        {
+            return unchecked(((((((int)PatchType * 31 + IInkWell1) * 31 + IInkWell2) * 31 + IInkWell3) * 31 + ITintPercent1) * 31
+                + ITintPercent2) * 31 + ITintPercent3);
         }
 
         public override string ToString()

@@ -118,7 +118,7 @@ namespace ATSIICore.UI
 
         protected virtual bool ShouldShowVirtualScanDialog(KeyEventArgs e)
         {
-            return e.Control && e.KeyValue == (int)System.Windows.Forms.Keys.F5 && m_manager.IsVirtualMode() && m_manager.IsDeviceConnected;
+            return e.Control && e.KeyCode == System.Windows.Forms.Keys.F5 && m_manager.IsVirtualMode() && m_manager.IsDeviceConnected;
         }
 
         protected virtual Shower CreateShowerWithParentObj(Object obj)

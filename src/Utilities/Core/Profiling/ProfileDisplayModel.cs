@@ -44,7 +44,7 @@ namespace ATSIICore.Profiling
         {           
             string currentDir = System.IO.Directory.GetCurrentDirectory();
             
-            System.IO.DirectoryInfo info = new System.IO.DirectoryInfo(currentDir + "\\DefaultProfiles");
+            System.IO.DirectoryInfo info = new System.IO.DirectoryInfo(System.IO.Path.Combine(currentDir, "DefaultProfiles"));
             if (info.Exists) { return info.FullName; }
             
             info = new System.IO.DirectoryInfo(currentDir.Substring(0, 2) + @"\svn\Printing\IntelliTrax\trunk\Setup\DefaultProfiles");
@@ -56,6 +56,7 @@ namespace ATSIICore.Profiling
         private static void OpenAndSetDefaultProfile(string strPath, mgColorSpace mgColorSpace)
         {
             CMgProfileStream profileStream = new CMgProfileStream();
+            strPath = strPath.Replace('\\', System.IO.Path.DirectorySeparatorChar);
 
             try
             {

@@ -56,7 +56,7 @@ namespace ATSIICore
 
 		public bool DoesTargetNeedCalStandardTypeConversion(Target target)
 		{
-		    if (target.TargetColor.GetCalibrationSpaceType() == ECalSpaceType.ALRALIO_UNKNOWN)
+		    if (target.TargetColor.GetCalibrationSpaceType() is ECalSpaceType.ALRALIO_UNKNOWN or ECalSpaceType.Reference)
             {
                 return false;
             }
@@ -130,19 +130,19 @@ namespace ATSIICore
 		{
 			if (targetColor.ColorType == ColorBar.EPatchType.SOLID || targetColor.ColorType == ColorBar.EPatchType.PAPER)
 			{
-				return targetColor.ColorDataList.First().GetColorDataType() == ColorData.EColorDataType.EReflectances;
+				return targetColor.ColorData.GetColorDataType() == ColorData.EColorDataType.EReflectances;
 			}
 			if (targetColor.SupportsColor1)
 			{
-				return targetColor.Color1.ColorDataList.First().GetColorDataType() == ColorData.EColorDataType.EReflectances;
+				return targetColor.Color1.ColorData.GetColorDataType() == ColorData.EColorDataType.EReflectances;
 			}
 			if (targetColor.SupportsColor2)
 			{
-				return targetColor.Color2.ColorDataList.First().GetColorDataType() == ColorData.EColorDataType.EReflectances;
+				return targetColor.Color2.ColorData.GetColorDataType() == ColorData.EColorDataType.EReflectances;
 			}
 			if (targetColor.SupportsColor3)
 			{
-				return targetColor.Color3.ColorDataList.First().GetColorDataType() == ColorData.EColorDataType.EReflectances;
+				return targetColor.Color3.ColorData.GetColorDataType() == ColorData.EColorDataType.EReflectances;
 			}
 			return false;
 		}

@@ -1022,7 +1022,7 @@ namespace JobData
 			[SetUp]
 			public void SetUp()
 			{
-				m_strTestDir = @"..\..\UnitTestFiles";
+				m_strTestDir = Path.Combine(TestContext.CurrentContext.TestDirectory, "Files", "Data", "Projects");
 				
 				m_inkDefnMock = new InkDefinitionMock();
 				m_colorDSMock = new ColorDataSourceMock
@@ -1089,7 +1089,7 @@ namespace JobData
 			[Test]
 			public void TestReloadData()
 			{
-				var source = new XMLProjectDataSourceMock(m_strTestDir + @"\GoodProject.xml", m_profilingTargetDataSourceMock);
+				var source = new XMLProjectDataSourceMock(m_strTestDir + @"/GoodProject.xml", m_profilingTargetDataSourceMock);
 				
 				JobDataSchema.JobDataSet dataSet = source.ReloadData();
 				
@@ -1103,7 +1103,7 @@ namespace JobData
 			[Test]
 			public void TestReloadData_FileDoesNotExist()
 			{
-				var source = new XMLProjectDataSourceMock(m_strTestDir + @"\FileDoesNotExist.jtl", m_profilingTargetDataSourceMock);
+				var source = new XMLProjectDataSourceMock(m_strTestDir + @"/FileDoesNotExist.jtl", m_profilingTargetDataSourceMock);
 				
 				JobDataSchema.JobDataSet dataSet = source.ReloadData();
 				
@@ -1117,7 +1117,7 @@ namespace JobData
 			[Test, ExpectedException(typeof(System.Xml.XmlException))]
 			public void TestReloadData_NotXML()
 			{
-				new XMLProjectDataSourceMock(m_strTestDir + @"\NotXML.txt", m_profilingTargetDataSourceMock).ReloadData();
+				new XMLProjectDataSourceMock(m_strTestDir + @"/NotXML.txt", m_profilingTargetDataSourceMock).ReloadData();
 			}
 			
 			/// <summary>
@@ -1127,7 +1127,7 @@ namespace JobData
 			[Test, ExpectedException(typeof(System.Data.ConstraintException))]
 			public void TestReloadData_InvalidSchema()
 			{
-				new XMLProjectDataSourceMock(m_strTestDir + @"\InvalidProjectSchema.xml", m_profilingTargetDataSourceMock).ReloadData();
+				new XMLProjectDataSourceMock(m_strTestDir + @"/InvalidProjectSchema.xml", m_profilingTargetDataSourceMock).ReloadData();
 			}
 			#endregion
 		
@@ -1140,7 +1140,7 @@ namespace JobData
 			{
 				m_profilingTargetDataSourceMock.m_bGetProfilingTargetByNameNull = true;
 
-				string projectPath = m_strTestDir + @"\ThisIsATempProjectFile.xml";
+				string projectPath = m_strTestDir + @"/ThisIsATempProjectFile.xml";
 
 				try
 				{
@@ -1180,7 +1180,7 @@ namespace JobData
 			{
 				CalSpaceTypeUtility.SetIsCapricornOrZoneControl(false);
 				CalSpaceTypeUtility.SetSpectroEyeEnabled(false);
-				XMLProjectDataSource source = new XMLProjectDataSourceMock(m_strTestDir + @"\GoodProject.xml", m_profilingTargetDataSourceMock);
+				XMLProjectDataSource source = new XMLProjectDataSourceMock(m_strTestDir + @"/GoodProject.xml", m_profilingTargetDataSourceMock);
 
 				Project project = source.LoadProject("Project Template Mock");
 
@@ -1224,7 +1224,7 @@ namespace JobData
 			[Test]
 			public void TestLoadProjectHasXRGAInformation()
 			{
-				XMLProjectDataSource source = new XMLProjectDataSourceMock(m_strTestDir + @"\GoodProjectWithXRGA.xml", m_profilingTargetDataSourceMock);
+				XMLProjectDataSource source = new XMLProjectDataSourceMock(m_strTestDir + @"/GoodProjectWithXRGA.xml", m_profilingTargetDataSourceMock);
 
 				Project project = source.LoadProject("Project Template Mock");
 
@@ -1270,7 +1270,7 @@ namespace JobData
 			{
 				CalSpaceTypeUtility.SetIsCapricornOrZoneControl(true);
 				CalSpaceTypeUtility.SetSpectroEyeEnabled(false);
-				XMLProjectDataSource source = new XMLProjectDataSourceMock(m_strTestDir + @"\GoodProject.xml", m_profilingTargetDataSourceMock);
+				XMLProjectDataSource source = new XMLProjectDataSourceMock(m_strTestDir + @"/GoodProject.xml", m_profilingTargetDataSourceMock);
 
 				Project project = source.LoadProject("Project Template Mock");
 
@@ -1318,7 +1318,7 @@ namespace JobData
 			{
 				CalSpaceTypeUtility.SetIsCapricornOrZoneControl(false);
 				CalSpaceTypeUtility.SetSpectroEyeEnabled(true);
-				XMLProjectDataSource source = new XMLProjectDataSourceMock(m_strTestDir + @"\GoodProject_PreG7.xml", m_profilingTargetDataSourceMock);
+				XMLProjectDataSource source = new XMLProjectDataSourceMock(m_strTestDir + @"/GoodProject_PreG7.xml", m_profilingTargetDataSourceMock);
 
 				Project project = source.LoadProject("Project Template Mock");
 
@@ -1365,11 +1365,11 @@ namespace JobData
 			public void TestStoreProjectMultipleProjectsOverwrite()
 			{		
 				FileInfo theTempProjectFile = null;
-				string strTempFilePath = m_strTestDir + @"\ThisIsATempProjectFile.xml";
+				string strTempFilePath = m_strTestDir + @"/ThisIsATempProjectFile.xml";
 
 				try
 				{
-					FileInfo theTestFile = new FileInfo(m_strTestDir + @"\MultiJTFile.xml");
+					FileInfo theTestFile = new FileInfo(m_strTestDir + @"/MultiJTFile.xml");
 					theTempProjectFile = theTestFile.CopyTo(strTempFilePath, true);
 
 					XMLProjectDataSource source = new XMLProjectDataSourceMock(strTempFilePath, m_profilingTargetDataSourceMock);
@@ -1399,7 +1399,7 @@ namespace JobData
 			[Test]
 			public void TestStoreProject()
 			{
-				ProjectDataSource source = new XMLProjectDataSourceMock(m_strTestDir + @"\NewFile.jtl", m_profilingTargetDataSourceMock);
+				ProjectDataSource source = new XMLProjectDataSourceMock(m_strTestDir + @"/NewFile.jtl", m_profilingTargetDataSourceMock);
 				
 				ProjectMock project = new ProjectMock();
 				project.StrName = "ProjectName";
@@ -1411,7 +1411,7 @@ namespace JobData
 					source.StoreProject(project);
 				
 					// check that the file is there
-					theTempFile = new FileInfo(m_strTestDir + @"\NewFile.jtl");
+					theTempFile = new FileInfo(m_strTestDir + @"/NewFile.jtl");
 					Assert.IsTrue(theTempFile.Exists);
 				}
 				finally
@@ -1430,14 +1430,14 @@ namespace JobData
 			public void TestStoreProjectMultipleProjects_ProfilingEnabled()
 			{
 				FileInfo theTempProjectFile = null;
-				string strTempFilePath = m_strTestDir + @"\ThisIsATempFile.xml";
+				string strTempFilePath = m_strTestDir + @"/ThisIsATempFile.xml";
 
 				try
 				{
 					ApplicationOptions.SetApplicationMode(EApplicationMode.PROFILE_ICC, true, default(EApplicationType), true, true);
 					CalSpaceTypeUtility.SetIsCapricornOrZoneControl(false);
 					CalSpaceTypeUtility.SetSpectroEyeEnabled(false);
-					FileInfo theTestFile = new FileInfo(m_strTestDir + @"\MultiJTFile.xml");
+					FileInfo theTestFile = new FileInfo(m_strTestDir + @"/MultiJTFile.xml");
 					theTempProjectFile = theTestFile.CopyTo(strTempFilePath, true);
 
 					XMLProjectDataSource source = new XMLProjectDataSourceMock(strTempFilePath, m_profilingTargetDataSourceMock);
@@ -1478,11 +1478,11 @@ namespace JobData
 			public void TestStoreProjectMultipleProjects()
 			{
 				FileInfo theTempProjectFile = null;
-				string strTempFilePath = m_strTestDir + @"\ThisIsATempFile.xml";
+				string strTempFilePath = m_strTestDir + @"/ThisIsATempFile.xml";
 				
 				try
 				{
-					FileInfo theTestFile = new FileInfo(m_strTestDir + @"\MultiJTFile.xml");
+					FileInfo theTestFile = new FileInfo(m_strTestDir + @"/MultiJTFile.xml");
 					theTempProjectFile = theTestFile.CopyTo(strTempFilePath, true);
 
 					XMLProjectDataSource source = new XMLProjectDataSourceMock(strTempFilePath, m_profilingTargetDataSourceMock);
@@ -1521,11 +1521,11 @@ namespace JobData
 				CalSpaceTypeUtility.SetIsCapricornOrZoneControl(false);
 				CalSpaceTypeUtility.SetSpectroEyeEnabled(false);
 				FileInfo theTempProjectFile = null;
-				string strTempFilePath = m_strTestDir + @"\ThisIsATempFile.xml";
+				string strTempFilePath = m_strTestDir + @"/ThisIsATempFile.xml";
 
 				try
 				{
-					FileInfo? theTestFile = new FileInfo(m_strTestDir + @"\MultiJTFile.xml");
+					FileInfo? theTestFile = new FileInfo(m_strTestDir + @"/MultiJTFile.xml");
 					theTempProjectFile = theTestFile.CopyTo(strTempFilePath, true);
 
 					XMLProjectDataSource source = new XMLProjectDataSourceMock(strTempFilePath, m_profilingTargetDataSourceMock);
@@ -1591,7 +1591,7 @@ namespace JobData
 			[Test]
 			public void TestStoreProject_singleProject()
 			{
-				XMLProjectDataSource source = new XMLProjectDataSourceMock(m_strTestDir + @"\ThisIsATempFile.xml", m_profilingTargetDataSourceMock);
+				XMLProjectDataSource source = new XMLProjectDataSourceMock(m_strTestDir + @"/ThisIsATempFile.xml", m_profilingTargetDataSourceMock);
 
 				Project testProject = new AnotherProjectMock();
 
@@ -1599,11 +1599,11 @@ namespace JobData
 				
 				try
 				{
-					theTempProjectFile = new FileInfo(m_strTestDir + @"\ThisIsATempFile.xml");
+					theTempProjectFile = new FileInfo(m_strTestDir + @"/ThisIsATempFile.xml");
 					Assert.IsFalse(theTempProjectFile.Exists);
 					
 					source.StoreProject(testProject);
-					theTempProjectFile = new FileInfo(m_strTestDir + @"\ThisIsATempFile.xml");
+					theTempProjectFile = new FileInfo(m_strTestDir + @"/ThisIsATempFile.xml");
 					Assert.IsTrue(theTempProjectFile.Exists);
 
 					Assert.AreEqual(1, source.ReloadData().Job.Rows.Count);
@@ -1627,7 +1627,7 @@ namespace JobData
 			[Test, ExpectedException(typeof(ApplicationException))]
 			public void TestLoadProject_badJTName()
 			{
-				new XMLProjectDataSourceMock(m_strTestDir + @"\GoodProject.jtl", m_profilingTargetDataSourceMock).LoadProject("whereami");
+				new XMLProjectDataSourceMock(m_strTestDir + @"/GoodProject.jtl", m_profilingTargetDataSourceMock).LoadProject("whereami");
 			}
 			#endregion
 
@@ -1642,7 +1642,7 @@ namespace JobData
 			[Test]
 			public void TestListProjectNames_emptyDataSet()
 			{
-				XMLProjectDataSource source = new XMLProjectDataSourceMock(m_strTestDir + @"\ImNotHere.xml", m_profilingTargetDataSourceMock);
+				XMLProjectDataSource source = new XMLProjectDataSourceMock(m_strTestDir + @"/ImNotHere.xml", m_profilingTargetDataSourceMock);
 
 				Assert.AreEqual(0, source.ListProjectNames().Count);
 			}
@@ -1653,7 +1653,7 @@ namespace JobData
 			[Test]
 			public void TestListProjectNames_oneProject()
 			{
-				XMLProjectDataSource source = new XMLProjectDataSourceMock(m_strTestDir + @"\SingleJTFile.xml", m_profilingTargetDataSourceMock);
+				XMLProjectDataSource source = new XMLProjectDataSourceMock(m_strTestDir + @"/SingleJTFile.xml", m_profilingTargetDataSourceMock);
 
 				Assert.AreEqual(1, source.ListProjectNames().Count);
 				Assert.AreEqual("Project1", source.ListProjectNames()[0]);
@@ -1665,7 +1665,7 @@ namespace JobData
 			[Test]
 			public void TestListProjectNames_manyProjects()
 			{
-				XMLProjectDataSource source = new XMLProjectDataSourceMock(m_strTestDir + @"\MultiJTFile.xml", m_profilingTargetDataSourceMock);
+				XMLProjectDataSource source = new XMLProjectDataSourceMock(m_strTestDir + @"/MultiJTFile.xml", m_profilingTargetDataSourceMock);
 
 				Assert.AreEqual(2, source.ListProjectNames().Count);
 				Assert.IsTrue(source.ListProjectNames().Contains("Project1"));
@@ -1680,7 +1680,7 @@ namespace JobData
 			[Test, ExpectedException(typeof(System.IO.DirectoryNotFoundException))]
 			public void TestStoreProject_BadDirectory()
 			{
-				XMLProjectDataSourceMock? source = new XMLProjectDataSourceMock(@"Strange\File\Path\That\Does\Not\Exist", m_profilingTargetDataSourceMock);
+				XMLProjectDataSourceMock? source = new XMLProjectDataSourceMock(@"Strange/File/Path/That/Does/Not/Exist", m_profilingTargetDataSourceMock);
 				
 				ProjectMock project = new ProjectMock();
 				project.StrName = "ProjectName";
@@ -1694,7 +1694,7 @@ namespace JobData
 			[Test, ExpectedException(typeof(NoNullAllowedException))]
 			public void TestStoreProject_WithoutNeededData()
 			{
-				XMLProjectDataSourceMock source = new XMLProjectDataSourceMock(m_strTestDir + @"\NewProject.jtl", m_profilingTargetDataSourceMock);
+				XMLProjectDataSourceMock source = new XMLProjectDataSourceMock(m_strTestDir + @"/NewProject.jtl", m_profilingTargetDataSourceMock);
 				
 				ProjectMock project = new ProjectMock();
 				project.StrName = null;
@@ -1710,7 +1710,7 @@ namespace JobData
 			[Test, ExpectedException(typeof(IndexOutOfRangeException))]
 			public void TestRemoveProject_BadName()
 			{
-				new XMLProjectDataSourceMock(m_strTestDir + @"\GoodProject.jtl", m_profilingTargetDataSourceMock).RemoveProject("IDoNotExist");
+				new XMLProjectDataSourceMock(m_strTestDir + @"/GoodProject.jtl", m_profilingTargetDataSourceMock).RemoveProject("IDoNotExist");
 			}
 					
 			/// <summary>
@@ -1722,11 +1722,11 @@ namespace JobData
 				CalSpaceTypeUtility.SetIsCapricornOrZoneControl(false);
 				CalSpaceTypeUtility.SetSpectroEyeEnabled(false);
 				FileInfo theTempProjectFile = null;
-				string strTempFilePath = m_strTestDir + @"\ThisIsATempFile.xml";
+				string strTempFilePath = m_strTestDir + @"/ThisIsATempFile.xml";
 
 				try
 				{
-					FileInfo theTestFile = new FileInfo(m_strTestDir + @"\MultiJTFile.xml");
+					FileInfo theTestFile = new FileInfo(m_strTestDir + @"/MultiJTFile.xml");
 					theTempProjectFile = theTestFile.CopyTo(strTempFilePath, true);
 	
 					XMLProjectDataSource source = new XMLProjectDataSourceMock(strTempFilePath, m_profilingTargetDataSourceMock);

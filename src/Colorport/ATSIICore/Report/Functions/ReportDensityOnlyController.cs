@@ -9,8 +9,9 @@ namespace ATSIICore.Report
         private readonly IDensityOnlyAttributes m_view;
         private readonly DBJobDataSource m_jobDataSource;
 
-        public ReportDensityOnlyController( JobDataSourceFactory jobDataSourceFactory)
+        public ReportDensityOnlyController(IDensityOnlyAttributes view, JobDataSourceFactory jobDataSourceFactory)
         {
+            m_view = view;
             m_jobDataSource = jobDataSourceFactory.CreateDBJobDataSource();
         }
 
@@ -19,6 +20,7 @@ namespace ATSIICore.Report
 
         public virtual void UpdateDensityOnlyView(int iJobID)
         {
+            m_view.SetDensityOnly(m_jobDataSource.IsJobDensityOnlyJob(iJobID));
         }
     }
 }

@@ -56,7 +56,7 @@ namespace ATSIICore.Database.Version {
         private static string GetDatabaseUpdateDirectory()
         {
             string strInitialDirectory = Application.StartupPath;
-            DirectoryInfo dir          = new DirectoryInfo(strInitialDirectory + "\\Database_Patches");
+            DirectoryInfo dir          = new DirectoryInfo(Path.Combine(strInitialDirectory, "Database_Patches"));
 
             if (dir.Exists)
             {

@@ -55,7 +55,7 @@ namespace ATSIICore
 
         public static bool IsProfilingEnabled()
         {
-            return false;
+            return IsProfilingAUIEnable();
         }
 
         public static bool IsProfilingAUIEnable()

@@ -116,7 +116,7 @@ namespace ATSIICore.Report
               info = new FileInfo(m_DataPath);
               string dir = info.DirectoryName;
               info = new FileInfo(m_ReportPath);
-              string dest = dir + "\\" + info.Name;
+              string dest = Path.Combine(dir, info.Name);
               info.CopyTo(dest, true);           
 
               if (m_ReportPath.ToUpper().Contains("SUMMARY"))
@@ -124,14 +124,14 @@ namespace ATSIICore.Report
                 info = new FileInfo(m_ReportPath.Replace("Report", "Top"));
                 if (info.Exists)
                 {
-                  string destTop = dir + "\\" + info.Name;
+                  string destTop = Path.Combine(dir, info.Name);
                   info.CopyTo(destTop, true);           
                 }
 
                 info = new FileInfo(m_ReportPath.Replace("Report", "Bottom"));
                 if (info.Exists)
                 {
-                  string destBottom = dir + "\\" + info.Name;
+                  string destBottom = Path.Combine(dir, info.Name);
                   info.CopyTo(destBottom, true);           
                 }
               }

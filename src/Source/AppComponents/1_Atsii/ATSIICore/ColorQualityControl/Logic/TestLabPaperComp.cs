@@ -10,7 +10,7 @@ namespace ATSIICore.PaperComp
     public class TestLabPaperComp
     {
         private PaperLabComp _paperLabComp;
-        private const string Testfile = @"..\..\UnitTestfiles\PaperCompTest.csv";
+        private static string Testfile { get { return Path.Combine(TestContext.CurrentContext.TestDirectory, "Colour", "Data", "PaperCompTest.csv"); } }
          
 
         [SetUp]

@@ -1,0 +1,289 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using System.IO;
+using AlraLio.Utility.Application;
+using AlraLio.Utility.Database;
+using AlraLio.Utility.DB;
+using AlraLio.Utility.IniFile;
+using ATSIICore.Database.Selection;
+using ATSIICore.Database.Version;
+using ATSIICore.Report;
+using ATSIICore.TargetTolerance;
+using ColorBar;
+using NUnit.Framework;
+
+namespace ATSIICore.Tests.Data
+{
+    /// <summary>
+    /// The data layer's logic that lives apart from SQL Server: the connection string from Database.ini, the order in
+    /// which the schema patch folders are applied, and the target a report reads from a row.
+    /// </summary>
+    [TestFixture]
+    public class DatabaseTests
+    {
+        [Test]
+        public void ConnectionString_ComesFromDatabaseIniElseTheApplicationsLocalInstance()
+        {
+            string strServer = ATSIIAppsHelper.GetDatabaseConnectionString(new IniFolder(Path.Combine(TestContext.CurrentContext.TestDirectory, "Data", "Data", "Ini")), EApplicationType.ATSII);
+
+            Assert.AreEqual(@"PRESSROOM\ATSII", strServer);
+            Assert.AreEqual(@"Server=PRESSROOM\ATSII;Database=ATSII;Trusted_Connection=yes;Pooling=False;Enlist=false;", ATSIIAppsHelper.CreateConnectionString(strServer));
+            Assert.AreEqual(@"(local)\" + ATSIIConstants.GetDefaultDatabaseServerInstance(EApplicationType.ZONE_CONTROL),
+                ATSIIAppsHelper.GetDatabaseConnectionString(new TestingINIFileFactory(), EApplicationType.ZONE_CONTROL));
+        }
+
+        [Test]
+        public void SchemaUpdate_AppliesMasterThenNewerNumberedFoldersInOrderBetweenBackups()
+        {
+            var log = new List<string>();
+            DirectoryInfo scripts = PatchFolders("Master_Patches/1/STRUCTURE.SQL", "2/STRUCTURE.SQL", "10/data.sql", "3/DATA.SQL", "3/STRUCTURE.SQL", "3/readme.txt", "Backup/STRUCTURE.SQL");
+            var versions = new Versions(log);
+            var driver = new DatabaseScriptDriver(scripts, new DatabaseScriptProcessor(new Runner(log)), new Backups(log), versions, versions);
+
+            Assert.AreEqual(10, driver.UpdateToLatestVersion(true));
+            Assert.AreEqual(new[]
+            {
+                "backup master AutomaticMasterBackup.bak", "start", "run Master_Patches/1/STRUCTURE.SQL", "end -1", "delete AutomaticMasterBackup.bak",
+                "backup AutomaticBackupFromVersion2.bak", "started at 2",
+                "start", "run 3/STRUCTURE.SQL", "run 3/DATA.SQL", "end 3", "start", "run 10/data.sql", "end 10",
+                "finished", "shrink", "delete AutomaticBackupFromVersion2.bak"
+            }, log.ToArray());
+            Directory.Delete(scripts.FullName, true);
+        }
+
+        [Test]
+        public void ReportTarget_IsTheOkSheetTargetOnlyForARetargetedSelectedSolid()
+        {
+            var rows = new DataTable();
+            rows.Columns.Add("okTarget", typeof(double));
+            rows.Columns.Add("target", typeof(double));
+            rows.Columns.Add("cotType", typeof(int));
+            rows.Columns.Add("iwIsSelectedForMakeOK", typeof(bool));
+            rows.Rows.Add(1.52, 1.45, (int)EPatchType.SOLID, true);
+            rows.Rows.Add(1.52, 1.45, (int)EPatchType.SOLID, false);
+            rows.Rows.Add(0.95, 0.90, (int)EPatchType.TINT, true);
+            rows.Rows.Add(DBNull.Value, DBNull.Value, (int)EPatchType.SOLID, true);
+            var helper = new ReportDBHelper(new RetargetContext());
+            var targets = new List<double>();
+
+            using (DataTableReader reader = rows.CreateDataReader())
+            {
+                while (reader.Read())
+                {
+                    targets.Add(helper.GetTarget(reader, 0, 1, 2, 3));
+                }
+            }
+            Assert.AreEqual(new[] { 1.52, 1.45, 0.90, 0.0 }, targets.ToArray());
+        }
+
+        [Test]
+        public void DatabaseChoice_NamesEachDatabaseOfTheServerByItsDataFile()
+        {
+            var server = new Server(new List<string>());
+            var restorer = new DatabaseRestorer(null, server, @"PRESSROOM\ATSII", "ATSII", "PRESS2");
+
+            DatabaseDisplayItem[] items = restorer.GetDatabaseDisplayItems();
+
+            Assert.AreEqual("init, connect PRESSROOM\\ATSII, list ATSII, root, disconnect", string.Join(", ", server.Log));
+            Assert.AreEqual(new[] { "*ATSII", "*Press2_2025" }, Array.ConvertAll(items, item => item.GetDisplayName()));
+            Assert.AreEqual(new[] { "ATSII", "ATSII_PRESS2" }, Array.ConvertAll(items, item => item.GetDatabaseName()));
+            Assert.AreEqual("Press2_2025", items[1].GetUnprefixedDisplayName());
+        }
+
+        private static DirectoryInfo PatchFolders(params string[] files)
+        {
+            var root = new DirectoryInfo(Path.Combine(Path.GetTempPath(), "ATSIICorePatches-" + Guid.NewGuid().ToString("N")));
+            foreach (string strFile in files)
+            {
+                string strPath = Path.Combine(root.FullName, strFile);
+                Directory.CreateDirectory(Path.GetDirectoryName(strPath));
+                File.WriteAllText(strPath, strFile);
+            }
+            return root;
+        }
+
+        private class Server : ISQLServerModel
+        {
+            private const string ROOT = @"C:\Program Files\Microsoft SQL Server\MSSQL15.ATSII\MSSQL";
+            public readonly List<string> Log;
+
+            public Server(List<string> log)
+            {
+                Log = log;
+            }
+
+            public void InitServer()
+            {
+                Log.Add("init");
+            }
+
+            public void Connect(string strServer)
+            {
+                Log.Add("connect " + strServer);
+            }
+
+            public void Disconnect()
+            {
+                Log.Add("disconnect");
+            }
+
+            public string GetRootDirectory()
+            {
+                Log.Add("root");
+                return ROOT;
+            }
+
+            public DatabaseNameAndDataFileItem[] GetDatabaseAndDataFileNameList(string strDatabaseName)
+            {
+                Log.Add("list " + strDatabaseName);
+                return new[]
+                {
+                    new DatabaseNameAndDataFileItem("ATSII", ROOT + @"\DATA\ATSII_Data.MDF"),
+                    new DatabaseNameAndDataFileItem("ATSII_PRESS2", ROOT + @"\Data\Press2_2025_Data.mdf")
+                };
+            }
+
+            public void Restore(string strNewDatabaseName, string strBackupFilePath, string strShortDatabaseName)
+            {
+                Log.Add("restore " + strShortDatabaseName);
+            }
+        }
+
+        private class IniFolder : INIFileFactory
+        {
+            public IniFolder(string strDirectory)
+                : base(strDirectory)
+            {
+            }
+        }
+
+        private class Runner : IDatabaseScriptRunner
+        {
+            private readonly List<string> _log;
+
+            public Runner(List<string> log)
+            {
+                _log = log;
+            }
+
+            public void SetConnection(SqlConnection connection)
+            {
+            }
+
+            public void SetCommandTimeout(int iCmdTimeout)
+            {
+            }
+
+            public void StartScriptsExecution()
+            {
+                _log.Add("start");
+            }
+
+            public void EndScriptsExecution(int iVersionToProcess)
+            {
+                _log.Add("end " + iVersionToProcess);
+            }
+
+            public void UndoScriptsExecution()
+            {
+                _log.Add("undo");
+            }
+
+            public void RunScript(string strScript)
+            {
+                _log.Add("run " + strScript);
+            }
+        }
+
+        private class Versions : IVersionReader, IDBVersionWriter
+        {
+            private readonly List<string> _log;
+
+            public Versions(List<string> log)
+            {
+                _log = log;
+            }
+
+            public void SetConnection(SqlConnection sqlConnection)
+            {
+            }
+
+            public int ReadVersion()
+            {
+                return 2;
+            }
+
+            public int GetDefaultStartDatabaseVersion()
+            {
+                return 0;
+            }
+
+            public int GetStartDatabaseVersion()
+            {
+                return 0;
+            }
+
+            public void WriteVersion(int iVersion)
+            {
+                _log.Add("version " + iVersion);
+            }
+
+            public void WriteVersion(int iVersion, SqlTransaction sqlTrans)
+            {
+                WriteVersion(iVersion);
+            }
+
+            public void SetDefaultStartDatabaseVersion()
+            {
+                _log.Add("finished");
+            }
+
+            public void SetStartDatabaseVersion(int iStartDatabaseVersion)
+            {
+                _log.Add("started at " + iStartDatabaseVersion);
+            }
+
+            public void SetStartDatabaseVersion(int iStartDatabaseVersion, SqlTransaction sqlTrans)
+            {
+                SetStartDatabaseVersion(iStartDatabaseVersion);
+            }
+
+            public void RunShrinkDatabaseScript()
+            {
+                _log.Add("shrink");
+            }
+        }
+
+        private class Backups : IDatabaseBackupProcessor
+        {
+            private readonly List<string> _log;
+
+            public Backups(List<string> log)
+            {
+                _log = log;
+            }
+
+            public string GetBackupFilename(string strFilename)
+            {
+                return strFilename + ".bak";
+            }
+
+            public void DoDatabaseBackup(string strBackupFilename)
+            {
+                _log.Add("backup " + strBackupFilename);
+            }
+
+            public void DoDatabaseBackup(string strDatabaseName, string strBackupFilename)
+            {
+                _log.Add("backup " + strDatabaseName + " " + strBackupFilename);
+            }
+
+            public void DeleteBackupFile(string strBackupFilename)
+            {
+                _log.Add("delete " + strBackupFilename);
+            }
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using System;
+using ColorBar;
+using NUnit.Framework;
+
+namespace ATSIICore.Tests.Domain
+{
+    /// <summary>Job 4: a colour bar for six inks, its patches validated as they are added.</summary>
+    [TestFixture]
+    public class ColorBarTests
+    {
+        [Test]
+        public void AddPatch_SixSolidsAndPaper_KeepsThemAndRefusesTooNarrowOrTooLowPatches()
+        {
+            ColorBarDefinition colorBar = new ColorBarDefinition("Six inks", EColorbarType.NormalBar, "", 3, 5, new ColorBarSegment(), new ApplicationOptionsMock());
+            for (int iInkWell = 1; iInkWell <= 6; iInkWell++)
+            {
+                colorBar.AddPatch(Patch.CreateSolid(iInkWell, 5, 3, true, iInkWell));
+            }
+            colorBar.AddPatch(Patch.CreatePaper(5, 3, true, 7));
+
+            Assert.Throws<ArgumentException>(() => colorBar.AddPatch(Patch.CreateSolid(1, 1, 3, true, 8)));
+            Assert.Throws<ArgumentException>(() => colorBar.AddPatch(Patch.CreateSolid(1, 5, 1, true, 8)));
+            Assert.AreEqual(7, colorBar.PatchCount);
+            Assert.IsTrue(colorBar.IsPaperPatchPresent());
+            Assert.IsTrue(colorBar.IsSolidPatchPresent());
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using System.Linq;
+using ATSIICore.Inks;
+using NUnit.Framework;
+
+namespace ATSIICore.Tests.Domain
+{
+    /// <summary>Job 7: the instructions that turn one set of ink wells into another.</summary>
+    [TestFixture]
+    public class InkWellTests
+    {
+        [Test]
+        public void Generate_CyanAndMagentaSwappedGreenRemoved_UpdatesBothAndDeletesGreen()
+        {
+            InkWellsInterface original = new InkWellsMock();
+            InkWellsInterface changed = (InkWellsInterface)original.Clone();
+            changed.SwapInk(2, 3);
+            changed.RemoveInk(6);
+
+            string[] arrInstructions = new InkWellChangeInstructionGenerator().Generate(original, changed).Cast<TInkWellChangeInstruction>()
+                .Select(i => i.OriginalColorKey.ColorName + " " + i.InkWellAction + " " + i.OriginalInkWellNumber + ">" + i.FinalInkWellNumber).ToArray();
+
+            Assert.AreEqual(new[] { "Cyan UPDATE 2>3", "Magenta UPDATE 3>2", "Green DELETE 6>-1" }, arrInstructions);
+        }
+    }
+}
