@@ -229,6 +229,12 @@ namespace AlraLio.XdsIII
 
         public virtual bool Disconnect()
         {
+            return CloseConnection();
+        }
+
+        // Closes the line and stops reading; the library's own teardown, which a subclass's Disconnect does not change.
+        private bool CloseConnection()
+        {
             Thread threadReader;
             bool bOk;
             lock (_lockState)
@@ -266,7 +272,7 @@ namespace AlraLio.XdsIII
 
         public virtual void DestroyConnection()
         {
-            Disconnect();
+            CloseConnection();
             lock (_lockState)
             {
                 _eTransport = ETransport.None;

@@ -49,7 +49,6 @@ namespace Devices
         private bool _bLineAscii;
         private bool _bAutoTransmit;
         private double[] _dLastSample;
-        private int _iCalibrations;
 
         public Handheld530()
         {
@@ -58,13 +57,25 @@ namespace Devices
             _bAsciiOnly = string.Equals(Environment.GetEnvironmentVariable(PROTOCOL_SETTING), "ascii", StringComparison.OrdinalIgnoreCase);
         }
 
-        // Listens on 127.0.0.1 at the instrument port, as the Ethernet interface of the handheld does.
-        public void StartEthernet(int iPort = ETHERNET_PORT)
+        // Listens at the instrument port on 127.0.0.1, or on the next loopback address (127.0.0.2, ...) when another
+        // stand-in holds that one; answers the address the code is to be pointed at.
+        public string StartEthernet(int iPort = ETHERNET_PORT)
         {
             _bRunning = true;
-            _listener = new TcpListener(IPAddress.Loopback, iPort);
-            _listener.Start();
-            StartThread(AcceptLoop);
+            for (int i = 1; ; i++)
+            {
+                var address = new IPAddress(new byte[] { 127, 0, 0, (byte)i });
+                try
+                {
+                    _listener = new TcpListener(address, iPort);
+                    _listener.Start();
+                    StartThread(AcceptLoop);
+                    return address.ToString();
+                }
+                catch (SocketException) when (i < 254)
+                {
+                }
+            }
         }
 
         // Opens a pseudo-terminal standing for the serial cable; answers the port name the code is to open.
@@ -74,11 +85,6 @@ namespace Devices
             _pty = new PseudoTerminal();
             StartThread(() => Serve(_pty));
             return _pty.SlavePath;
-        }
-
-        public int Calibrations
-        {
-            get { return _iCalibrations; }
         }
 
         // The user puts the instrument on the next sample and presses its button.
@@ -245,7 +251,6 @@ namespace Devices
                     Reply(Encoding.ASCII.GetBytes(_readings.Value("plaque-serial", "0")), byType, STATUS_OK);
                     return;
                 case "UC":
-                    Interlocked.Increment(ref _iCalibrations);
                     Reply(Encoding.ASCII.GetBytes("<00>"), byType, STATUS_OK);
                     return;
                 default:

@@ -115,7 +115,21 @@ namespace JobData
         public bool[] ArrSelectedForMakeOKStatusesFront { get; set; }
         public bool[] ArrSelectedForMakeOKStatusesBack { get; set; }
 
-        public string[] ArrStrTags { get; set; }
+        /// <summary>
+        /// The job tags; the project keeps MAX_TAGS slots (the data sources store that many) whatever number of
+        /// job notes it is given
+        /// </summary>
+        public string[] ArrStrTags
+        {
+            get { return _arrStrTags; }
+            set
+            {
+                _arrStrTags = new string[System.Math.Max(MAX_TAGS, value.Length)];
+                value.CopyTo(_arrStrTags, 0);
+            }
+        }
+
+        private string[] _arrStrTags;
         #endregion
 
         #region Measurement and colour calculation -------------------------------------

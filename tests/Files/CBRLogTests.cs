@@ -1,0 +1,29 @@
+using System.IO;
+using AlraLio.ColorEnumerations;
+using ATSIICore.CBRLog;
+using NUnit.Framework;
+
+namespace ATSIICore.Tests.Files
+{
+    [TestFixture]
+    public class CBRLogTests
+    {
+        [Test]
+        public void CbrLog_GivesTheHeaderAndThePatchRecords()
+        {
+            using (CBRLogInputStream log = new CBRLogInputStream(File.OpenRead(Path.Combine(TestContext.CurrentContext.TestDirectory, "Files", "Data", "Scan.cbrlog"))))
+            {
+                Assert.AreEqual((EIllumObs)1, log.GetCBRLogHeaderRecord().EIllumObs);
+                CBRLogRecord solid = log.GetNextCBRLogRecord();
+                CBRLogRecord tint = log.GetNextCBRLogRecord();
+
+                Assert.AreEqual(3, solid.PatchNumber);
+                Assert.AreEqual(ColorBar.EPatchType.SOLID, solid.PatchType);
+                Assert.AreEqual(54.5, solid.LChMeasured.L);
+                Assert.AreEqual(ColorBar.EPatchType.TINT, tint.PatchType);
+                Assert.IsFalse(tint.Valid);
+                Assert.IsNull(log.GetNextCBRLogRecord());
+            }
+        }
+    }
+}

@@ -1,0 +1,117 @@
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using AlraLio.Utility;
+using AlraLio.Utility.Application;
+using ATSIICore.OutputGenerator;
+using NUnit.Framework;
+
+namespace ATSIICore.Tests.Files
+{
+    [TestFixture]
+    public class OutputFileTests
+    {
+        private class ClcOptions : ICLCOutputOptions
+        {
+            public string CLCFile { get; set; }
+            public bool ProduceCLCFile { get; set; }
+            public string CLCExecutablePath { get; set; }
+        }
+
+        private string m_strDir;
+        private ATS2IniFile m_iniFile;
+        private MeasuredJob m_measured;
+
+        [SetUp]
+        public void SetUp()
+        {
+            m_strDir = Path.GetDirectoryName(FilesTestData.CopyToNewFolder("ATSII.ini"));
+            m_iniFile = new ATS2IniFile(new FilesTestData.FolderINIFileFactory(m_strDir));
+            m_measured = new MeasuredJob(m_iniFile);
+        }
+
+        private FileWriterVisitor CreateVisitor()
+        {
+            return CreateVisitor(new ClcOptions(), false);
+        }
+
+        private FileWriterVisitor CreateVisitor(ClcOptions clcOptions, bool bBelrero)
+        {
+            return new FileWriterVisitor(m_measured.Job, bBelrero, false, clcOptions, new CLCProcess(clcOptions), m_measured.Densities, m_measured.Densities,
+                new FileWriterCLFFactory(), new JobAndDensityInfoHolderFactory(), m_iniFile, new FileWriterCLFUtility(), false,
+                new SVFLastSheetColorbarSegmentGetter(), new Util.PressToolOptionsFromIniFile(new AlraLio.Utility.IniFile.TestingINIFileFactory()),
+                new FileLocationHelper(false, EApplicationType.None, false));
+        }
+
+        [Test]
+        public void AfterScan_WritesTheSdfSvfAndXmlFilesTheIniSwitchesOn()
+        {
+            m_iniFile.SetIsCLFOnAfterScan(false);
+            m_iniFile.SetSDFFileName(Path.Combine(m_strDir, "scan.sdf"));
+            m_iniFile.SetIsSVFOnAfterScan(true);
+            m_iniFile.SetSVFFileDirectory(m_strDir);
+            m_iniFile.SetIsXMLOnAfterScan(true);
+            m_iniFile.SetXMLFileDirectory(m_strDir);
+
+            CreateVisitor().OnMeasurementDoneEvent(3, 4);
+
+            string[] sdf = File.ReadAllLines(Path.Combine(m_strDir, "scan.sdf"));
+            Assert.AreEqual(new[] { "Brochure", "Run 1" }, new[] { sdf[0], sdf[1] });
+            Assert.Contains("0         0.227     0.596     0.125     0.075     S1        3         97.500    ", sdf);
+            Assert.Contains("2         0.600     0.953     0.506     0.308     O12       4         140.000   ", sdf);
+            string strSvf = File.ReadAllText(Path.Combine(m_strDir, "Brochure_Run 1.svf"));
+            StringAssert.Contains("PressName:\tSM 74", strSvf);
+            StringAssert.Contains("\n2\t4\t140.00\tOverprint\t1+2\tFALSE\t", strSvf);
+            XDocument xml = XDocument.Load(Path.Combine(m_strDir, "Run 1_Brochure_001.xml"));
+            Assert.AreEqual("Run 1", (string)xml.Root.Element("Sheet").Attribute("JobName"));
+            XElement tint = xml.Root.Element("ColorBars").Elements("ColorBar").First().Elements("Patch").ElementAt(2);
+            Assert.AreEqual("Tint50", (string)tint.Attribute("Type"));
+            Assert.AreEqual("0.343", (string)tint.Element("Density").Attribute("M"));
+        }
+
+        [Test]
+        public void AfterScan_WritesTheClfFileOfTheSheet()
+        {
+            m_iniFile.SetSDFPrintOnAfterScan(false);
+            m_iniFile.SetCLFFileName(Path.Combine(m_strDir, "press.clf"));
+
+            CreateVisitor().OnMeasurementDoneEvent(3, 4);
+
+            string strClf = File.ReadAllText(Path.Combine(m_strDir, "press.clf"));
+            StringAssert.Contains("ProjectName=Brochure\r\r\nJobName=Run 1\r\r\nSheetID=1\r\r\n", strClf);
+            StringAssert.Contains("Unit1 = Cyan, 84.109 -30.180 -16.354 Cyan\r\n", strClf);
+            StringAssert.Contains("\r\n3     0.227  0.596  0.125  0.075  ", strClf);
+            StringAssert.Contains("\r\n4     83.907  -28.419  -15.952  ", strClf);
+        }
+
+        [Test]
+        public void AfterScan_OnBelreroWithClcOn_LaunchesTheClcProgramForTheClfFile()
+        {
+            m_iniFile.SetSDFPrintOnAfterScan(false);
+            m_iniFile.SetCLFFileName(Path.Combine(m_strDir, "press.clf"));
+            ClcOptions clcOptions = new ClcOptions { ProduceCLCFile = true, CLCExecutablePath = Path.Combine(m_strDir, "no-clc-here") };
+
+            System.Exception launchError = Assert.Throws<System.Exception>(() => CreateVisitor(clcOptions, true).OnMeasurementDoneEvent(3, 4));
+
+            Assert.IsInstanceOf<System.ComponentModel.Win32Exception>(launchError.InnerException);
+            Assert.AreEqual(Path.Combine(m_strDir, "press.clf"), clcOptions.CLCFile);
+            Assert.IsTrue(File.Exists(clcOptions.CLCFile));
+        }
+
+        [Test]
+        public void LoadingTheJob_WritesTheSetupTvfFile()
+        {
+            m_iniFile.SetTVFFileDirectory(Path.Combine(m_strDir, "tvf"));
+            Jobs.Job job = m_measured.Job;
+            TVFFileHandler handler = new TVFFileHandler(job, CreateVisitor(),
+                new Sheets.SheetStateController(job.GetSheetsModelVisitor(), false, job.GetSheetStateMode()));
+
+            Assert.IsTrue(handler.Handle(ETVFStartActivity.LoadJob, true));
+
+            string strTvf = File.ReadAllText(Path.Combine(m_strDir, "tvf", "Brochure_Run 1.tvf"));
+            StringAssert.Contains("Mode:\tSetup", strTvf);
+            StringAssert.Contains("\n2\tMagenta\tM\t--\t--\t1.40\t--\t", strTvf);
+            Assert.IsFalse(handler.Handle(ETVFStartActivity.LoadJob, true));
+        }
+    }
+}

@@ -1,0 +1,94 @@
+using System;
+using System.Windows.Forms;
+using ATSIICore.UI;
+using ATSIICore.Util;
+using AlraLio.ColorEnumerations;
+using AlraLio.Utility.IniFile;
+using GenericGUI;
+using Handheld;
+using NUnit.Framework;
+
+namespace ATSIICore.Tests.Instruments
+{
+    [TestFixture]
+    public class VirtualHandheldTests
+    {
+        // Job 4: Ctrl+F5 with the virtual handheld connected broadcasts the reflectance line of the chosen file.
+        [Test]
+        public void CtrlF5_OnVirtualHandheld_BroadcastsTheFileReflectances()
+        {
+            var options = new InstrumentOptions(new TestingINIFileFactory());
+            options.SetHandheldModel(EHandheldType.Handheld530);
+            options.SetHandheldPort(EHandheldType.Handheld530, HandheldDeviceVirtualBase.VIRTUAL_DEVICE_NAME);
+            options.SetIsHandheldThroughPCSerial(false);
+            HandheldDeviceManager manager = HandheldDeviceManager.GetInstance();
+            var received = new HandheldTests.BlockingQueue();
+            HandheldDelegate listener = received.Add;
+            manager.SetInstrumentOptions(options);
+            try
+            {
+                manager.Initialize();
+                manager.AddHandheldListener(listener);
+                var helper = new FileChoosingHelper(manager, HandheldTests.DataPath("virtual_handheld_solid.txt"));
+
+                helper.HandleKeyDown(null, new KeyEventArgs(Keys.Control | Keys.F5));
+
+                HandheldData data = received.Take().Data[0];
+                Assert.AreEqual(9.30, data.GetReflectanceArray()[0], 1e-9);
+                Assert.AreEqual(55.00, data.GetReflectanceArray()[8], 1e-9);
+                Assert.AreEqual(ECalSpaceType.XRGA, data.CalSpaceType);
+            }
+            finally
+            {
+                manager.RemoveHandheldListener(listener);
+                manager.Disconnect();
+                manager.SetInstrumentOptions(null);
+            }
+        }
+
+        private sealed class XrgaSystem : ICurrentSystemCalSpaceType
+        {
+            public ECalSpaceType CurrentCalSpace
+            {
+                get { return ECalSpaceType.XRGA; }
+            }
+        }
+
+        // The user picks the file in the open-file dialog.
+        private sealed class FileChoosingHelper : VirtualHandheldHelper
+        {
+            private readonly string _strFile;
+
+            public FileChoosingHelper(IHandheldDeviceManager manager, string strFile)
+                : base(manager, new XrgaSystem())
+            {
+                _strFile = strFile;
+            }
+
+            protected override Shower CreateShowerWithParentObj(object obj)
+            {
+                return new FileShower(_strFile);
+            }
+        }
+
+        private sealed class FileShower : Shower
+        {
+            private readonly string _strFile;
+
+            public FileShower(string strFile)
+            {
+                _strFile = strFile;
+            }
+
+            public override string PopupOpenFileDialog(string strTitle, string strFilter)
+            {
+                return _strFile;
+            }
+
+            public override void PopupErrorMessageBox(Exception ex)
+            {
+                Assert.Fail(ex.ToString());
+            }
+        }
+    }
+}
