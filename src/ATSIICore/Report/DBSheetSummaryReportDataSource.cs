@@ -177,7 +177,15 @@ namespace ATSIICore.Report
 
 
 		// Hiding constructors with parameters, only for unit testing 
-		protected DBSheetSummaryReportDataSource() { }
+		protected DBSheetSummaryReportDataSource(DBJobInformationDataSource jobInformation, RetargetContext retargetContext, IResourceBundle resources)
+		{
+			_dbJobInformationDataSource = jobInformation;
+			this.RetargetContext = retargetContext;
+			_resources = resources;
+			_colorCalculator = new ColorCalculator();
+			_toleranceStatusEvaluator = new ToleranceStatusEvaluator();
+			_reportDBHelper = new ReportDBHelper(retargetContext);
+		}
 
 		/// <summary>
 		/// Constructor
@@ -340,7 +348,7 @@ namespace ATSIICore.Report
 			int iMaxPrintedZone = 0;
 			GetMinMaxPrintedZones(iJobID, bIsFront, iSheetNumber, out iMinPrintedZone, out iMaxPrintedZone);
 
-			System.Data.SqlClient.SqlDataReader reader = null;
+			System.Data.IDataReader reader = null;
 			System.Xml.XmlNode xmlSheetNode = null;
 
 			double dDelta = 0;
@@ -622,7 +630,7 @@ namespace ATSIICore.Report
 			iMinPrintedZone = -1;
 			iMaxPrintedZone = -1;
 
-			System.Data.SqlClient.SqlDataReader reader = null;
+			System.Data.IDataReader reader = null;
 
 			try {
 				reader = GetMinMaxPrintedZonesReader(iJobId, bIsFront, iSheetNumber);
@@ -643,7 +651,7 @@ namespace ATSIICore.Report
 		/// <param name="bIsFront"></param>
 		/// <param name="iSheetNumber"></param>
 		/// <returns></returns>
-		private System.Data.SqlClient.SqlDataReader GetMinMaxPrintedZonesReader(int iJobId, bool bIsFront, int iSheetNumber)
+		protected virtual System.Data.IDataReader GetMinMaxPrintedZonesReader(int iJobId, bool bIsFront, int iSheetNumber)
 		{
 			using (new ThreadSafeSql()) {
 				System.Data.SqlClient.SqlCommand command = new System.Data.SqlClient.SqlCommand("sp_ZoneSelectMinMax", _connection);
@@ -1487,7 +1495,7 @@ namespace ATSIICore.Report
 		}
 
 		
-		public bool HasPantoneLiveColors(int jobID, bool isFront)
+		public virtual bool HasPantoneLiveColors(int jobID, bool isFront)
 		{
 			using (new ThreadSafeSql()) {
 				bool hasPL = false;
@@ -1569,7 +1577,7 @@ namespace ATSIICore.Report
 			return newElement;
 		}
 
-		private System.Data.SqlClient.SqlDataReader GetDataFromDatabase(int ijbID, bool bIsFront, int iSheetNumber, Set setAttTypes, AttributeToFieldMapper attributeToFieldMapper)
+		protected virtual System.Data.IDataReader GetDataFromDatabase(int ijbID, bool bIsFront, int iSheetNumber, Set setAttTypes, AttributeToFieldMapper attributeToFieldMapper)
 		{
 			using (new ThreadSafeSql()) {
 				System.Data.SqlClient.SqlCommand command;

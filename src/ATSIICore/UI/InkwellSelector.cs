@@ -177,7 +177,7 @@ namespace ATSIICore.UI
                                                           inkWellNumber));
             }
 
-            _colorSwatches[inkWellNumber - 1].IsColorSwatchEmpty = bIsInkWellOn;
+            _colorSwatches[inkWellNumber - 1].IsColorSwatchEmpty = !bIsInkWellOn;
             _colorSwatches[inkWellNumber - 1].ColorSwatchColor = inkWellColor;
         }
 

@@ -7,8 +7,10 @@ namespace ATSIICore
     /// <summary>
     /// Colour data of a PantoneLIVE colour as it is stored (csdPLColorData): a block of 384 encrypted bytes and the
     /// expiration of the PantoneLIVE licence of its palette. Decrypted, the block holds 48 little-endian doubles whose
-    /// first 31 are the reflectances (percent) from 400 to 700 nm in 10 nm steps; the block is encrypted by XOR with
-    /// a key stream made of the SHA-256 hashes of the stream key followed by the number of the 32 byte block.
+    /// first 31 are the reflectances (percent) from 400 to 700 nm in 10 nm steps. PantoneLIVE's own encryption is the
+    /// service's and is not known here: this class reads the block with a stand-in scheme (XOR with a key stream made
+    /// of the SHA-256 hashes of the stream key followed by the number of the 32 byte block), so blocks it reads are
+    /// blocks written the same way, not real PantoneLIVE data.
     /// </summary>
     [Serializable]
     public class PLColorData

@@ -40,7 +40,7 @@ namespace AlraLio.UI.TigerStudio
 		}
 	}
 
-	// Shows Color as a filled patch framed in BorderColor; EmptySwatch shows an empty patch instead.
+	// Shows Color as a filled patch framed in BorderColor; EmptySwatch shows an empty patch instead, until a colour is set.
 	public class ColorSwatch : ScalablePanel
 	{
 		private Color _color = Color.White;
@@ -55,7 +55,12 @@ namespace AlraLio.UI.TigerStudio
 		public Color Color
 		{
 			get { return _color; }
-			set { _color = value; Invalidate(); }
+			set
+			{
+				_color = value;
+				_bEmptySwatch = _bEmptySwatch && value.IsEmpty;
+				Invalidate();
+			}
 		}
 
 		public Color BorderColor

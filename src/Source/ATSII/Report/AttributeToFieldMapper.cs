@@ -211,7 +211,7 @@ namespace ATSIICore.Report
       return (string[]) m_attrToFieldHash[attributeType];
     }
 
-    public Hashtable CreateFieldOrdinalHash(Set setEAttrs, SqlDataReader reader)
+    public Hashtable CreateFieldOrdinalHash(Set setEAttrs, System.Data.IDataRecord reader)
     {
       Hashtable fieldOrdinalHash = new Hashtable();
  

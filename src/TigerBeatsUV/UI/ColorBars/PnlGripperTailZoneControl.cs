@@ -65,11 +65,11 @@ namespace ATSIICore.UI.ColorBars
 			{
 				if (colorbarLocation == EColorbarLocation.COLORBAR_GRIPPER)
 				{
-					_cbxRotateSheet.IsChecked = true;
+					_cbxRotateSheet.IsChecked = false;
 				}
 				else
 				{
-					_cbxRotateSheet.IsChecked = false;
+					_cbxRotateSheet.IsChecked = true;
 				}
 				UpdateTextLabels(_cbxRotateSheet.IsChecked);
 			});

@@ -48,7 +48,8 @@ namespace ATSIICore.Measurement.Capricorn
                 MeasuredDensity = new DENSITYSTRUCT(vDensity / numMeasurements, cDensity / numMeasurements, mDensity / numMeasurements, yDensity / numMeasurements),
                 MeasuredPolarizedDensity = new DENSITYSTRUCT(vPolarizedDensitity / numMeasurements, cPolarizedDensitity / numMeasurements, mPolarizedDensitity / numMeasurements, yPolarizedDensitity / numMeasurements),
                 MeasuredRefls = Average.AverageArrayListofDoubleArrays(refls),
-                MeasuredPolarizedRefls = Average.AverageArrayListofDoubleArrays(polarizedRefls)
+                MeasuredPolarizedRefls = Average.AverageArrayListofDoubleArrays(polarizedRefls),
+                MeasuredCalSpaceType = measurements.Count > 0 && measurements.TrueForAll(m => m.MeasuredCalSpaceType == measurements[0].MeasuredCalSpaceType) ? measurements[0].MeasuredCalSpaceType : AlraLio.ColorEnumerations.TMeasuredCalSpaceType.Unknown
             };
         }
     }
