@@ -12,6 +12,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
@@ -25,31 +26,8 @@ namespace Devices
         public const string BAUD_SETTING = "ATSII_SPECTROEYE_BAUD";
         public const string FIRMWARE_SETTING = "ATSII_SPECTROEYE_FIRMWARE";
 
-        private const int O_RDWR = 2;
-        private const int O_NOCTTY = 0x100;
         private const int TERMIOS_SIZE = 256;
         private const string FILTER_NONE = "1";
-
-        [DllImport("libc", SetLastError = true)]
-        private static extern int posix_openpt(int flags);
-
-        [DllImport("libc", SetLastError = true)]
-        private static extern int grantpt(int fd);
-
-        [DllImport("libc", SetLastError = true)]
-        private static extern int unlockpt(int fd);
-
-        [DllImport("libc")]
-        private static extern IntPtr ptsname(int fd);
-
-        [DllImport("libc", SetLastError = true)]
-        private static extern IntPtr read(int fd, byte[] buf, IntPtr count);
-
-        [DllImport("libc", SetLastError = true)]
-        private static extern IntPtr write(int fd, byte[] buf, IntPtr count);
-
-        [DllImport("libc")]
-        private static extern int close(int fd);
 
         [DllImport("libc")]
         private static extern int tcgetattr(int fd, byte[] termios);
@@ -66,7 +44,7 @@ namespace Devices
         private readonly int _iBaudRate;
         private readonly string _strFirmware;
         private readonly object _lock = new object();
-        private int _fd = -1;
+        private PseudoTerminal _pty;
         private Thread _thread;
         private volatile bool _bRunning;
         private string _strFilter = FILTER_NONE;
@@ -84,16 +62,18 @@ namespace Devices
         // Opens the pseudo-terminal; answers the port name the code is to open.
         public string Start()
         {
-            _fd = posix_openpt(O_RDWR | O_NOCTTY);
-            if (_fd < 0 || grantpt(_fd) != 0 || unlockpt(_fd) != 0)
+            try
             {
-                throw new InvalidOperationException("Could not open a pseudo-terminal.");
+                _pty = new PseudoTerminal();
             }
-            string strSlave = Marshal.PtrToStringAnsi(ptsname(_fd));
+            catch (IOException ex)
+            {
+                throw new InvalidOperationException(ex.Message);
+            }
             _bRunning = true;
             _thread = new Thread(ReadLoop) { IsBackground = true, Name = "SpectroEye stand-in" };
             _thread.Start();
-            return strSlave;
+            return _pty.SlavePath;
         }
 
         // The user puts the instrument on the next sample and presses it down.
@@ -114,10 +94,9 @@ namespace Devices
             {
                 _thread.Join(1000);
             }
-            if (_fd >= 0)
+            if (_pty != null)
             {
-                close(_fd);
-                _fd = -1;
+                _pty.Dispose();
             }
         }
 
@@ -127,8 +106,8 @@ namespace Devices
             var byBuffer = new byte[512];
             while (_bRunning)
             {
-                long lRead = (long)read(_fd, byBuffer, (IntPtr)byBuffer.Length);
-                if (lRead <= 0)
+                int iRead = _pty.ReadAvailable(byBuffer);
+                if (iRead <= 0)
                 {
                     Thread.Sleep(20); // no slave side open yet
                     continue;
@@ -138,7 +117,7 @@ namespace Devices
                     line.Clear(); // noise at another rate
                     continue;
                 }
-                foreach (byte by in byBuffer.Take((int)lRead))
+                foreach (byte by in byBuffer.Take(iRead))
                 {
                     if (by == 0xFF)
                     {
@@ -153,7 +132,7 @@ namespace Devices
                         if (strReply != null)
                         {
                             byte[] byReply = Encoding.ASCII.GetBytes(": " + strReply + "\r\n");
-                            write(_fd, byReply, (IntPtr)byReply.Length);
+                            _pty.Write(byReply, 0, byReply.Length);
                         }
                     }
                 }
@@ -164,7 +143,7 @@ namespace Devices
         {
             var termios = new byte[TERMIOS_SIZE];
             int iBaud;
-            return tcgetattr(_fd, termios) != 0 || !s_baudOfSpeed.TryGetValue(cfgetospeed(termios), out iBaud) || iBaud == _iBaudRate;
+            return tcgetattr(_pty.Fd, termios) != 0 || !s_baudOfSpeed.TryGetValue(cfgetospeed(termios), out iBaud) || iBaud == _iBaudRate;
         }
 
         private string Execute(string strLine)
