@@ -12,15 +12,13 @@ using ATSIICore.Data;
 using ATSIICore.Database.Selection;
 using ATSIICore.Reporting.UI;
 using ATSIICore.JobList;
-using ATSIICore.Password;
-using ATSIICore.Password.View;
 using ATSIICore.UI;
 using GenericGUI;
 using NUnit.Framework;
 
 namespace ATSIICore.Tests.Screens
 {
-    /// <summary>The dialogs: job chooser, password entry and change.</summary>
+    /// <summary>The dialogs: job chooser, database selector, Capricorn paper info (password entry and change: tests/Start).</summary>
     [TestFixture, Apartment(System.Threading.ApartmentState.STA)]
     public class DialogTests
     {
@@ -57,27 +55,6 @@ namespace ATSIICore.Tests.Screens
 
             public override void ReloadProjectsAndJobNames()
             {
-            }
-        }
-
-        // The stored password, kept in memory instead of the database.
-        private class StoredPassword : PasswordDataSourceFactory, IPasswordDataSource
-        {
-            public string Password = "press";
-
-            public override IPasswordDataSource CreatePasswordDataSource(SimpleEncryptionEmptyStringSupport encryption)
-            {
-                return this;
-            }
-
-            public void ChangePassword(string strPassword)
-            {
-                Password = strPassword;
-            }
-
-            public bool ValidatePassword(string strPassword)
-            {
-                return Password == strPassword;
             }
         }
 
@@ -165,16 +142,6 @@ namespace ATSIICore.Tests.Screens
             }
         }
 
-        private class ErrorsSeen : IErrorShower
-        {
-            public readonly List<string> Messages = new List<string>();
-
-            public void PopupErrorMessageBox(Exception ex)
-            {
-                Messages.Add(ex.Message);
-            }
-        }
-
         [Test]
         public void JobChooser_UserPicksProjectThenJob_ListsItsJobsAndChoosesTheJobID()
         {
@@ -230,48 +197,6 @@ namespace ATSIICore.Tests.Screens
             Assert.AreEqual("button True button False measure button False ", capricorn.Log);
             Assert.IsFalse(bMeasureEnabled);
             Assert.IsTrue(frm.IsDisposed);
-        }
-
-        [Test]
-        public void PasswordEntry_WrongThenRightPassword_TellsTheUserThenAuthenticates()
-        {
-            StoredPassword stored = new StoredPassword();
-            ErrorsSeen errors = new ErrorsSeen();
-            DlgPasswordEntry dlgEntry = new DlgPasswordEntry();
-            ScreenUser.OnShown(dlgEntry, "PasswordEntry", () =>
-            {
-                BtnEditBox btnPassword = ScreenUser.Find<BtnEditBox>(dlgEntry, "_btnPassword");
-                btnPassword.Text = "guess";
-                ScreenUser.Click(ScreenUser.Find<Control>(dlgEntry, "_btnSubmitPassword"));
-                btnPassword.Text = "press";
-                ScreenUser.Click(ScreenUser.Find<Control>(dlgEntry, "_btnSubmitPassword"));
-            });
-
-            bool bAuthenticated = ATSIIAppsHelper.Authenticate(null, new DlgPasswordChange(), dlgEntry, stored, errors, new Form());
-
-            Assert.IsTrue(bAuthenticated);
-            Assert.AreEqual(new[] { "Invalid password entered." }, errors.Messages.ToArray());
-        }
-
-        [Test]
-        public void PasswordChange_UserChangesFromTheEntryDialog_StoresTheNewPasswordAndAuthenticates()
-        {
-            StoredPassword stored = new StoredPassword();
-            DlgPasswordEntry dlgEntry = new DlgPasswordEntry();
-            DlgPasswordChange dlgChange = new DlgPasswordChange();
-            ScreenUser.OnShown(dlgEntry, "PasswordEntry", () => ScreenUser.Click(ScreenUser.Find<Control>(dlgEntry, "_btnChangePassword")));
-            ScreenUser.OnShown(dlgChange, "PasswordChange", () =>
-            {
-                ScreenUser.Find<BtnEditBox>(dlgChange, "_btnCurrentPassword").Text = "press";
-                ScreenUser.Find<BtnEditBox>(dlgChange, "_btnChangedPassword").Text = "colour";
-                ScreenUser.Find<BtnEditBox>(dlgChange, "_btnChangedPasswordValidate").Text = "colour";
-                ScreenUser.Click(ScreenUser.Find<Control>(dlgChange, "_btnSubmitPassword"));
-            });
-
-            bool bAuthenticated = ATSIIAppsHelper.Authenticate(null, dlgChange, dlgEntry, stored, new ErrorsSeen(), new Form());
-
-            Assert.IsTrue(bAuthenticated);
-            Assert.AreEqual("colour", stored.Password);
         }
     }
 }
