@@ -166,7 +166,7 @@ namespace AlraLio.UI.Scalable.Control
                 SaveCurrentLocationAsOriginal();
             }
             float fScale;
-            using (Graphics graphics = CreateGraphics())
+            using (Graphics graphics = Graphics.FromHwnd(IntPtr.Zero))
             {
                 fScale = graphics.DpiX / 96f;
             }
