@@ -19,11 +19,7 @@ namespace com.colorexchangeformat.v3
 
         public inner_ColorValues back_inner_ColorValues()
         {
-            if (m_inner.Count == 0)
-            {
-                throw new InvalidOperationException("The ColorValues hold no value.");
-            }
-            return m_inner[m_inner.Count - 1];
+            return Lmx.Back(m_inner, "The ColorValues hold no value.");
         }
 
         // At least one value, each one chosen.
@@ -319,11 +315,7 @@ namespace com.colorexchangeformat.v3
 
         public inner_ColorDifferenceValues back_inner_ColorDifferenceValues()
         {
-            if (m_inner.Count == 0)
-            {
-                throw new InvalidOperationException("The ColorDifferenceValues hold no value.");
-            }
-            return m_inner[m_inner.Count - 1];
+            return Lmx.Back(m_inner, "The ColorDifferenceValues hold no value.");
         }
 
         // At least one value, each one chosen.

@@ -277,20 +277,12 @@ namespace com.colorexchangeformat.v3
 
         public Object back_Object()
         {
-            if (m_objects.Count == 0)
-            {
-                throw new InvalidOperationException("The ObjectCollection holds no Object.");
-            }
-            return m_objects[m_objects.Count - 1];
+            return Lmx.Back(m_objects, "The ObjectCollection holds no Object.");
         }
 
         public Object get_Object(uint uIndex)
         {
-            if (uIndex >= m_objects.Count)
-            {
-                throw new ArgumentOutOfRangeException("uIndex", uIndex, "The ObjectCollection holds " + m_objects.Count + " Objects.");
-            }
-            return m_objects[(int)uIndex];
+            return Lmx.Get(m_objects, uIndex, "ObjectCollection", "Objects");
         }
 
         public uint size_Object()

@@ -2,6 +2,7 @@
 // of the CxF3 core schema): the error codes its set_/append_/insert_/writeFile/loadFile members return, and the
 // shared helpers that read and write the XML of the namespace http://colorexchangeformat.com/CxF3-core.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Xml;
 using System.Xml.Linq;
@@ -40,6 +41,26 @@ namespace com.colorexchangeformat.v3
         public static XName Name(string strLocalName)
         {
             return Ns + strLocalName;
+        }
+
+        // The last of a repeated element (the binding's back_X); strEmptyMessage says what holds none.
+        public static T Back<T>(List<T> list, string strEmptyMessage)
+        {
+            if (list.Count == 0)
+            {
+                throw new InvalidOperationException(strEmptyMessage);
+            }
+            return list[list.Count - 1];
+        }
+
+        // The repeated element at uIndex (the binding's get_X), e.g. "The TagCollection holds 2 Tags.".
+        public static T Get<T>(List<T> list, uint uIndex, string strOwner, string strElements)
+        {
+            if (uIndex >= list.Count)
+            {
+                throw new ArgumentOutOfRangeException("uIndex", uIndex, "The " + strOwner + " holds " + list.Count + " " + strElements + ".");
+            }
+            return list[(int)uIndex];
         }
 
         public static elmx_error CheckString(string strValue)

@@ -95,21 +95,12 @@ namespace com.colorexchangeformat.v3
 
         public TagCollection back_TagCollection()
         {
-            if (m_tagCollections.Count == 0)
-            {
-                throw new InvalidOperationException("The Object [" + Name + "] holds no TagCollection.");
-            }
-            return m_tagCollections[m_tagCollections.Count - 1];
+            return Lmx.Back(m_tagCollections, "The Object [" + Name + "] holds no TagCollection.");
         }
 
         public TagCollection get_TagCollection(uint uIndex)
         {
-            if (uIndex >= m_tagCollections.Count)
-            {
-                throw new ArgumentOutOfRangeException("uIndex", uIndex,
-                    "The Object [" + Name + "] holds " + m_tagCollections.Count + " TagCollections.");
-            }
-            return m_tagCollections[(int)uIndex];
+            return Lmx.Get(m_tagCollections, uIndex, "Object [" + Name + "]", "TagCollections");
         }
 
         // ObjectType, Name and Id are required.
@@ -215,20 +206,12 @@ namespace com.colorexchangeformat.v3
 
         public Tag back_Tag()
         {
-            if (m_tags.Count == 0)
-            {
-                throw new InvalidOperationException("The TagCollection holds no Tag.");
-            }
-            return m_tags[m_tags.Count - 1];
+            return Lmx.Back(m_tags, "The TagCollection holds no Tag.");
         }
 
         public Tag get_Tag(uint uIndex)
         {
-            if (uIndex >= m_tags.Count)
-            {
-                throw new ArgumentOutOfRangeException("uIndex", uIndex, "The TagCollection holds " + m_tags.Count + " Tags.");
-            }
-            return m_tags[(int)uIndex];
+            return Lmx.Get(m_tags, uIndex, "TagCollection", "Tags");
         }
 
         public uint size_Tag()
@@ -337,11 +320,7 @@ namespace com.colorexchangeformat.v3
 
         public CustomAttributeString back_CustomAttributeString()
         {
-            if (m_customAttributeStrings.Count == 0)
-            {
-                throw new InvalidOperationException("The PhysicalAttributes hold no CustomAttributeString.");
-            }
-            return m_customAttributeStrings[m_customAttributeStrings.Count - 1];
+            return Lmx.Back(m_customAttributeStrings, "The PhysicalAttributes hold no CustomAttributeString.");
         }
 
         // Holds at least one attribute, the Quantity or a CustomAttributeString.
