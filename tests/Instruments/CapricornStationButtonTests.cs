@@ -89,7 +89,7 @@ namespace ATSIICore.Tests.Instruments
         {
             var receiver = new ReceiverSpotMeasurementStationButtonPushed(_settings);
             HandheldCapricornConfigurer.Configure(_connection, new CapricornCommandFactory(), null, receiver, new CapricornTests.WaitShower(),
-                false, null, new DefaultDensityStatusContainer(), new PaperInfo(), null, _creator);
+                false, null, new DefaultDensityStatusContainer(), new CapricornTests.PaperInfo(new TCapricornPaperInfo()), null, _creator);
             receiver.SpotMeasurementModeEnabled = true;
             EventHandheld measured = null;
             var received = new ManualResetEvent(false);
@@ -111,40 +111,6 @@ namespace ATSIICore.Tests.Instruments
             Assert.AreEqual(55.00, measured.Data[0].GetReflectanceArray()[8], 1e-9);
             Assert.AreEqual(ECalSpaceType.XRGA, measured.Data[0].CalSpaceType);
             Assert.AreEqual(new[] { "0301LE", "SpotMeasurement" }, _station.Commands.Where(c => c == "0301LE" || c == "SpotMeasurement").ToArray());
-        }
-
-        private sealed class PaperInfo : ICapricornPaperInfoContainer
-        {
-            private TCapricornPaperInfo _paperInfo;
-
-            public TCapricornPaperInfo GetCapricornPaperInfo()
-            {
-                return _paperInfo;
-            }
-
-            public void SetCapricornPaperInfo(TCapricornPaperInfo paperInfo)
-            {
-                _paperInfo = paperInfo;
-            }
-
-            public void SetPaperReflsFromPaperMeasurement(ColorData colorData)
-            {
-            }
-
-            public bool IsCapricornPaperInfoAvailable()
-            {
-                return true;
-            }
-
-            public bool IsCapricornPaperInfoAvailable(bool frontSide)
-            {
-                return true;
-            }
-
-            public bool IsPaperMeasurementRequired()
-            {
-                return false;
-            }
         }
     }
 }

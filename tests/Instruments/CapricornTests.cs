@@ -257,7 +257,7 @@ namespace ATSIICore.Tests.Instruments
             }
         }
 
-        private sealed class PaperInfo : ICapricornPaperInfoContainer
+        internal sealed class PaperInfo : ICapricornPaperInfoContainer
         {
             private TCapricornPaperInfo _paperInfo;
 

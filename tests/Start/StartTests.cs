@@ -7,12 +7,15 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using AlraLio.ATSIICore.Installer;
+using AlraLio.ATSIICore.Installer.UI;
 using AlraLio.Localization;
 using AlraLio.UI.VirtualKeyboard;
 using AlraLio.Utility;
 using AlraLio.Utility.Application;
+using AlraLio.Utility.AUI;
 using AlraLio.Utility.IniFile;
 using ATSIICore.Help;
+using ATSIICore.Installer.Views;
 using ATSIICore.Password;
 using ATSIICore.Password.View;
 using GenericGUI;
@@ -21,7 +24,8 @@ using NUnit.Framework;
 namespace ATSIICore.Tests.Start
 {
     // Start of an application on the library: ApplicationLoader.Load, edition settings, install info (AUI),
-    // password, culture and keyboard, error strings, test mode and the help launcher. The licence check
+    // password, culture and keyboard, error strings, test mode and the help launcher, the About box's copyright
+    // and register dialog. The licence check
     // (AUIInfo stand-in, always unlicensed) stays in force; the jobs behind it are called directly.
     [TestFixture]
     public class StartTests
@@ -71,7 +75,8 @@ namespace ATSIICore.Tests.Start
             Assert.IsFalse(Directory.Exists(fileLocationHelper.GetLogFileDirectory()), "logging must not start");
         }
 
-        // Job 1: the nag/About box shows the install's AUI and the licence status.
+        // Job 1: the nag/About box shows the install's AUI and the licence status; on an install that is not
+        // Belrero's it offers Register and shows the vendor copyright (CopyriteController).
         [Test]
         public void AboutBoxShowsAUIAndUnlicensedStatus()
         {
@@ -80,8 +85,11 @@ namespace ATSIICore.Tests.Start
 
             using (Form dlgAbout = ATSIIAppsHelper.CreateAboutBox(typeof(StartTests), EApplicationType.IntelliTrax))
             {
+                dlgAbout.Show();
                 Assert.AreEqual("2290-3111-2222-3333-4424", dlgAbout.Controls.Find("_btnAuiNumber", true)[0].Text);
                 Assert.AreEqual("Not licensed", dlgAbout.Controls.Find("_lblLicenseStatusValue", true)[0].Text);
+                Assert.IsTrue(dlgAbout.Controls.Find("_btnRegister", true)[0].Visible);
+                Assert.IsTrue(dlgAbout.Controls.Find("_lblCopyright", true)[0].Visible);
             }
         }
 
@@ -248,6 +256,32 @@ namespace ATSIICore.Tests.Start
                 Thread.Sleep(50);
             }
             Assert.IsTrue(File.Exists(strMarker));
+        }
+
+        // Job 1: a licence key typed in the register dialog is handed on (LicenseKeyEnteredEvent, LicenseKey) to the
+        // install's licence, joined here as a registration program joins them (the first commit holds no controller
+        // for IRegisterView); no key is accepted, so the licence stays unlicensed and the licence check still refuses.
+        [Test]
+        public void LicenceKeyEnteredStaysUnlicensed()
+        {
+            var installInfo = new InstallInfo(EApplicationType.IntelliTrax);
+            IAUIInfo auiInfo = new AUIInfoFactory().GetAUIInfo(installInfo, new AUIUtility(new BelreroApplicationLevel(), EApplicationType.IntelliTrax));
+            string strRegistered = null;
+            using (var dlgRegister = new FrmRegister())
+            {
+                IRegisterView view = dlgRegister;
+                view.LicenseKeyEnteredEvent += () =>
+                {
+                    strRegistered = view.LicenseKey;
+                    auiInfo.Register(strRegistered);
+                };
+                dlgRegister.Show();
+                dlgRegister.Controls.Find("_edtbxLicenseKey", true)[0].Text = "ABCD-EFGH-IJKL-MNOP-QRST";
+            }
+
+            Assert.AreEqual("ABCD-EFGH-IJKL-MNOP-QRST", strRegistered);
+            Assert.AreEqual(ELicenseStatus.NotLicensed, auiInfo.LicenseStatus);
+            Assert.IsFalse(ATSIIAppsHelper.IsLicenseValid(typeof(StartTests), EApplicationType.IntelliTrax, false, null));
         }
 
         private class FolderFileLocationHelper : FileLocationHelper
