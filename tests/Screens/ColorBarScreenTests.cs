@@ -16,7 +16,7 @@ namespace ATSIICore.Tests.Screens
             string strClicked = "";
             pnl.GripperButtonClicked += () => strClicked += "gripper ";
             pnl.TailButtonClicked += () => strClicked += "tail ";
-            Form frm = ScreenUser.Show(pnl, "GripperTailCapricorn");
+            Form frm = ScreenUser.Show(pnl);
             pnl.SetColorbarLocation(EColorbarLocation.COLORBAR_GRIPPER);
             string strKeysBefore = ScreenUser.Find<Control>(pnl, "m_lblKeyMin").Text + "-" + ScreenUser.Find<Control>(pnl, "m_lblKeyMax").Text;
 

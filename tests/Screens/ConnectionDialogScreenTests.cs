@@ -18,7 +18,7 @@ namespace ATSIICore.Tests.Screens
             string strAsked = "";
             frm.Connect += () => strAsked += "connect ";
             frm.Disconnect += () => strAsked += "disconnect";
-            ScreenUser.Show(frm, "HandheldConnection");
+            ScreenUser.Show(frm);
 
             ScreenUser.Click(ScreenUser.Find<Control>(frm, "_btnConnect"));
             ScreenUser.Click(ScreenUser.Find<Control>(frm, "_btnDisconnect"));
@@ -36,8 +36,8 @@ namespace ATSIICore.Tests.Screens
             string strAsked = "";
             view.InstrumentNameChanged += () => strAsked += "name ";
             view.Connect += () => strAsked += "connect";
-            ScreenUser.Show(frm, typeView.Name);
-            ScreenUser.WhenOpen<Form>(dlg => dlg.Text == strNameBox, typeView.Name + "Name", dlg =>
+            ScreenUser.Show(frm);
+            ScreenUser.WhenOpen<Form>(dlg => dlg.Text == strNameBox, dlg =>
             {
                 dlg.Controls.OfType<TextBox>().First().Text = "127.0.0.1";
                 dlg.DialogResult = DialogResult.OK;

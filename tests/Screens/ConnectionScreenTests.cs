@@ -16,7 +16,7 @@ namespace ATSIICore.Tests.Screens
             string strClicks = "";
             pnl.DisconnectedClicked += (sender, e) => strClicks += "D";
             pnl.ConnectedClicked += (sender, e) => strClicks += "C";
-            Form frm = ScreenUser.Show(pnl, "ConnectionHandheld");
+            Form frm = ScreenUser.Show(pnl);
 
             ScreenUser.Click(pnl);
             pnl.Connected = true;
@@ -39,7 +39,7 @@ namespace ATSIICore.Tests.Screens
                 PnlConnectionInstrument pnl = new PnlConnectionInstrument();
                 int iClicks = 0;
                 pnl.ePanelClicked += (sender, e) => iClicks++;
-                Form frm = ScreenUser.Show(pnl, "ConnectionInstrument");
+                Form frm = ScreenUser.Show(pnl);
 
                 pnl.Connected = true;
                 bool bConnectedShown = ScreenUser.Find<Control>(pnl, "m_pctrbxCapConnected").Visible;

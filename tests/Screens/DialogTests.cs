@@ -150,7 +150,7 @@ namespace ATSIICore.Tests.Screens
             ControllerJobChooser controller = new ControllerJobChooser(frm, model, new Shower(frm));
             string strChosen = null;
             controller.eJobSelectedDelegate += strJob => strChosen = strJob;
-            ScreenUser.Show(frm, "JobChooser");
+            ScreenUser.Show(frm);
 
             ScreenUser.Pick(ScreenUser.Find<ScalableListBox>(frm, "_lstbxProjects"), "Spring");
             ScalableListBox lstbxJobs = ScreenUser.Find<ScalableListBox>(frm, "_lstbxJobs");
@@ -170,7 +170,7 @@ namespace ATSIICore.Tests.Screens
             DatabaseSelectionModel model = new DatabaseSelectionModel(restorer);
             FrmDatabaseSelector frm = new FrmDatabaseSelector();
             new DatabaseSelectionPresenter(frm, model, new ShowerWaitDialog(frm));
-            ScreenUser.Show(frm, "DatabaseSelector");
+            ScreenUser.Show(frm);
             ScalableListBox lstbx = ScreenUser.Find<ScalableListBox>(frm, "_lstbxDatabases");
             string[] arrShown = lstbx.ListBoxItems.Select(item => item.Name).ToArray();
 
@@ -189,7 +189,7 @@ namespace ATSIICore.Tests.Screens
             PaperToMeasure capricorn = new PaperToMeasure();
             MeasureCapricornPaperInfoView frm = new MeasureCapricornPaperInfoView();
             new MeasureCapricornPaperInfoPresenter(capricorn, capricorn, capricorn, frm, new Shower(frm));
-            ScreenUser.Show(frm, "CapricornPaperInfo");
+            ScreenUser.Show(frm);
             bool bMeasureEnabled = ScreenUser.Find<Control>(frm, "m_btnMeasure").Enabled;
 
             capricorn.Measured();

@@ -72,13 +72,13 @@ namespace ATSIICore.Tests.Screens
             new ColorLibraryController(frm.ColorChooser, new TwoLibraries());
             TargetColor chosen = null;
             frm.TargetColorSelected += tc => chosen = tc;
-            ScreenUser.Show(frm, "InkChooser");
+            ScreenUser.Show(frm);
 
             ScreenUser.Pick(ScreenUser.Find<ScalableListBox>(frm, "_lstBoxLibrary"), "Spot");
             ScalableListBox lstTargets = ScreenUser.Find<ScalableListBox>(frm, "_lstBoxTargets");
             string[] arrShown = lstTargets.ListBoxItems.Select(item => item.Name).ToArray();
             ScreenUser.Pick(lstTargets, arrShown[1]);
-            ScreenUser.Show(frm, "InkChooserPicked");
+            ScreenUser.Show(frm);
             TargetColor selected = frm.SelectedColor;
             frm.Close();
 
@@ -95,9 +95,9 @@ namespace ATSIICore.Tests.Screens
             PnlPressInkWells pnl = new PnlPressInkWells();
             string strClicked = null;
             pnl.InkWellClicked += (iInkWell, strColor, strGroup, bTop) => strClicked = iInkWell + " " + strColor + " " + bTop;
-            Form frm = ScreenUser.Show(pnl, "PressInkWells");
+            Form frm = ScreenUser.Show(pnl);
             pnl.LoadInkWells(1, inks, 1, Enumerable.Reverse(inks).ToArray());
-            ScreenUser.Show(frm, "PressInkWellsLoaded");
+            ScreenUser.Show(frm);
 
             ScreenUser.Click(ScreenUser.Find<Control>(ScreenUser.Find<Control>(pnl, "m_pnlPressSideInkWellsTop"), "_inkWell2"));
             InkWellInfo[] selected = pnl.SelectedInkWells;
@@ -115,10 +115,10 @@ namespace ATSIICore.Tests.Screens
             string strPicked = "";
             pnl.eColorLibrarySelectedEventHandler += strLibrary => strPicked += strLibrary + "/";
             pnl.eColorSelectedEventHandler += strColor => strPicked += strColor;
-            Form frm = ScreenUser.Show(pnl, "ColorLibraryControl");
+            Form frm = ScreenUser.Show(pnl);
             pnl.ReloadLibrariesSelectionList(new List<TemplateColorGroup> { new TemplateColorGroup { Name = "Process" }, new TemplateColorGroup { Name = "Spot" } });
             pnl.ReloadColorsSelectionList(new ArrayList { job.GetInkWellsInterface().GetInk(5), job.GetInkWellsInterface().GetInk(6) });
-            ScreenUser.Show(frm, "ColorLibraryControlLoaded");
+            ScreenUser.Show(frm);
 
             ((ListBox)ScreenUser.Find<Control>(pnl, "m_ctrlListBoxLibrary").Controls[1]).SelectedIndex = 1;
             ((ListBox)ScreenUser.Find<Control>(pnl, "m_ctrlListBoxColors").Controls[1]).SelectedIndex = 1;

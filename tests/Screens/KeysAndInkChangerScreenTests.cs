@@ -33,11 +33,11 @@ namespace ATSIICore.Tests.Screens
                 pnl.UpdateStatus();
             };
             pnl.MoveKeysSelection(logic.SelectionStart, logic.SelectionEnd);
-            Form frm = ScreenUser.Show(pnl, "KeysView");
+            Form frm = ScreenUser.Show(pnl);
             bool bLeftBefore = ScreenUser.Find<Control>(pnl, "m_btnScrollLeft").Enabled;
 
             ScreenUser.Click(ScreenUser.Find<Control>(pnl, "m_btnScrollRight"));
-            ScreenUser.Show(frm, "KeysViewScrolled");
+            ScreenUser.Show(frm);
             bool bLeftAfter = ScreenUser.Find<Control>(pnl, "m_btnScrollLeft").Enabled;
             Control keys = ScreenUser.Find<Control>(pnl, "m_KeysSelector");
             typeof(Control).GetMethod("OnMouseClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
@@ -60,11 +60,11 @@ namespace ATSIICore.Tests.Screens
             FrmInkChooser frm = new FrmInkChooser();
             new InkColorChangerConstructor().GetInkColorChangerPresenter(frm, model, new ColorLibraryModel.ColorLibraryModelTest.ColorDataSourceFactoryMock(),
                 new ATS2IniFile(new TestingINIFileFactory()));
-            ScreenUser.Show(frm, "InkColorChanger");
+            ScreenUser.Show(frm);
             string strFirstShown = ScreenUser.Find<Control>(frm, "_lblColorName").Text;
 
             ScreenUser.Click(ScreenUser.Find<Control>(frm, "_processColor2"));
-            ScreenUser.Show(frm, "InkColorChangerPicked");
+            ScreenUser.Show(frm);
             string strNextShown = ScreenUser.Find<Control>(frm, "_lblColorName").Text;
             bool bFirstWellFilled = !ScreenUser.Find<SelectableColorSwatch>(frm, "_colorSwatch1").IsColorSwatchEmpty;
             frm.Close();
@@ -83,11 +83,11 @@ namespace ATSIICore.Tests.Screens
             string strClicked = "";
             pnl.GripperButtonClicked += () => strClicked += "gripper ";
             pnl.TailButtonClicked += () => strClicked += "tail ";
-            Form frm = ScreenUser.Show(pnl, "GripperTail");
+            Form frm = ScreenUser.Show(pnl);
 
             ScreenUser.Click(ScreenUser.Find<Control>(pnl, "_btnTailEdge"));
             ScreenUser.Click(ScreenUser.Find<Control>(pnl, "_btnTailEdge"));
-            ScreenUser.Show(frm, "GripperTailTail");
+            ScreenUser.Show(frm);
             ScreenUser.Click(ScreenUser.Find<Control>(pnl, "_btnGripper"));
             frm.Close();
 
@@ -101,12 +101,12 @@ namespace ATSIICore.Tests.Screens
             string strClicked = "";
             pnl.GripperButtonClicked += () => strClicked += "gripper ";
             pnl.TailButtonClicked += () => strClicked += "tail ";
-            Form frm = ScreenUser.Show(pnl, "GripperTailZoneControl");
+            Form frm = ScreenUser.Show(pnl);
             pnl.SetColorbarLocation(EColorbarLocation.COLORBAR_GRIPPER);
             string strKeysBefore = ScreenUser.Find<Control>(pnl, "_lblKeyStart").Text + "-" + ScreenUser.Find<Control>(pnl, "_lblKeyEnd").Text;
 
             ScreenUser.Click(ScreenUser.Find<Control>(pnl, "_cbxRotateSheet"));
-            ScreenUser.Show(frm, "GripperTailZoneControlRotated");
+            ScreenUser.Show(frm);
             string strKeysAfter = ScreenUser.Find<Control>(pnl, "_lblKeyStart").Text + "-" + ScreenUser.Find<Control>(pnl, "_lblKeyEnd").Text;
             frm.Close();
 

@@ -4,13 +4,14 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using AlraLio.UI;
 using AlraLio.UI.TigerStudio.ListBox;
 using NUnit.Framework;
 
 namespace ATSIICore.Tests.Screens
 {
     /// <summary>What a user does on a screen: finds a control by its designer name, clicks it, picks a list row.</summary>
-    internal static partial class ScreenUser
+    internal static class ScreenUser
     {
         public static T Find<T>(Control root, string strName) where T : Control
         {
@@ -32,7 +33,18 @@ namespace ATSIICore.Tests.Screens
         // Answers the next on-screen keyboard: types strText and presses OK.
         public static void AnswerKeyboard(string strText)
         {
-            WhenOpen<Form>(frm => frm.Text == "Keyboard", null, dlg =>
+            Answer<Form>(frm => frm.Text == "Keyboard", strText);
+        }
+
+        // Answers the next numeric key pad: types strValue and presses Enter.
+        public static void AnswerKeyPad(string strValue)
+        {
+            Answer<DlgNumericKeyPad>(dlg => true, strValue);
+        }
+
+        private static void Answer<T>(Func<T, bool> match, string strText) where T : Form
+        {
+            WhenOpen<T>(match, dlg =>
             {
                 FirstTextBox(dlg).Text = strText;
                 dlg.DialogResult = DialogResult.OK;
@@ -40,7 +52,7 @@ namespace ATSIICore.Tests.Screens
         }
 
         // Runs action on the next modal dialog T that opens (one the code under test creates itself).
-        public static void WhenOpen<T>(Func<T, bool> match, string strName, Action<T> action) where T : Form
+        public static void WhenOpen<T>(Func<T, bool> match, Action<T> action) where T : Form
         {
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += (sender, e) =>
@@ -49,7 +61,7 @@ namespace ATSIICore.Tests.Screens
                 if (dlg != null)
                 {
                     timer.Dispose();
-                    Act(dlg, strName, () => action(dlg));
+                    Act(dlg, () => action(dlg));
                 }
             };
             timer.Start();
@@ -79,7 +91,7 @@ namespace ATSIICore.Tests.Screens
         }
 
         // Shows the screen (a panel in a plain form) and lets it paint.
-        public static Form Show(Control screen, string strName)
+        public static Form Show(Control screen)
         {
             Form frm = screen as Form;
             if (frm == null)
@@ -89,22 +101,16 @@ namespace ATSIICore.Tests.Screens
                 frm.Controls.Add(screen);
             }
             frm.Show();
-            Settle(frm, strName);
+            Settle();
             return frm;
         }
 
-        // Runs action once the modal dialog is up.
-        public static void OnShown(Form dlg, string strName, Action action)
-        {
-            dlg.Shown += (sender, e) => dlg.BeginInvoke(new Action(() => Act(dlg, strName, action)));
-        }
-
         // A failing step closes the dialog, so that its modal loop ends and the test reports the failure.
-        private static void Act(Form dlg, string strName, Action action)
+        private static void Act(Form dlg, Action action)
         {
             try
             {
-                Settle(dlg, strName);
+                Settle();
                 action();
             }
             catch (Exception e)
@@ -115,20 +121,14 @@ namespace ATSIICore.Tests.Screens
             }
         }
 
-        private static void Settle(Form frm, string strName)
+        // Lets the shown screen paint.
+        private static void Settle()
         {
             for (int i = 0; i < 10; i++)
             {
                 Application.DoEvents();
             }
-            if (strName != null)
-            {
-                Look(frm, strName);
-            }
         }
-
-        // Where a screenshot of the screen can be taken (no body here).
-        static partial void Look(Form frm, string strName);
     }
 
     /// <summary>The screens run in the installed folder: the screen colours come from its default display profiles.</summary>
@@ -141,7 +141,8 @@ namespace ATSIICore.Tests.Screens
         public void GoToTheInstalledFolder()
         {
             _strOldDirectory = Environment.CurrentDirectory;
-            Environment.CurrentDirectory = Path.Combine(TestContext.CurrentContext.TestDirectory, "Screens", "Data");
+            // the display profiles the colour tests use (tests/Colour/Data/DefaultProfiles)
+            Environment.CurrentDirectory = Path.Combine(TestContext.CurrentContext.TestDirectory, "Colour", "Data");
         }
 
         [OneTimeTearDown]

@@ -44,10 +44,10 @@ namespace ATSIICore.Tests.Screens
             TargetInk target = Target.CreateTargetInk(tcCyan, new[] { 40, 80 }, EDeltaECalculation.CIE_2000, new JobMock().GetValidPrintContrast());
             List<EAttributeType> editable = new List<EAttributeType> { EAttributeType.ATTRIBUTE_DENSITY };
             PnlTargetEditor pnl = new PnlTargetEditor();
-            Form frm = ScreenUser.Show(pnl, "TargetEditor");
+            Form frm = ScreenUser.Show(pnl);
             pnl.SetTargetInk(target);
             pnl.SetEditableTarTols(editable, editable, editable);
-            ScreenUser.Show(frm, "TargetEditorLoaded");
+            ScreenUser.Show(frm);
 
             Control pnlM0 = ScreenUser.Find<Control>(pnl, "_pnlTarTolEditorM0");
             ScreenUser.Type((TextBox)ScreenUser.Find<TarTolWidget>(pnlM0, "_tartolDensity").Controls[0], "1.38");
@@ -68,10 +68,10 @@ namespace ATSIICore.Tests.Screens
             Target3ColorOverprint target = Target.CreateTarget3ColorOverprint(Cmy(false), EDeltaECalculation.CIE_2000);
             List<EAttributeType> editable = new List<EAttributeType> { EAttributeType.ATTRIBUTE_DENSITY };
             Pnl3ColorOverprintEditor pnl = new Pnl3ColorOverprintEditor();
-            Form frm = ScreenUser.Show(pnl, "ThreeColorOverprintEditor");
+            Form frm = ScreenUser.Show(pnl);
             pnl.SetTargetInk(target, new[] { DeviceMeasurementCondition.M0 });
             pnl.SetEditableTarTols(editable, editable, editable);
-            ScreenUser.Show(frm, "ThreeColorOverprintEditorLoaded");
+            ScreenUser.Show(frm);
 
             Control pnlM0 = ScreenUser.Find<Control>(pnl, "_pnlTarTolEditorM0");
             ScreenUser.Type((TextBox)ScreenUser.Find<TarTolWidget>(pnlM0, "_tartolDensity").Controls[0], "1.30");
@@ -88,10 +88,10 @@ namespace ATSIICore.Tests.Screens
             TargetGrayBalance target = Target.CreateTargetGrayBalance(Cmy(true), EDeltaECalculation.CIE_2000);
             List<EAttributeType> editable = new List<EAttributeType> { EAttributeType.ATTRIBUTE_GRAY_BALANCE_DENSITY_1 };
             PnlTargetGrayBalance pnl = new PnlTargetGrayBalance();
-            Form frm = ScreenUser.Show(pnl, "TargetGrayBalance");
+            Form frm = ScreenUser.Show(pnl);
             pnl.SetTargetGrayBalance(target);
             pnl.SetEditableTarTols(editable, editable, editable);
-            ScreenUser.Show(frm, "TargetGrayBalanceLoaded");
+            ScreenUser.Show(frm);
 
             ScreenUser.AnswerKeyboard("0.2");
             ScreenUser.Click(ScreenUser.Find<Control>(ScreenUser.Find<Control>(pnl, "m_pnlTarTolDensity1"), "m_btnControlTolerance"));

@@ -12,19 +12,6 @@ using NUnit.Framework;
 
 namespace ATSIICore.Tests.Screens
 {
-    internal static partial class ScreenUser
-    {
-        // Answers the next numeric key pad: types strValue and presses Enter.
-        public static void AnswerKeyPad(string strValue)
-        {
-            WhenOpen<DlgNumericKeyPad>(dlg => true, "KeyPad", dlg =>
-            {
-                FirstTextBox(dlg).Text = strValue;
-                dlg.DialogResult = DialogResult.OK;
-            });
-        }
-    }
-
     /// <summary>The target detail panels the details controller picks by the kind of target: the user clicks a target value and types a new one.</summary>
     [TestFixture, Apartment(System.Threading.ApartmentState.STA)]
     public class TargetPanelScreenTests
@@ -56,9 +43,9 @@ namespace ATSIICore.Tests.Screens
             TarTolDetailsController controller = TarTolDetailsController.CreateTarTolDetailsController(pnlData);
             int iFired = 0;
             controller.eModifiedSelectedTarget += modified => iFired += modified == target ? 1 : 100;
-            Form frm = ScreenUser.Show(pnlData, strPanel);
+            Form frm = ScreenUser.Show(pnlData);
             controller.LoadTarTolDetails(target, s_job.GetValidPrintContrast(), DeviceMeasurementCondition.M0, DeviceMeasurementCondition.M0);
-            ScreenUser.Show(frm, strPanel + "Loaded");
+            ScreenUser.Show(frm);
 
             Control pnl = FirstOf<T>(pnlData);
             if (strButton != null)
@@ -67,7 +54,7 @@ namespace ATSIICore.Tests.Screens
             }
             ScreenUser.AnswerKeyPad(strValue);
             ScreenUser.Click(ScreenUser.Find<Control>(ScreenUser.Find<Control>(pnl, strRow), strLabel));
-            ScreenUser.Show(frm, strPanel + "Typed");
+            ScreenUser.Show(frm);
             string strHeading = ScreenUser.Find<Control>(ScreenUser.Find<Control>(pnl, strHeader), strLabel).Text;
             frm.Close();
             iModified = iFired;
@@ -160,15 +147,15 @@ namespace ATSIICore.Tests.Screens
         {
             TargetInk target = Target.CreateTargetInk(Color(2), new[] { 40, 80 }, EDeltaECalculation.CIE_2000, s_job.GetValidPrintContrast());
             PnlTarTolTintAttributesCollection pnl = new PnlTarTolTintAttributesCollection();
-            Form frm = ScreenUser.Show(pnl, "TintAttributes");
+            Form frm = ScreenUser.Show(pnl);
             pnl.SetTargetInk(target);
             pnl.SetTargetEditableForAttributeType(EAttributeType.ATTRIBUTE_DENSITY, true);
-            ScreenUser.Show(frm, "TintAttributesLoaded");
+            ScreenUser.Show(frm);
 
             ScreenUser.Click(ScreenUser.Find<Control>(pnl, "m_btnScrollRight"));
             ScreenUser.AnswerKeyboard("0.55");
             ScreenUser.Click(ScreenUser.Find<Control>(ScreenUser.Find<Control>(pnl, "m_pnlTarTolDensity"), "m_btnTarget"));
-            ScreenUser.Show(frm, "TintAttributesTyped");
+            ScreenUser.Show(frm);
             string strTint = ScreenUser.Find<Control>(pnl, "m_btnKeyGray").Text;
             frm.Close();
 

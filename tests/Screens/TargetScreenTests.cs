@@ -30,10 +30,10 @@ namespace ATSIICore.Tests.Screens
             TargetInk target = Target.CreateTargetInk(tcCyan, new[] { 40, 80 }, EDeltaECalculation.CIE_2000, job.GetValidPrintContrast());
             List<EAttributeType> editable = new List<EAttributeType> { EAttributeType.ATTRIBUTE_DENSITY };
             PnlTarTolEditor pnl = new PnlTarTolEditor();
-            Form frm = ScreenUser.Show(pnl, "TarTolEditor");
+            Form frm = ScreenUser.Show(pnl);
             pnl.SetTargetInk(target, DeviceMeasurementCondition.M0);
             pnl.SetEditableTarTols(editable, editable, editable);
-            ScreenUser.Show(frm, "TarTolEditorCyan");
+            ScreenUser.Show(frm);
 
             TarTolWidget tartolDensity = ScreenUser.Find<TarTolWidget>(pnl, "_tartolDensity");
             ScreenUser.Type((TextBox)tartolDensity.Controls[0], "1.45");
@@ -57,7 +57,7 @@ namespace ATSIICore.Tests.Screens
             TargetGrayBalance target = Target.CreateTargetGrayBalance(tcGray, EDeltaECalculation.CIE_2000);
             List<EAttributeType> editable = new List<EAttributeType> { EAttributeType.ATTRIBUTE_GRAY_BALANCE_DENSITY_1 };
             TargetShower shower = new TargetShower(new Form(), true, null, null, null, new DlgTargetGrayBalanceFactory(), null, null, null, null, null);
-            ScreenUser.WhenOpen<DlgTargetGrayBalanceEditor>(frm => true, "GrayBalanceEditor", frm =>
+            ScreenUser.WhenOpen<DlgTargetGrayBalanceEditor>(frm => true, frm =>
             {
                 TarTolWidget tartolDensity = ScreenUser.Find<TarTolWidget>(ScreenUser.Find<Control>(frm, "_pnlTarTolEditorM0"), "_tartolDensity");
                 ScreenUser.Type((TextBox)tartolDensity.Controls[0], "0.75");
@@ -76,10 +76,10 @@ namespace ATSIICore.Tests.Screens
             TargetPaper target = Target.CreateTargetPaper(TargetColor.CreateDefaultPaper(EIllumObs.D50_2, EDensityStatus.eStatusT), EDeltaECalculation.CIE_2000);
             List<EAttributeType> editable = new List<EAttributeType> { EAttributeType.ATTRIBUTE_BRIGHTNESS };
             PnlPaperEditor pnl = new PnlPaperEditor();
-            Form frm = ScreenUser.Show(pnl, "PaperEditor");
+            Form frm = ScreenUser.Show(pnl);
             pnl.SetTargetInk(target, new[] { DeviceMeasurementCondition.M0, DeviceMeasurementCondition.M1 });
             pnl.SetEditableTarTols(editable, editable, editable);
-            ScreenUser.Show(frm, "PaperEditorLoaded");
+            ScreenUser.Show(frm);
 
             TarTolWidget tartolBrightness = ScreenUser.Find<TarTolWidget>(ScreenUser.Find<Control>(pnl, "_pnlTarTolEditorM0"), "_tarTolBrightness");
             ScreenUser.Type((TextBox)tartolBrightness.Controls[0], "88.5");
@@ -100,10 +100,10 @@ namespace ATSIICore.Tests.Screens
             TargetOverprint target = Target.CreateTargetOverprint(tcBlue, EDeltaECalculation.CIE_2000);
             List<EAttributeType> editable = new List<EAttributeType> { EAttributeType.ATTRIBUTE_DENSITY };
             PnlOverprintEditor pnl = new PnlOverprintEditor();
-            Form frm = ScreenUser.Show(pnl, "OverprintEditor");
+            Form frm = ScreenUser.Show(pnl);
             pnl.SetTargetInk(target, new[] { DeviceMeasurementCondition.M0 });
             pnl.SetEditableTarTols(editable, editable, editable);
-            ScreenUser.Show(frm, "OverprintEditorLoaded");
+            ScreenUser.Show(frm);
 
             TarTolWidget tartolDensity = ScreenUser.Find<TarTolWidget>(ScreenUser.Find<Control>(pnl, "_pnlTarTolEditorM0"), "_tartolDensity");
             ScreenUser.Type((TextBox)tartolDensity.Controls[0], "1.62");
@@ -118,7 +118,7 @@ namespace ATSIICore.Tests.Screens
             ToleranceFactor factor = new ToleranceFactor(1.5);
             PnlWideTolerance pnl = new PnlWideTolerance();
             new WideToleranceMVPBuilder().BuildWideToleranceMVP(pnl, factor);
-            Form frm = ScreenUser.Show(pnl, "WideTolerance");
+            Form frm = ScreenUser.Show(pnl);
             Control btnValue = ScreenUser.Find<Control>(pnl, "m_btnValue");
             string strShown = btnValue.Text;
 
@@ -139,10 +139,10 @@ namespace ATSIICore.Tests.Screens
             TarTolDetailsController controller = TarTolDetailsController.CreateTarTolDetailsController(pnlData);
             int iModifyAsked = 0;
             controller.eModifyTarget += () => iModifyAsked++;
-            Form frm = ScreenUser.Show(pnlData, "TarTolDetailsPaper");
+            Form frm = ScreenUser.Show(pnlData);
 
             controller.LoadTarTolDetails(target, null, DeviceMeasurementCondition.M0, DeviceMeasurementCondition.M0);
-            ScreenUser.Show(frm, "TarTolDetailsPaperLoaded");
+            ScreenUser.Show(frm);
             ScreenUser.Click(ScreenUser.Find<Control>(pnlData, "_btnModify"));
             Control pnlShown = ScreenUser.Find<Control>(pnlData, "_pnlTarTolData").Controls[0];
             frm.Close();
