@@ -70,6 +70,7 @@ namespace ATSIICore
             else
             {
                 _iniFileReader = iniFileFactory.CreateINIFile(toleranceFileName);
+                _customIniFileReader = _iniFileReader;
                 useCustomFile = true;
             }
             _defaultFileWriterDirectory = iniFileFactory.GetDefaultFileWriterDirectory();

@@ -7,7 +7,8 @@ namespace AlraLio.Utility.Application
     // The product an application belongs to. The files spell the same product in several ways; the
     // aliases share one value. Database instances (ATSIIConstants, tests of ArchiveCommandBuilder) show
     // ATS/ATSII = IntelliTrax, CTX = Capricorn and ZONE_CONTROL = ZoneControl (ApplicationLoader's editor
-    // message names the three as ColorBar, Capricorn and ZoneControl); the instrument panels show
+    // message names the three as ColorBar, Capricorn and ZoneControl); EasyTrax is CTX (InstallInfo's
+    // "Belrero CTX", ColorBarDefinition's FD9_EASYTRAX family); the instrument panels show
     // Spectro (SpectroEye, IntelliTrax), Cap (Capricorn) and Exact (eXact, ZoneControl). IntelliTrax is the
     // default value: the project's tests set default(EApplicationType) where one of the three apps is needed.
     public enum EApplicationType
@@ -24,10 +25,6 @@ namespace AlraLio.Utility.Application
         Spectro = 0,
         ColorBar = 0,
 
-        EasyTrax = 2,
-        ET = 2,
-        FD9_EASYTRAX = 2,
-
         ZoneControl = 3,
         ZONE_CONTROL = 3,
         TPM = 3,
@@ -38,6 +35,9 @@ namespace AlraLio.Utility.Application
         CAPRICORN = 4,
         CTX = 4,
         Cap = 4,
+        EasyTrax = 4,
+        ET = 4,
+        FD9_EASYTRAX = 4,
 
         ColorFlow = 5,
         COLORFLOW = 5,

@@ -33,8 +33,6 @@ namespace AlraLio.Utility
                 {
                     case EApplicationType.IntelliTrax:
                         return "IntelliTrax";
-                    case EApplicationType.EasyTrax:
-                        return "EasyTrax";
                     case EApplicationType.ZoneControl:
                         return "ZoneControl";
                     case EApplicationType.Capricorn:

@@ -158,5 +158,16 @@ namespace ATSIICore.Tests.Colour
                 Environment.CurrentDirectory = strOldDirectory;
             }
         }
+
+        [Test]
+        public void ProfileTargetCalculator_RowsThatDoNotFillTheLastPage_EveryRowOnAPage()
+        {
+            // ten rows of one patch, three rows to a page 100 high: four pages, the last with one row
+            ATSIICore.Profiling.ProfileTargetCalculator calculator = new ATSIICore.Profiling.ProfileTargetCalculator();
+            calculator.Initialize(10, ATSIICore.Profiling.eApertureType.Custom, 10.0, 10.0, 30.0, 100);
+
+            Assert.AreEqual(4, calculator.PageCount);
+            Assert.AreEqual(1, calculator.RowsOnPage(3));
+        }
     }
 }

@@ -21,5 +21,16 @@ namespace ATSIICore.Tests.Domain
 
             Assert.AreEqual(new[] { "Cyan UPDATE 2>3", "Magenta UPDATE 3>2", "Green DELETE 6>-1" }, arrInstructions);
         }
+
+        [Test]
+        public void SetAllInksEnabled_KeyTwelveDisabled_SetsEveryWellFromOneToSixteen()
+        {
+            InkWellKeyStatusTracker tracker = new InkWellKeyStatusTracker(20, new InkWellsMock());
+
+            tracker.SetAllInksEnabled(12, EPatchManagedStatus.Disabled);
+
+            Assert.AreEqual(EPatchManagedStatus.Disabled, tracker.IsEnabled(1, 12));
+            Assert.AreEqual(EPatchManagedStatus.Disabled, tracker.IsEnabled(16, 12));
+        }
     }
 }

@@ -107,6 +107,19 @@ namespace ATSIICore.Tests.Start
             Assert.IsTrue(ConfigurationSettingsFactory.GetConfigurationSettings(EApplicationType.IntelliTrax).IsG7Enabled());
         }
 
+        // Job 2: EasyTrax is the Capricorn product: the CTX database instance and the EasyTrax ink-well tables.
+        [Test]
+        public void EasyTraxIsCapricorn()
+        {
+            WriteAlraLioIni("EasyTrax", "2223-1000-0000-0000-0000");
+            ConfigurationSettingsFactory.SetConfigurationSettings(null);
+
+            ATSIIAppsHelper.UpdateApplicationMode(EApplicationType.EasyTrax);
+
+            Assert.AreEqual("(local)\\CTX", ATSIIAppsHelper.GetDatabaseConnectionString(new FolderINIFileFactory(_strDir), EApplicationType.EasyTrax));
+            Assert.AreEqual(6, ApplicationOptions.MaximumNumberOfSupportedInkwells(PressInterface.EPressType.PRESS_NONPERFECTED));
+        }
+
         // Job 3: the AUI is kept in AlraLio.ini under the product's section; a wrong one is refused.
         [Test]
         public void InstallInfoKeepsAUI()

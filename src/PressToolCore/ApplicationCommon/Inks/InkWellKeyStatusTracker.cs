@@ -100,7 +100,7 @@ namespace ATSIICore
 
         public virtual void SetAllInksEnabled(int iKey, EPatchManagedStatus status)
         {
-            for (int iIndex = 1; iIndex < m_arrInkKeyStatus.Length-1; iIndex++)
+            for (int iIndex = 1; iIndex <= m_arrInkKeyStatus.Length; iIndex++)
             {
                 SetEnabled(iIndex, iKey, status);
             }

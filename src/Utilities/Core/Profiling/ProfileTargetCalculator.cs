@@ -40,7 +40,7 @@ namespace ATSIICore.Profiling
         {
             get
             {
-                return (int)Math.Ceiling(RowCount * m_patchSize.Height / m_targetSize.Height);
+                return (int)Math.Ceiling((double)RowCount / (int)(m_targetSize.Height / m_patchSize.Height));
             }
         }
 
