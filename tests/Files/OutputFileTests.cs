@@ -1,9 +1,13 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
+using AlraLio.ColorEnumerations;
 using AlraLio.Utility;
 using AlraLio.Utility.Application;
+using ATSIICore.FileWriters;
 using ATSIICore.OutputGenerator;
+using ATSIICore.Sheets;
 using NUnit.Framework;
 
 namespace ATSIICore.Tests.Files
@@ -53,7 +57,26 @@ namespace ATSIICore.Tests.Files
             m_iniFile.SetIsXMLOnAfterScan(true);
             m_iniFile.SetXMLFileDirectory(m_strDir);
 
-            CreateVisitor().OnMeasurementDoneEvent(3, 4);
+            FileWriterVisitor visitor = CreateVisitor();
+            visitor.SetBestMatchData(new List<BestMatchDataForZone> { new BestMatchDataForZone("Magenta", "Process", 3, 2.5, 4.0, 1.46, 0.8) });
+            visitor.SetCTVData(new List<CTVDataForZone> { new CTVDataForZone("Cyan", "Process", 4, 50, 48.25) });
+            // the sheet averages of the densities of three zones, as SheetAverages gives them
+            ZoneAverages zoneAverages = new ZoneAverages();
+            foreach (string strInk in new[] { "Cyan", "Magenta" })
+            {
+                AveragedCalculationItem density = new AveragedCalculationItem(EAttributeType.ATTRIBUTE_DENSITY, new ColorKey(strInk, "Process"));
+                density.Reset();
+                double[] arrDensity = strInk == "Cyan" ? new[] { 1.36, 1.42, 1.33 } : new[] { 1.30, 1.35, 1.40 };
+                for (int iZone = 2; iZone <= 4; iZone++)
+                {
+                    density.NewCalculatedZoneEvent(iZone, new AverageCalculatedValue(arrDensity[iZone - 2]));
+                }
+                zoneAverages.AddAveragedCalculationItem(density);
+            }
+            visitor.SetSheetAverages(new SheetAverages().GetSheetAverages(m_measured.Job.GetTarTolsWrapper(), DeviceMeasurementCondition.M1,
+                zoneAverages, 2, 4, m_measured.Job));
+
+            visitor.OnMeasurementDoneEvent(3, 4);
 
             string[] sdf = File.ReadAllLines(Path.Combine(m_strDir, "scan.sdf"));
             Assert.AreEqual(new[] { "Brochure", "Run 1" }, new[] { sdf[0], sdf[1] });
@@ -67,6 +90,11 @@ namespace ATSIICore.Tests.Files
             XElement tint = xml.Root.Element("ColorBars").Elements("ColorBar").First().Elements("Patch").ElementAt(2);
             Assert.AreEqual("Tint50", (string)tint.Attribute("Type"));
             Assert.AreEqual("0.343", (string)tint.Element("Density").Attribute("M"));
+            Assert.AreEqual(new[] { "Cyan 1.37", "Magenta 1.35" }, xml.Root.Element("Averages").Element("Density").Elements("Ink")
+                .Select(ink => (string)ink.Element("InkName") + " " + (string)ink.Element("Average")).OrderBy(str => str).ToArray());
+            XElement bestMatch = xml.Root.Element("BestMatchInformation").Elements("Ink").Last().Element("Zone");
+            Assert.AreEqual(new[] { "3", "2.5", "0.8", "4.00" }, new[] { "ZoneNum", "DeltaE", "NewDeltaE", "PercentChange" }.Select(str => (string)bestMatch.Element(str)).ToArray());
+            Assert.AreEqual("48.25", (string)xml.Root.Element("SCTVInformation").Elements("Ink").First().Element("Zone").Element("SCTV"));
         }
 
         [Test]
@@ -104,7 +132,7 @@ namespace ATSIICore.Tests.Files
             m_iniFile.SetTVFFileDirectory(Path.Combine(m_strDir, "tvf"));
             Jobs.Job job = m_measured.Job;
             TVFFileHandler handler = new TVFFileHandler(job, CreateVisitor(),
-                new Sheets.SheetStateController(job.GetSheetsModelVisitor(), false, job.GetSheetStateMode()));
+                new SheetStateController(job.GetSheetsModelVisitor(), false, job.GetSheetStateMode()));
 
             Assert.IsTrue(handler.Handle(ETVFStartActivity.LoadJob, true));
 

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Xml;
+using System.Xml.Linq;
 using ATSIICore.Density;
 using ATSIICore.FileWriters;
 using ATSIICore.Jobs;
@@ -14,7 +15,8 @@ namespace ATSIICore.OutputGenerator
     /// <summary>
     /// Writes the post scan XML file of the last sheet of a job side: the sheet and press information, the
     /// measured patches of each colour bar (positions as on the scanned sheet, see SheetFlipDeterminer), the
-    /// densities collected for the patch in its zone, the best match and CTV data per zone and the sheet averages.
+    /// densities collected for the patch in its zone, under the root PostScan with the sections BestMatchInformation,
+    /// SCTVInformation and Averages that the writer helpers of ATSIICore.FileWriters fill.
     /// </summary>
     public class FileWriterXML : IDisposable
     {
@@ -45,61 +47,67 @@ namespace ATSIICore.OutputGenerator
             int iSheetNumber = sheetsModel.GetNumOfElement();
             Sheets.Sheet sheet = iSheetNumber > 0 ? sheetsModel.GetElement(iSheetNumber - 1) as Sheets.Sheet : null;
 
-            _writer.WriteStartDocument();
-            _writer.WriteStartElement("PostScanData");
-            _writer.WriteAttributeString("FileVersion", FileVersion);
+            XDocument xDoc = new XDocument(new XElement("PostScan", new XAttribute("FileVersion", FileVersion)));
+            using (XmlWriter writer = xDoc.Root.CreateWriter())
+            {
+                WriteSheetInformation(writer, job, sheet, iSheetNumber, bFront);
+                WritePressInformation(writer, job.Press);
+                WriteColorBars(writer, job, sheet, segmentGetter, bFront, bFlipOnPerfectingDefaultSetting);
+            }
+            xDoc.Root.Add(new XElement("BestMatchInformation"), new XElement("SCTVInformation"), new XElement("Averages"));
+            if (bestMatchDataForZones != null)
+            {
+                BestMatchWriterHelper.WriteBestMatchInfo(job, xDoc, bestMatchDataForZones);
+            }
+            if (ctvDataForZones != null)
+            {
+                CTVWriterHelper.WriteCTVInfo(job, xDoc, ctvDataForZones);
+            }
+            AveragesWriterHelper.WriteAverages(job, xDoc, sheetAveragesHash, bFront);
 
-            WriteSheetInformation(job, sheet, iSheetNumber, bFront);
-            WritePressInformation(job.Press);
-            WriteColorBars(job, sheet, segmentGetter, bFront, bFlipOnPerfectingDefaultSetting);
-            WriteBestMatches(bestMatchDataForZones);
-            WriteCTVs(ctvDataForZones);
-            WriteSheetAverages(sheetAveragesHash);
-
-            _writer.WriteEndElement();
-            _writer.WriteEndDocument();
+            xDoc.Save(_writer);
             _writer.Flush();
         }
 
-        private void WriteSheetInformation(Job job, Sheets.Sheet sheet, int iSheetNumber, bool bFront)
+        private void WriteSheetInformation(XmlWriter writer, Job job, Sheets.Sheet sheet, int iSheetNumber, bool bFront)
         {
-            _writer.WriteStartElement("Sheet");
-            _writer.WriteAttributeString("ProjectName", job.Project);
-            _writer.WriteAttributeString("JobName", job.GetJobName());
-            _writer.WriteAttributeString("SheetNumber", iSheetNumber.ToString(CultureInfo.InvariantCulture));
-            _writer.WriteAttributeString("Side", bFront ? "Front" : "Back");
+            writer.WriteStartElement("Sheet");
+            writer.WriteAttributeString("ProjectName", job.Project);
+            writer.WriteAttributeString("JobName", job.GetJobName());
+            writer.WriteAttributeString("SheetNumber", iSheetNumber.ToString(CultureInfo.InvariantCulture));
+            writer.WriteAttributeString("Side", bFront ? "Front" : "Back");
             if (sheet != null)
             {
-                _writer.WriteAttributeString("ScanDate", FileWriterUtil.GetSheetDate(sheet));
-                _writer.WriteAttributeString("ScanTime", FileWriterUtil.GetSheetTime(sheet));
-                _writer.WriteAttributeString("Mode", FileWriterUtil.GetStringForSheetMode(sheet.GetState()));
+                writer.WriteAttributeString("ScanDate", FileWriterUtil.GetSheetDate(sheet));
+                writer.WriteAttributeString("ScanTime", FileWriterUtil.GetSheetTime(sheet));
+                writer.WriteAttributeString("Mode", FileWriterUtil.GetStringForSheetMode(sheet.GetState()));
             }
-            _writer.WriteAttributeString("SheetSizeMM", FileWriterUtil.FormatDouble(job.GetSheetLength()));
-            _writer.WriteAttributeString("DenStatus", FileWriterUtil.GetStatusName(job.GetDensityStatus()));
-            _writer.WriteAttributeString("MinusPaper", XmlConvert.ToString(job.UsingMinusPaper()));
-            _writer.WriteAttributeString("IllObs", FileWriterUtil.GetIllumName(job.GetIllumOBS()));
-            _writer.WriteAttributeString("Polarization", XmlConvert.ToString(job.IsPolarized));
+            writer.WriteAttributeString("SheetSizeMM", FileWriterUtil.FormatDouble(job.GetSheetLength()));
+            writer.WriteAttributeString("DenStatus", FileWriterUtil.GetStatusName(job.GetDensityStatus()));
+            writer.WriteAttributeString("MinusPaper", XmlConvert.ToString(job.UsingMinusPaper()));
+            writer.WriteAttributeString("IllObs", FileWriterUtil.GetIllumName(job.GetIllumOBS()));
+            writer.WriteAttributeString("Polarization", XmlConvert.ToString(job.IsPolarized));
             if (_pressToolOptions != null)
             {
-                _writer.WriteAttributeString("DeltaECalculation", _pressToolOptions.GetDeltaECalculation().ToString());
+                writer.WriteAttributeString("DeltaECalculation", _pressToolOptions.GetDeltaECalculation().ToString());
             }
-            _writer.WriteEndElement();
+            writer.WriteEndElement();
         }
 
-        private void WritePressInformation(PressInterface.IPress press)
+        private void WritePressInformation(XmlWriter writer, PressInterface.IPress press)
         {
-            _writer.WriteStartElement("Press");
-            _writer.WriteAttributeString("Name", press.GetPressName());
-            _writer.WriteAttributeString("NumberKeys", press.ZoneCount.ToString(CultureInfo.InvariantCulture));
-            _writer.WriteAttributeString("NumberPrintingUnits", press.GetInkUnits().ToString(CultureInfo.InvariantCulture));
-            _writer.WriteAttributeString("KeySizeMM", FileWriterUtil.FormatDouble(press.ZoneWidth));
-            _writer.WriteEndElement();
+            writer.WriteStartElement("Press");
+            writer.WriteAttributeString("Name", press.GetPressName());
+            writer.WriteAttributeString("NumberKeys", press.ZoneCount.ToString(CultureInfo.InvariantCulture));
+            writer.WriteAttributeString("NumberPrintingUnits", press.GetInkUnits().ToString(CultureInfo.InvariantCulture));
+            writer.WriteAttributeString("KeySizeMM", FileWriterUtil.FormatDouble(press.ZoneWidth));
+            writer.WriteEndElement();
         }
 
-        private void WriteColorBars(Job job, Sheets.Sheet sheet, ISVFColorbarSegmentGetter segmentGetter, bool bFront,
+        private void WriteColorBars(XmlWriter writer, Job job, Sheets.Sheet sheet, ISVFColorbarSegmentGetter segmentGetter, bool bFront,
             bool bFlipOnPerfectingDefaultSetting)
         {
-            _writer.WriteStartElement("ColorBars");
+            writer.WriteStartElement("ColorBars");
 
             ColorBar.ColorBarDefinition[] cbDefs = job.GetColorBarDefinitions(bFront);
             ColorBar.MeasuredColorBarSegment[] segments = sheet != null && segmentGetter != null
@@ -116,112 +124,54 @@ namespace ATSIICore.OutputGenerator
                     continue;
                 }
 
-                _writer.WriteStartElement("ColorBar");
-                _writer.WriteAttributeString("Name", cbDefs[iBar].Name);
+                writer.WriteStartElement("ColorBar");
+                writer.WriteAttributeString("Name", cbDefs[iBar].Name);
                 if (segments != null && iBar < segments.Length && segments[iBar] != null)
                 {
                     segments[iBar].Sort(new ColorBar.ComparerMeasuredPatchNumber());
                     foreach (ColorBar.PatchMeasured patch in segments[iBar])
                     {
-                        WritePatch(patch, sheetFlipDeterminer, dSheetWidth);
+                        WritePatch(writer, patch, sheetFlipDeterminer, dSheetWidth);
                     }
                 }
-                _writer.WriteEndElement();
+                writer.WriteEndElement();
             }
 
-            _writer.WriteEndElement();
+            writer.WriteEndElement();
         }
 
-        private void WritePatch(ColorBar.PatchMeasured patch, SheetFlipDeterminer sheetFlipDeterminer, double dSheetWidth)
+        private void WritePatch(XmlWriter writer, ColorBar.PatchMeasured patch, SheetFlipDeterminer sheetFlipDeterminer, double dSheetWidth)
         {
-            _writer.WriteStartElement("Patch");
-            _writer.WriteAttributeString("Number", patch.PatchNumber.ToString(CultureInfo.InvariantCulture));
-            _writer.WriteAttributeString("Key", patch.ZoneNumber.ToString(CultureInfo.InvariantCulture));
-            _writer.WriteAttributeString("X", FileWriterUtil.FormatDouble(
+            writer.WriteStartElement("Patch");
+            writer.WriteAttributeString("Number", patch.PatchNumber.ToString(CultureInfo.InvariantCulture));
+            writer.WriteAttributeString("Key", patch.ZoneNumber.ToString(CultureInfo.InvariantCulture));
+            writer.WriteAttributeString("X", FileWriterUtil.FormatDouble(
                 FileWriterUtil.GetDisplayXPosition(sheetFlipDeterminer, patch.MeasuredLeftmostStartPos, dSheetWidth)));
-            _writer.WriteAttributeString("Type", FileWriterSVF.GetPatchTypeString(patch));
-            _writer.WriteAttributeString("PrintingUnit", FileWriterSVF.GetPatchPrintingUnitString(patch));
-            _writer.WriteAttributeString("Dud", XmlConvert.ToString(patch.IsDud));
+            writer.WriteAttributeString("Type", FileWriterSVF.GetPatchTypeString(patch));
+            writer.WriteAttributeString("PrintingUnit", FileWriterSVF.GetPatchPrintingUnitString(patch));
+            writer.WriteAttributeString("Dud", XmlConvert.ToString(patch.IsDud));
 
             if (!patch.IsDud && patch.MeasuredColorData != null)
             {
                 CIELABCOORD lab = patch.MeasuredColorData.GetLab();
-                _writer.WriteAttributeString("L", FormatValue(lab.L));
-                _writer.WriteAttributeString("a", FormatValue(lab.a));
-                _writer.WriteAttributeString("b", FormatValue(lab.b));
+                writer.WriteAttributeString("L", FormatValue(lab.L));
+                writer.WriteAttributeString("a", FormatValue(lab.a));
+                writer.WriteAttributeString("b", FormatValue(lab.b));
 
                 ColorBar.TPatchSignature tps = patch.GetTPatchSignature();
                 if (_densityCollectorMap != null && _densityCollectorMap.ContainsKey(tps)
                     && _densityCollectorMap[tps].HasValue(patch.ZoneNumber))
                 {
                     DENSITYSTRUCT_NS densities = _densityCollectorMap[tps].GetValue(patch.ZoneNumber);
-                    _writer.WriteStartElement("Density");
-                    _writer.WriteAttributeString("V", FormatValue(densities.v));
-                    _writer.WriteAttributeString("C", FormatValue(densities.c));
-                    _writer.WriteAttributeString("M", FormatValue(densities.m));
-                    _writer.WriteAttributeString("Y", FormatValue(densities.y));
-                    _writer.WriteEndElement();
+                    writer.WriteStartElement("Density");
+                    writer.WriteAttributeString("V", FormatValue(densities.v));
+                    writer.WriteAttributeString("C", FormatValue(densities.c));
+                    writer.WriteAttributeString("M", FormatValue(densities.m));
+                    writer.WriteAttributeString("Y", FormatValue(densities.y));
+                    writer.WriteEndElement();
                 }
             }
-            _writer.WriteEndElement();
-        }
-
-        private void WriteBestMatches(List<BestMatchDataForZone> bestMatchDataForZones)
-        {
-            _writer.WriteStartElement("BestMatches");
-            if (bestMatchDataForZones != null)
-            {
-                foreach (BestMatchDataForZone bestMatch in bestMatchDataForZones)
-                {
-                    _writer.WriteStartElement("BestMatch");
-                    _writer.WriteAttributeString("ColorName", bestMatch.ColorName);
-                    _writer.WriteAttributeString("ColorGroupName", bestMatch.ColorGroupName);
-                    _writer.WriteAttributeString("Key", bestMatch.ZoneNum.ToString(CultureInfo.InvariantCulture));
-                    _writer.WriteAttributeString("DE", FormatValue(bestMatch.DE));
-                    _writer.WriteAttributeString("PercentDensityChange", FormatValue(bestMatch.PercentDensityChange));
-                    _writer.WriteAttributeString("RequiredDensity", FormatValue(bestMatch.RequiredDensity));
-                    _writer.WriteAttributeString("NewDE", FormatValue(bestMatch.NewDE));
-                    _writer.WriteEndElement();
-                }
-            }
-            _writer.WriteEndElement();
-        }
-
-        private void WriteCTVs(List<CTVDataForZone> ctvDataForZones)
-        {
-            _writer.WriteStartElement("CTVs");
-            if (ctvDataForZones != null)
-            {
-                foreach (CTVDataForZone ctv in ctvDataForZones)
-                {
-                    _writer.WriteStartElement("CTV");
-                    _writer.WriteAttributeString("ColorName", ctv.ColorName);
-                    _writer.WriteAttributeString("ColorGroupName", ctv.ColorGroupName);
-                    _writer.WriteAttributeString("Key", ctv.ZoneNum.ToString(CultureInfo.InvariantCulture));
-                    _writer.WriteAttributeString("TintPercent", ctv.TintPercent.ToString(CultureInfo.InvariantCulture));
-                    _writer.WriteAttributeString("Value", FormatValue(ctv.CTV));
-                    _writer.WriteEndElement();
-                }
-            }
-            _writer.WriteEndElement();
-        }
-
-        private void WriteSheetAverages(Hashtable sheetAveragesHash)
-        {
-            _writer.WriteStartElement("SheetAverages");
-            if (sheetAveragesHash != null)
-            {
-                foreach (DictionaryEntry entry in sheetAveragesHash)
-                {
-                    _writer.WriteStartElement("Average");
-                    _writer.WriteAttributeString("Name", Convert.ToString(entry.Key, CultureInfo.InvariantCulture));
-                    _writer.WriteAttributeString("Value", entry.Value is double
-                        ? FormatValue((double)entry.Value)
-                        : Convert.ToString(entry.Value, CultureInfo.InvariantCulture));
-                    _writer.WriteEndElement();
-                }
-            }
-            _writer.WriteEndElement();
+            writer.WriteEndElement();
         }
 
         private static string FormatValue(double dValue)
