@@ -116,6 +116,8 @@ namespace ATSIICore.Tests.Screens
             pnl.eColorLibrarySelectedEventHandler += strLibrary => strPicked += strLibrary + "/";
             pnl.eColorSelectedEventHandler += strColor => strPicked += strColor;
             Form frm = ScreenUser.Show(pnl);
+            // the process colours, as ColorLibraryController hands them on
+            pnl.SetProcessColors(Enumerable.Range(1, 4).Select(i => job.GetInkWellsInterface().GetInk(i).GetColor()).ToArray());
             pnl.ReloadLibrariesSelectionList(new List<TemplateColorGroup> { new TemplateColorGroup { Name = "Process" }, new TemplateColorGroup { Name = "Spot" } });
             pnl.ReloadColorsSelectionList(new ArrayList { job.GetInkWellsInterface().GetInk(5), job.GetInkWellsInterface().GetInk(6) });
             ScreenUser.Show(frm);

@@ -119,6 +119,7 @@ namespace AlraLio.UI.TigerStudio
 			txt.TabStop = bEditable;
 			txt.BorderStyle = bEditable ? BorderStyle.FixedSingle : BorderStyle.None;
 			txt.BackColor = bEditable ? Color.White : (BackColor.A == 255 ? BackColor : SystemColors.Control); // a text box takes no transparent colour
+			LayoutFields(); // the border changes the field's height
 		}
 
 		// Target, action and control fields share the width in fixed columns (so rows stay aligned when a field is hidden).
@@ -129,7 +130,7 @@ namespace AlraLio.UI.TigerStudio
 			int iIndex = 0;
 			foreach (TextBox txt in fields)
 			{
-				txt.SetBounds(iIndex * iSlot + 4, Math.Max(0, (Height - txt.Height) / 2), Math.Max(10, iSlot - 8), txt.Height);
+				txt.SetBounds(iIndex * iSlot + 4, Math.Max(0, (Height - txt.PreferredHeight) / 2), Math.Max(10, iSlot - 8), txt.PreferredHeight);
 				iIndex++;
 			}
 		}
