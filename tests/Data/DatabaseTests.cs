@@ -7,6 +7,7 @@ using AlraLio.Utility.Application;
 using AlraLio.Utility.Database;
 using AlraLio.Utility.DB;
 using AlraLio.Utility.IniFile;
+using ATSIICore.Database.AutoArchive;
 using ATSIICore.Database.Selection;
 using ATSIICore.Database.Version;
 using ATSIICore.Report;
@@ -90,6 +91,39 @@ namespace ATSIICore.Tests.Data
             Assert.AreEqual(new[] { "*ATSII", "*Press2_2025" }, Array.ConvertAll(items, item => item.GetDisplayName()));
             Assert.AreEqual(new[] { "ATSII", "ATSII_PRESS2" }, Array.ConvertAll(items, item => item.GetDatabaseName()));
             Assert.AreEqual("Press2_2025", items[1].GetUnprefixedDisplayName());
+        }
+
+        [Test]
+        public void DatabaseScripts_ExclusiveStateForLockAndUnlock_VersionUpdaterLoadsItsScriptBeforeTheServer()
+        {
+            var archiveData = new ScriptCatcher();
+            var versionUpdater = new DBVersionUpdater();
+            var archiveModel = new ArchiveModel(archiveData, ScriptUtility.CreateScriptUtility(), versionUpdater);
+            using (var connection = new SqlConnection(ATSIIAppsHelper.CreateConnectionString(@"PRESSROOM\ATSII", "Press2")))
+            {
+                archiveModel.SetConnection(connection);
+                archiveModel.SetDatabaseExclusiveLockState(true);
+                archiveModel.SetDatabaseExclusiveLockState(false);
+
+                // no server here: the script is read, and the closed connection is the next step
+                Assert.Throws<InvalidOperationException>(() => versionUpdater.GetStartDatabaseVersion());
+            }
+
+            StringAssert.Contains("ALTER DATABASE [Press2] SET SINGLE_USER", archiveData.Scripts[0]);
+            StringAssert.DoesNotContain("MULTI_USER", archiveData.Scripts[0]);
+            StringAssert.Contains("ALTER DATABASE [Press2] SET MULTI_USER", archiveData.Scripts[1]);
+            StringAssert.DoesNotContain("SINGLE_USER", archiveData.Scripts[1]);
+            StringAssert.DoesNotContain("%", archiveData.Scripts[0] + archiveData.Scripts[1]);
+        }
+
+        private class ScriptCatcher : DBArchiveDataSource
+        {
+            public readonly List<string> Scripts = new List<string>();
+
+            public override void ExecuteScript(SqlConnection connection, string strScript, bool bResetDatabase, bool useLongTimeout)
+            {
+                Scripts.Add(strScript);
+            }
         }
 
         private static DirectoryInfo PatchFolders(params string[] files)

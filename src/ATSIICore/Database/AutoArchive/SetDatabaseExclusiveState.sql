@@ -1,0 +1,8 @@
+-- ArchiveModel keeps the single user part when locking and the multi user part when unlocking
+USE [master]
+%SINGLE_USER_BEGIN%
+ALTER DATABASE [%DATABASE_NAME%] SET SINGLE_USER WITH ROLLBACK IMMEDIATE
+%SINGLE_USER_END%
+%MULTI_USER_BEGIN%
+ALTER DATABASE [%DATABASE_NAME%] SET MULTI_USER
+%MULTI_USER_END%

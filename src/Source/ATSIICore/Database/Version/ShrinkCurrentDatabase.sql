@@ -1,0 +1,2 @@
+-- Shrinks the current database
+DBCC SHRINKDATABASE (0)
