@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -58,10 +59,10 @@ namespace ATSIICore.Tests.Files
             m_iniFile.SetXMLFileDirectory(m_strDir);
 
             FileWriterVisitor visitor = CreateVisitor();
-            visitor.SetBestMatchData(new List<BestMatchDataForZone> { new BestMatchDataForZone("Magenta", "Process", 3, 2.5, 4.0, 1.46, 0.8) });
-            visitor.SetCTVData(new List<CTVDataForZone> { new CTVDataForZone("Cyan", "Process", 4, 50, 48.25) });
-            // the sheet averages of the densities of three zones, as SheetAverages gives them
+            // per ink and zone: a density that SheetAverages averages for the sheet, a best match and a CTV
             ZoneAverages zoneAverages = new ZoneAverages();
+            List<BestMatchDataForZone> bestMatches = new List<BestMatchDataForZone>();
+            List<CTVDataForZone> ctvs = new List<CTVDataForZone>();
             foreach (string strInk in new[] { "Cyan", "Magenta" })
             {
                 AveragedCalculationItem density = new AveragedCalculationItem(EAttributeType.ATTRIBUTE_DENSITY, new ColorKey(strInk, "Process"));
@@ -69,10 +70,15 @@ namespace ATSIICore.Tests.Files
                 double[] arrDensity = strInk == "Cyan" ? new[] { 1.36, 1.42, 1.33 } : new[] { 1.30, 1.35, 1.40 };
                 for (int iZone = 2; iZone <= 4; iZone++)
                 {
-                    density.NewCalculatedZoneEvent(iZone, new AverageCalculatedValue(arrDensity[iZone - 2]));
+                    double dDensity = arrDensity[iZone - 2];
+                    density.NewCalculatedZoneEvent(iZone, new AverageCalculatedValue(dDensity));
+                    bestMatches.Add(new BestMatchDataForZone(strInk, "Process", iZone, dDensity * 2, 4.0, dDensity + 0.1, 0.5));
+                    ctvs.Add(new CTVDataForZone(strInk, "Process", iZone, 50, dDensity * 30));
                 }
                 zoneAverages.AddAveragedCalculationItem(density);
             }
+            visitor.SetBestMatchData(bestMatches);
+            visitor.SetCTVData(ctvs);
             visitor.SetSheetAverages(new SheetAverages().GetSheetAverages(m_measured.Job.GetTarTolsWrapper(), DeviceMeasurementCondition.M1,
                 zoneAverages, 2, 4, m_measured.Job));
 
@@ -92,9 +98,10 @@ namespace ATSIICore.Tests.Files
             Assert.AreEqual("0.343", (string)tint.Element("Density").Attribute("M"));
             Assert.AreEqual(new[] { "Cyan 1.37", "Magenta 1.35" }, xml.Root.Element("Averages").Element("Density").Elements("Ink")
                 .Select(ink => (string)ink.Element("InkName") + " " + (string)ink.Element("Average")).OrderBy(str => str).ToArray());
-            XElement bestMatch = xml.Root.Element("BestMatchInformation").Elements("Ink").Last().Element("Zone");
-            Assert.AreEqual(new[] { "3", "2.5", "0.8", "4.00" }, new[] { "ZoneNum", "DeltaE", "NewDeltaE", "PercentChange" }.Select(str => (string)bestMatch.Element(str)).ToArray());
-            Assert.AreEqual("48.25", (string)xml.Root.Element("SCTVInformation").Elements("Ink").First().Element("Zone").Element("SCTV"));
+            Func<string, string, string[]> perInk = (strSection, strValue) => xml.Root.Element(strSection).Elements("Ink").Select(ink => (string)ink.Element("InkName")
+                + string.Concat(ink.Elements("Zone").Select(zone => " " + (string)zone.Element("ZoneNum") + ":" + (string)zone.Element(strValue)))).ToArray();
+            Assert.AreEqual(new[] { "Cyan 2:2.72 3:2.84 4:2.66", "Magenta 2:2.6 3:2.7 4:2.8" }, perInk("BestMatchInformation", "DeltaE"));
+            Assert.AreEqual(new[] { "Cyan 2:40.80 3:42.60 4:39.90", "Magenta 2:39.00 3:40.50 4:42.00" }, perInk("SCTVInformation", "SCTV"));
         }
 
         [Test]
