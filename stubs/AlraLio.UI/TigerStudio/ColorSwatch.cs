@@ -83,7 +83,7 @@ namespace AlraLio.UI.TigerStudio
 		}
 	}
 
-	// Ink well swatch: the colour with its unit number (Description) below. A click raises ColorSwatchClicked; when the swatch
+	// Ink well swatch: the colour with its unit number (InkwellUnit, as the code numbers the wells) below. A click raises ColorSwatchClicked; when the swatch
 	// may be selected (AllowSelection and not empty) it becomes Selected and InkWellInkClicked(unit, name, group) is raised,
 	// otherwise InkWellClickedWithNoSelection(unit, name, group).
 	public class SelectableColorSwatch : ScalablePanel
@@ -211,7 +211,7 @@ namespace AlraLio.UI.TigerStudio
 				TextRenderer.DrawText(e.Graphics, "PL", Font, new Rectangle(rectSwatch.X + 3, rectSwatch.Y + 3, rectSwatch.Width - 6, 16), Color.White,
 					TextFormatFlags.Left | TextFormatFlags.Top | TextFormatFlags.NoPrefix);
 			}
-			string strLabel = !string.IsNullOrEmpty(_strDescription) ? _strDescription : _iInkwellUnit.ToString();
+			string strLabel = _iInkwellUnit.ToString();
 			Rectangle rectLabel = new Rectangle(0, Height - iLabelHeight - 1, Width, iLabelHeight);
 			TextRenderer.DrawText(e.Graphics, strLabel, Font, rectLabel, ForeColor, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPrefix);
 		}
