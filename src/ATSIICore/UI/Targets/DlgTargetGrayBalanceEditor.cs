@@ -79,14 +79,14 @@ namespace ATSIICore.UI.Targets
 
             _pnlGrayBalanceEditor.Name = "_pnlGrayBalanceEditor";
             _pnlGrayBalanceEditor.Location = new Point(8, 40);
-            _pnlGrayBalanceEditor.Size = new Size(624, 440);
+            _pnlGrayBalanceEditor.Size = new Size(744, 518);
             _pnlGrayBalanceEditor.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 
             _btnOK.Name = "_btnOK";
             _btnOK.Text = "OK";
             _btnOK.BackColor = Color.Transparent;
             _btnOK.ForeColor = Color.White;
-            _btnOK.Location = new Point(472, 492);
+            _btnOK.Location = new Point(592, 566);
             _btnOK.Size = new Size(160, 40);
             _btnOK.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             _btnOK.AlraLioFontSize = EFontSize.ENormal;
@@ -98,7 +98,7 @@ namespace ATSIICore.UI.Targets
             CenterPanelVisible = true;
             CloseVisible = true;
             FormBorderStyle = FormBorderStyle.None;
-            ClientSize = new Size(640, 544);
+            ClientSize = new Size(760, 614);
             Name = "DlgTargetGrayBalanceEditor";
             Controls.Add(_btnOK);
             Controls.Add(_pnlGrayBalanceEditor);
