@@ -37,7 +37,6 @@ namespace AlraLio.UI.TigerStudio
 			ActionEditable = false;
 			ControlEditable = false;
 			ShowValues();
-			LayoutFields();
 		}
 
 		public bool TargetVisible
