@@ -176,7 +176,7 @@ namespace PressLibrary.Data
 
         protected virtual PressDataSet ReloadData()
         {
-            FileInfo fi = new FileInfo(PRESSES_FILENAME);
+            FileInfo fi = new FileInfo(this.m_strFileName);
             DirectoryInfo di = fi.Directory;
             if (! di.Exists)
             {
