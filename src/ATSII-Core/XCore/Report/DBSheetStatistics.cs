@@ -129,6 +129,11 @@ namespace ATSIICore.Report
 
                             targetLab = new CIELABCOORD(targetLDouble, targetADouble, targetBDouble);
                         }
+                        else
+                        {
+                            actualLab = new CIELABCOORD(-1, -1, -1);
+                            targetLab = new CIELABCOORD(-1, -1, -1);
+                        }
                         if (attributeType == defaultLABEAttribute)
                         {
                             if (targetLab.L < 0 || actualLab.L < 0)
@@ -170,7 +175,7 @@ namespace ATSIICore.Report
                             dTolerance = Convert.ToDouble(controlTolerance);
                         }
 
-                        if ((int)attributeType == (int)EAttributeType.ATTRIBUTE_L && (int)colType == (int)ColorBar.EPatchType.SOLID && colName != prevColorName)
+                        if ((int)colType == (int)ColorBar.EPatchType.SOLID && colName != prevColorName)
                         {
                             prevPatchIndex++;
                             prevColorName = colName;
@@ -406,6 +411,8 @@ namespace ATSIICore.Report
             _statistics = new List<ColorAttributeStatistics>();
 
             // Then calculate the Mean, Minimum, and Maximum Measured;
+            if (displayList.Count == 0)
+                return;
             ColorAttributeData firstItem = (ColorAttributeData)displayList[0];
             ColorAttributeStatistics statistics = new ColorAttributeStatistics();
             statistics.groupName = firstItem.GroupName;
