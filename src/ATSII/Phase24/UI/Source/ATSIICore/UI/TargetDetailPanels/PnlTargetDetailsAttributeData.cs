@@ -305,7 +305,7 @@ namespace ATSIICore.UI.TargetDetailPanels
 
 		private void m_lblAttribute_Click(object sender, System.EventArgs e)
 		{
-			if (m_lblAttributeEditable)
+			if (m_lblAttributeEditable && m_lblTarget1Enabled)
 				TarTolTargetUpdater.UpdateTarTolTarget(_ttd1, m_lblTarget1, eModifiedSelectedTarget);
 		}
 
