@@ -131,7 +131,7 @@ namespace ATSIICore.Calculations
                     }
                 }
 
-                curDif = ColorLib.CalculateDE(targetLAB, originalLAB, EDEType.DE2000);
+                curDif = ColorLib.CalculateDE(targetLAB, ColorLib.ReflToCIELab(newSpec, EIllumObs.D50_2), EDEType.DE2000);
 
                 if (curDif < DE_old)
                 {
@@ -260,7 +260,7 @@ namespace ATSIICore.Calculations
                     }
                 }
 
-                curDif = ColorLib.CalculateDE(targetLAB, originalLAB, EDEType.DE2000);
+                curDif = ColorLib.CalculateDE(targetLAB, ColorLib.ReflToCIELab(newSpec, EIllumObs.D50_2), EDEType.DE2000);
 
                 if (curDif < DE_old)
                 {
