@@ -171,6 +171,7 @@ namespace ATSIICore.CapricornPaperInfo
 		    Handheld.HandheldDeviceManager instance = Handheld.HandheldDeviceManager.GetInstance();
 
 		    try {
+			    _statusWait.Reset();
 			    instance.RemoveAllDeviceListeners();
 			    instance.AddHandheldListener(new Handheld.HandheldDelegate(OnHandheldReadPaper));
 			    instance.AddHandheldErrorListener(OnHandheldReadPaperError);
@@ -196,6 +197,9 @@ namespace ATSIICore.CapricornPaperInfo
 
 	    private bool OnHandheldReadPaper(Handheld.EventHandheld e)
 	    {
+		    if (!e.Data.Any(d => d.ColorimetricMeasurementCondition == DeviceMeasurementCondition.M0)) {
+			    return false;
+		    }
 		    try {
 			    // find the M0 data
 			    Handheld.HandheldData handheldValue = e.Data.First(d => d.ColorimetricMeasurementCondition == DeviceMeasurementCondition.M0);
@@ -221,6 +225,11 @@ namespace ATSIICore.CapricornPaperInfo
 	    {
 		    _paperCancelled = true;
 		    Handheld.HandheldDeviceManager.GetInstance().RemoveHandheldListener(OnHandheldReadPaper);
+		    _measurement = new CapricornPaperMeasurement
+		    {
+			    IsCancelled = true
+		    };
+		    _statusWait.Set();
 	    }
     }
 }
