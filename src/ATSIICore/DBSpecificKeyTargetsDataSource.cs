@@ -36,7 +36,7 @@ namespace ATSIICore
         {
             int coID = RetrieveColorID(colorName, colorGroupName, jbID);
 
-            if (SpecificKeyTargetExists(keyNumber, target, coID, jbID))
+            if (SpecificKeyTargetExists(keyNumber, target, coID, jbID, eAttributeType))
             {
                 SqlCommand cmdUpdate =
                     new SqlCommand("UPDATE SpecificKeyTargets SET sktTarget=@target WHERE sktcoID = @coID AND sktjbID = @jbID AND sktattType = @attType AND sktKeyNum = @keyNum",
@@ -131,7 +131,7 @@ namespace ATSIICore
         {
             int coID = RetrieveColorID(colorName, colorGroupName, jbID);
 
-            return RetrieveSpecificKeyTargets(coID, jbID, EAttributeType.ATTRIBUTE_DENSITY);
+            return RetrieveSpecificKeyTargets(coID, jbID, eAttributeType);
         }
 
         public virtual SpecificKeyTargets RetrieveSpecificKeyTargets(int coID, int jbID, EAttributeType eAttributeType = EAttributeType.ATTRIBUTE_DENSITY)
