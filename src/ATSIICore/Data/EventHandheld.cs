@@ -83,7 +83,7 @@ namespace Handheld
     
             if (ReferenceEquals(this, other)) return true;
 
-            return Equals(other._data, _data);
+            return Equals((object)other);
         }
 
         public override int GetHashCode()
