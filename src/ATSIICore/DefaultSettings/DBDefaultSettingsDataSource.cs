@@ -294,7 +294,7 @@ namespace ATSIICore.DefaultSettings
         {
             using (new ThreadSafeSql())
             {
-                _defaultTarTols = new List<DefaultTarTol>();
+                List<DefaultTarTol> defaultTarTols = new List<DefaultTarTol>();
                 SqlDataReader reader = DBDataSourceHelper.CreateAndGetCommandInATransaction(_connection,
                                                                                         "sp_DefaultTarTolsSelectAll", sqltrans).
                     ExecuteReader();
@@ -317,7 +317,7 @@ namespace ATSIICore.DefaultSettings
                                 PatchType = (EPatchType)Enum.Parse(typeof(EPatchType), reader.GetValue(reader.GetOrdinal(COLORTYPE_TYPE)).ToString()),
                                 DefaultTarTolData = new TarTolData(actionTolerance, controlTolerance, target, mc)
                             };
-                            _defaultTarTols.Add(defaultTarTol);
+                            defaultTarTols.Add(defaultTarTol);
                         }
                     }
                 }
@@ -328,6 +328,7 @@ namespace ATSIICore.DefaultSettings
                         reader.Close();
                     }
                 }
+                _defaultTarTols = defaultTarTols;
             }
         }
 
