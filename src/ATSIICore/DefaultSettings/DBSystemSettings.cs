@@ -74,13 +74,16 @@ namespace ATSIICore.DefaultSettings
 		/// </summary>
 		private void SaveMembersToDB()
 		{
-			SqlCommand sqlCmd = DBDataSourceHelper.CreateAndGetCommand(m_Connection, "s_UpdateIllumObsAndStatus");
+			using( new ThreadSafeSql() )
+			{
+				SqlCommand sqlCmd = DBDataSourceHelper.CreateAndGetCommand(m_Connection, "s_UpdateIllumObsAndStatus");
 
-			// Set up our parms
-			sqlCmd.Parameters.Add( new System.Data.SqlClient.SqlParameter( "@" + ILLUM_OBS, m_eIllumObs) );
-			sqlCmd.Parameters.Add( new System.Data.SqlClient.SqlParameter( "@" + DENSITY_STATUS, m_eDensityStatus ) );
-			
-			sqlCmd.ExecuteNonQuery();
+				// Set up our parms
+				sqlCmd.Parameters.Add( new System.Data.SqlClient.SqlParameter( "@" + ILLUM_OBS, m_eIllumObs) );
+				sqlCmd.Parameters.Add( new System.Data.SqlClient.SqlParameter( "@" + DENSITY_STATUS, m_eDensityStatus ) );
+				
+				sqlCmd.ExecuteNonQuery();
+			}
 		}
 
 		#endregion
