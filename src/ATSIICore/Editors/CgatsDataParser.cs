@@ -351,7 +351,7 @@ namespace ATSIICore.Editors
             double tintValue;
             if (_fieldsToColIndex.ContainsKey(DataField.C))
             {
-                tintValue = double.Parse(fields[_fieldsToColIndex[DataField.C]]);
+                tintValue = fields[_fieldsToColIndex[DataField.C]].ToDoubleEnglish();
                 if (tintValue > 0.0)
                 {
                     tintPercent = (int)MathEx.Round(tintValue, 0);
@@ -362,7 +362,7 @@ namespace ATSIICore.Editors
 
             if (_fieldsToColIndex.ContainsKey(DataField.M))
             {
-                tintValue = double.Parse(fields[_fieldsToColIndex[DataField.M]]);
+                tintValue = fields[_fieldsToColIndex[DataField.M]].ToDoubleEnglish();
                 if (tintValue > 0.0)
                 {
                     tintPercent = (int)MathEx.Round(tintValue, 0);
@@ -373,7 +373,7 @@ namespace ATSIICore.Editors
 
             if (_fieldsToColIndex.ContainsKey(DataField.Y))
             {
-                tintValue = double.Parse(fields[_fieldsToColIndex[DataField.Y]]);
+                tintValue = fields[_fieldsToColIndex[DataField.Y]].ToDoubleEnglish();
                 if (tintValue > 0.0)
                 {
                     tintPercent = (int)MathEx.Round(tintValue, 0);
@@ -384,7 +384,7 @@ namespace ATSIICore.Editors
 
             if (_fieldsToColIndex.ContainsKey(DataField.K))
             {
-                tintValue = double.Parse(fields[_fieldsToColIndex[DataField.K]]);
+                tintValue = fields[_fieldsToColIndex[DataField.K]].ToDoubleEnglish();
                 if (tintValue > 0.0)
                 {
                     tintPercent = (int)MathEx.Round(tintValue, 0);
@@ -396,7 +396,7 @@ namespace ATSIICore.Editors
             for (var i = 1; i <= _numSpotColors; i++)
             {
                 var spotFieldName = string.Format(DataField.Spot, i);
-                tintValue = double.Parse(fields[_fieldsToColIndex[spotFieldName]]);
+                tintValue = fields[_fieldsToColIndex[spotFieldName]].ToDoubleEnglish();
                 if (tintValue > 0.0)
                 {
                     tintPercent = (int)MathEx.Round(tintValue, 0);
