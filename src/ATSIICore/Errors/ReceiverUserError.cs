@@ -15,7 +15,9 @@ namespace ATSIICore.Errors
         {
             lock(m_alErrors.SyncRoot)
             {
-                foreach (var objError in m_alErrors)
+                var errors = m_alErrors.ToArray();
+                ClearErrorsImpl();
+                foreach (var objError in errors)
                 {            
                     UserError error = objError as UserError;
                     if (error != null)
@@ -23,7 +25,6 @@ namespace ATSIICore.Errors
                         m_userErrorEvent?.Invoke(error, bIsScanError);
                     }
                 }
-                ClearErrorsImpl();
             }
         }
 
@@ -48,7 +49,10 @@ namespace ATSIICore.Errors
 
         public virtual void AddUserError(UserError error)
         {
-            m_alErrors.Add(error);
+            lock (m_alErrors.SyncRoot)
+            {
+                m_alErrors.Add(error);
+            }
         }
 
         public virtual void AddUserError(string message, string stackTrace)
