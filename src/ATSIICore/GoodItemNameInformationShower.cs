@@ -104,7 +104,7 @@ namespace ATSIICore
 				return -1;
 			}
 			var formattedName = name.ToLower().Trim();
-			return names.IndexOf(formattedName);
+			return names.FindIndex(n => n != null && n.ToLower().Equals(formattedName));
 		}
 	}
 }
