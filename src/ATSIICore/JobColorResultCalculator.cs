@@ -44,9 +44,10 @@ namespace ATSIICore
                                               (value - average);
                 }
 
-                var standardDeviation =
-                    Math.Sqrt(sumOfSquaredDeviations/
-                              (colorResult.ActualValues.Count - 1));
+                var standardDeviation = colorResult.ActualValues.Count > 1
+                    ? Math.Sqrt(sumOfSquaredDeviations/
+                                (colorResult.ActualValues.Count - 1))
+                    : 0;
 
                 colorResult.AverageValue = average;
                 colorResult.MaximumActualValue = max;
