@@ -93,6 +93,7 @@ namespace ATSIICore.Jobs
       catch (Exception)
       {
         transaction.Rollback();
+        throw;
       }
     }
 
@@ -928,6 +929,7 @@ namespace ATSIICore.Jobs
         {
           if (sqlTrans != null)
             sqlTrans.Rollback();
+          throw;
         }
       }
     }
