@@ -35,7 +35,8 @@ namespace ATSIICore
         //-------------------------------------------------------
         public virtual int GetPressInkWellAmountBottom()
         {
-            return this.GetPressIColorContainerBottom().Length;
+            IColorContainer[] colorContainerBottom = this.GetPressIColorContainerBottom();
+            return (colorContainerBottom == null) ? 0 : colorContainerBottom.Length;
         }
         //-------------------------------------------------------
         public virtual int GetPressStartInkWellNumTop()
