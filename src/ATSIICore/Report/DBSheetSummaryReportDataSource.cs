@@ -330,6 +330,7 @@ namespace ATSIICore.Report
 
 			// generated sheet for whether we are using front or back jobside
 			_isPL = this.HasPantoneLiveColors(iJobID, bIsFront);
+			_solidInkDensityFailure = _trappingFailure = _dotGainFailure = _ctvFailure = _grayBalanceFailure = _paperFailure = false;
 
 			_xmlDocument = new System.Xml.XmlDocument();
 			_xmlDocument.AppendChild(_xmlDocument.CreateXmlDeclaration("1.0", "UTF-16", null));
@@ -456,6 +457,9 @@ namespace ATSIICore.Report
 							double dTargetB = _reportDBHelper.GetTarget(reader, iIndexForOkTargetB, iIndexForTargetB, iPatchTypeIndex, iIsSelectedForMakeOKInt);
 
 							targetLab = new ColorStructs.CIELABCOORD(dTargetL, dTargetA, dTargetB);
+						} else {
+							measuredLab = new ColorStructs.CIELABCOORD(-1, -1, -1);
+							targetLab = new ColorStructs.CIELABCOORD(-1, -1, -1);
 						}
 
 						if (eAttrType == primaryDeltaEAttBasedOnDeltaEPreference) {
@@ -1230,6 +1234,8 @@ namespace ATSIICore.Report
 			// Reset these values and go through all of the data
 			_CTVCount = 0;
 			_CTVcolorNumber = 0;
+			if (fullList.Count == 0)
+				return;
 			AttributeData tempAttributeData = (AttributeData)fullList[0];
 			Statistics tempStats = new Statistics();
 			tempStats.groupName = tempAttributeData.GroupName;
