@@ -2197,8 +2197,8 @@ namespace ATSIICore.Targets
             eq &= _colorType.Equals(tc._colorType);
             eq &= _eDensityResponse.Equals(tc._eDensityResponse);
             eq &= _colorData != null
-                ? _colorData.OrderBy(cd => cd.ColorimetricMeasurementCondition)
-                    .SequenceEqual(tc._colorData)
+                ? tc._colorData != null && _colorData.OrderBy(cd => cd.ColorimetricMeasurementCondition)
+                    .SequenceEqual(tc._colorData.OrderBy(cd => cd.ColorimetricMeasurementCondition))
                 : tc._colorData == null;
             eq &= _color1?.Equals(tc._color1) ?? tc._color1 == null;
             eq &= _color2?.Equals(tc._color2) ?? tc._color2 == null;
@@ -2233,9 +2233,9 @@ namespace ATSIICore.Targets
             var value = GetColorName() == target.GetColorName() &&
                         GetColorGroupName() == target.GetColorGroupName() &&
                         // These are the signature colors
-                        Color1 == target.Color1 &&
-                        Color2 == target.Color2 &&
-                        Color3 == target.Color3;
+                        _color1 == target._color1 &&
+                        _color2 == target._color2 &&
+                        _color3 == target._color3;
 
             return value;
         }
