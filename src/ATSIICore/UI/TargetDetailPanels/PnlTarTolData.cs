@@ -240,7 +240,10 @@ namespace ATSIICore.UI.TargetDetailPanels
 					if (eImportG7TolerancesFired != null)
 						eImportG7TolerancesFired();
 				}
-				catch (Exception){}
+				catch (Exception ex)
+				{
+					MessageBox.Show(ex.Message, "G7 Tolerances", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				}
 				finally 
 				{	//Reload embedded G7 Ini file.
 					ATSIIAppsHelper.GetG7TolerancesIniFile().SetUseCustomIniFile(false);
