@@ -20,6 +20,7 @@ namespace ATSIICore.CapricornPaperInfo
 
         private DlgWait m_DlgWait;
         private System.Threading.Timer m_timer;
+        private volatile bool m_busyRequested;
 
         #region IMeasureCapricornPaperInfoView Members
 
@@ -93,6 +94,7 @@ namespace ATSIICore.CapricornPaperInfo
         {
             set
             {
+                m_busyRequested = value;
                 if (value)
                 {
                     Thread t = new Thread(DoShowWaitDialog);
@@ -126,11 +128,23 @@ namespace ATSIICore.CapricornPaperInfo
 
             if (InvokeRequired)
             {
-                SynchronizedInvokeHelper.ExecuteOnCreateThread(this, delegate { m_DlgWait.ShowDialog(this); });
+                SynchronizedInvokeHelper.ExecuteOnCreateThread(this, delegate { ShowWaitDialogIfBusy(); });
             }
             else
             {
+                ShowWaitDialogIfBusy();
+            }
+        }
+
+        private void ShowWaitDialogIfBusy()
+        {
+            if (m_busyRequested)
+            {
                 m_DlgWait.ShowDialog(this);
+            }
+            else
+            {
+                m_timer.Dispose();
             }
         }
 
