@@ -265,7 +265,17 @@ namespace ATSIICore.Profiling
         /// <returns></returns>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = m_byteBlackGenType;
+                hash = hash * 31 + m_nBlackGenAmount;
+                hash = hash * 31 + m_byteBlackCurveType;
+                hash = hash * 31 + m_nBlackInkMax;
+                hash = hash * 31 + m_nTotalInkMax;
+                hash = hash * 31 + m_byteRenderingIntent;
+                hash = hash * 31 + m_nTableResolution;
+                return hash;
+            }
         }
 
         /// <summary>
