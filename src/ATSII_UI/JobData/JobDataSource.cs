@@ -449,6 +449,10 @@ namespace JobData
                         {
                             tsTargetColorSpec = CreateTargetColor(tpsPatchSig, iwBack);
                         }
+                        if (tsTargetColorSpec == null)
+                        {
+                            tsTargetColorSpec = CreateTargetColor(tpsPatchSig, iwBack);
+                        }
                     }
 
                     dTargetColorByPatchSigBack.Add((TPatchSignature)enumeratorBack.Current, tsTargetColorSpec);
