@@ -213,7 +213,14 @@ namespace ATSIICore.Notes
 		/// <returns></returns>
 		public override int GetHashCode()
 		{
-			return base.GetHashCode ();
+			unchecked
+			{
+				int hash = m_iId;
+				hash = hash * 31 + m_iWeight;
+				hash = hash * 31 + m_noteType.GetHashCode();
+				hash = hash * 31 + m_strNote.GetHashCode();
+				return hash;
+			}
 		}
 	}
 }
