@@ -233,7 +233,15 @@ namespace ATSIICore.UI.Targets
 
             if (!_targetInk.TargetColor.ColorDataFor(_measurementCondition).IsReflsAvailable())
             {
-                _densityResponses.Remove(new ListBoxItem("Spot"));
+                foreach (KeyValuePair<ListBoxItem, EDensityResponse> entry in _densityResponses)
+                {
+                    if (entry.Value == EDensityResponse.SPOT)
+                    {
+                        _lstFilterTypes.ListBoxItems.Remove(entry.Key);
+                        _densityResponses.Remove(entry.Key);
+                        break;
+                    }
+                }
                 _lstFilterTypes.ListBoxItemHeightPx = 48;
             }
 
