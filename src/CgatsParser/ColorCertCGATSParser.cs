@@ -261,7 +261,7 @@ namespace ATSIICore.Editors
                 throw new Exception(string.Format(GetString("ColorCertPantoneLIVEGuidParseError"), line));
             }
 
-            _plColors.Add(itemNumber, result);
+            _plColors[itemNumber] = result;
         }
 
         private int GetItemNumberForColorName(string colorName)
