@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Globalization;
 
 using AlraLio.ColorEnumerations;
 using ColorStructs = AlraLio.ColorEnumerations.ColorStructs;
@@ -48,20 +49,20 @@ namespace ATSIICore.CBRLog
                 {
                     return new CBRLogRecord(
                         Convert.ToInt32(lineFields[0]),
-                        Convert.ToDouble(lineFields[1]),
-                        Convert.ToDouble(lineFields[2]),
-                        Convert.ToDouble(lineFields[3]),
+                        Convert.ToDouble(lineFields[1], CultureInfo.InvariantCulture),
+                        Convert.ToDouble(lineFields[2], CultureInfo.InvariantCulture),
+                        Convert.ToDouble(lineFields[3], CultureInfo.InvariantCulture),
                         DeterminePatchType(lineFields[4]),
                         Convert.ToBoolean(Convert.ToInt32(lineFields[5])),
                         Convert.ToBoolean(Convert.ToInt32(lineFields[6])),
                         new AlraLio.ColorEnumerations.ColorStructs.CIELCHCOORD(
-                            Convert.ToDouble(lineFields[7]),
-                            Convert.ToDouble(lineFields[8]),
-                            Convert.ToDouble(lineFields[9])),
+                            Convert.ToDouble(lineFields[7], CultureInfo.InvariantCulture),
+                            Convert.ToDouble(lineFields[8], CultureInfo.InvariantCulture),
+                            Convert.ToDouble(lineFields[9], CultureInfo.InvariantCulture)),
                         new AlraLio.ColorEnumerations.ColorStructs.CIELCHCOORD(
-                            Convert.ToDouble(lineFields[10]),
-                            Convert.ToDouble(lineFields[11]),
-                            Convert.ToDouble(lineFields[12])));
+                            Convert.ToDouble(lineFields[10], CultureInfo.InvariantCulture),
+                            Convert.ToDouble(lineFields[11], CultureInfo.InvariantCulture),
+                            Convert.ToDouble(lineFields[12], CultureInfo.InvariantCulture)));
                 }
 
                 strLine = m_streamReader.ReadLine();
