@@ -202,7 +202,7 @@ namespace ColorBar
 							}
 							if (haveToSort)
 							{
-								SortInkWellsInPatch(p);
+								UpdatePatchToInkWellMapAndReplaceInkWells(i, j, p);
 							}
 						}
 					}
