@@ -20,7 +20,7 @@ namespace ATSIICore.ColorLookUp
 
 			if (cd1.IsReflsAvailable() && cd2.IsReflsAvailable())
 			{
-				dDE = ColorLib.CalculateDE(cd1.GetRefls(), cd2.GetRefls(), cd1.GetIllumObs(), edeType, KL, KC, 1.0);
+				dDE = ColorLib.CalculateDE(cd1.GetRefls(), cd2.GetRefls(), cd1.GetIllumObs(), edeType, KL, KC, KH);
 				return true;
 			}
 
