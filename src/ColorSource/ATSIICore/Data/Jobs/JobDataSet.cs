@@ -23,7 +23,7 @@ namespace JobDataSchema
 
         public JobDataTable Job
         {
-            get { return _tableJob; }
+            get { return (JobDataTable)Tables["Job"]; }
         }
 
         /// <summary>
