@@ -872,6 +872,16 @@ namespace JobData
 			drProjectRow.IlluminantObserver    = (int)project.EIllObs;
 			drProjectRow.DensityStatus         = (int)project.EDensityStatus;
 			drProjectRow.CalSpaceType          = (int)project.CalSpaceType;
+			drProjectRow.ReStateAllSheetOnOK   = project.BReStateAllSheetOnOk;
+			drProjectRow.UseDensityOnlyDuringMakeReady = project.BUseDensityOnlyDuringMakeReady;
+			drProjectRow.AssumePaperBeforeFirstPatch   = project.bAssumePaperBeforeFirstPatch;
+			drProjectRow.MinusPaper            = project.bMinusPaper;
+			drProjectRow.LDeltaECMC            = project.dLDeltaECMC;
+			drProjectRow.CDeltaECMC            = project.dCDeltaECMC;
+			drProjectRow.LDeltaECIE94          = project.dKLDeltaECIE94;
+			drProjectRow.CDeltaECIE94          = project.dKCDeltaECIE94;
+			drProjectRow.VerbalColorType       = (int)project.eVerbalColor;
+			drProjectRow.CompensationFactorForDotGain = project.dCompensationFactorForDotGain;
 			StoreProfilingInformation(drProjectRow, project);
 			
 			dataSet.Job.AddJobRow(drProjectRow);
