@@ -552,6 +552,12 @@ namespace ATSIICore.Inks
             Ink temp = m_arrInkWell[ iFrom ].ink;
             m_arrInkWell[ iFrom ].ink = m_arrInkWell[ iTo ].ink;
             m_arrInkWell[ iTo ].ink = temp;
+            bool bTempUsed = m_arrInkWell[ iFrom ].bInkWellUsed;
+            m_arrInkWell[ iFrom ].bInkWellUsed = m_arrInkWell[ iTo ].bInkWellUsed;
+            m_arrInkWell[ iTo ].bInkWellUsed = bTempUsed;
+            bool bTempMakeOK = m_arrInkWell[ iFrom ].bInkWellUsedForMakeOK;
+            m_arrInkWell[ iFrom ].bInkWellUsedForMakeOK = m_arrInkWell[ iTo ].bInkWellUsedForMakeOK;
+            m_arrInkWell[ iTo ].bInkWellUsedForMakeOK = bTempMakeOK;
             return true;
         }
 
