@@ -111,7 +111,7 @@ namespace ATSIICore.Calculations
             // Determine if there are any diverging densities
             var diffShd = new Double[Nwld];
             var diffDd = new Double[Nwld];
-            for (int i = 2, j = 0; i < 28; i++, j++)
+            for (int i = 2, j = 0; i < 29; i++, j++)
             {
                 var tmp1 = Math.Abs(Ri[i] - Ri[i - 2]) / 20.0;
                 var tmp2 = Math.Abs(Ri[i + 2] - Ri[i]) / 20.0;
