@@ -241,7 +241,7 @@ namespace ColorBar
 		/// <returns></returns>
 		public override int GetHashCode()
 		{
-			return 0 ^ m_strComments.GetHashCode() ^ m_dStandardWidth.GetHashCode() ^ ColorBarSegment.GetHashCode() ^ ColorbarType.GetHashCode() ^ m_iColorBarID;
+			return 0 ^ ColorBarSegment.PatchCount ^ ColorbarType.GetHashCode();
 		}
 
 		/// <summary>
