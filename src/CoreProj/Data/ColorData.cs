@@ -148,12 +148,11 @@ namespace ATSIICore
             _plColorData = plColorData;
             FillDensityValues(dDensityVisual, dDensityCyan, dDensityMagenta, dDensityYellow, densityStatus, calSpaceType,
                 densMeasurementCondition);
-            MaxDensityWL mdwl = MaxDensityFromScaledRefls(darrRefls);
-            m_densityDMax = mdwl.Density;
-            m_densityDMaxWL = mdwl.Wavelength;
-
             if (ColorUtility.HasValidReflectanceData(m_darrRefls))
             {
+                MaxDensityWL mdwl = MaxDensityFromScaledRefls(m_darrRefls);
+                m_densityDMax = mdwl.Density;
+                m_densityDMaxWL = mdwl.Wavelength;
                 SetLabFromRefls(m_darrRefls, m_eIllObsUsed);
             }
             else
@@ -533,7 +532,7 @@ namespace ATSIICore
         {
             return
                 ((((((((
-                      ((m_darrRefls != null ? m_darrRefls.GetHashCode() : 0) * 397 ^ m_labCoord.GetHashCode()) * 397 ^
+                      ((m_darrRefls != null ? m_darrRefls.Length : 0) * 397 ^ m_labCoord.GetHashCode()) * 397 ^
                       m_eIllObsUsed.GetHashCode()) * 397 ^ m_eDensityStatusUsed.GetHashCode()) * 397 ^
                   _calSpaceType.GetHashCode()) * 397 ^ m_densityV.GetHashCode()) * 397 ^ m_densityC.GetHashCode()) *
                 397 ^ m_densityM.GetHashCode()) * 397 ^ m_densityY.GetHashCode()) * 397 ^ ColorimetricMeasurementCondition.GetHashCode()) * 397 ^ DensitometricMeasurementCondition.GetHashCode();
