@@ -55,7 +55,7 @@ namespace ATSIICore.Data
                 return DeserializeLegacyFile(fileName, typeName);
             }
 
-            using (var stream = new FileStream(fileName, FileMode.Open))
+            using (var stream = new FileStream(fileName, FileMode.Open, FileAccess.Read))
             {
                 var deserializer = 
                     rootName == "TargetInk" ? new DataContractSerializer(typeof(TargetInk), "TargetInk", "", GetKnownTypes(), maxItemsInGraph, false, true, null) :
