@@ -267,7 +267,7 @@ namespace Util
 
             if (refls_available)
             {
-                double[][] inkRefls = new double[3][];
+                double[][] inkRefls = new double[Math.Max(3, arrayLength)][];
                 for (int index = 0; index < arrayLength; index++)
                 {
                     inkRefls[index] = colorDatas[index].GetRefls();
@@ -284,7 +284,7 @@ namespace Util
                 return new ColorData(resultRefls, eIllumObs, eDensityStatus, calSpaceType);
             }
 
-            CIELABCOORD[] inkLabs = new CIELABCOORD[3];
+            CIELABCOORD[] inkLabs = new CIELABCOORD[Math.Max(3, arrayLength)];
             try
             {
                 for (int index = 0; index < arrayLength; index++)
