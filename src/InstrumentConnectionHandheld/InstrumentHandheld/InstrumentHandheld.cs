@@ -98,9 +98,18 @@ namespace Handheld
 			}
 			AllocateConnectionResources(strPort);
 			ConnectDevice();
-			ClearErrors();
-			InitializeDevice(strPort);
-			VerifyDevice();
+			try
+			{
+				ClearErrors();
+				InitializeDevice(strPort);
+				VerifyDevice();
+			}
+			catch
+			{
+				base.Disconnect();
+				m_IsConnected = false;
+				throw;
+			}
 		}
 
 		/// <summary>
