@@ -107,7 +107,7 @@ namespace ATSIICore.OutputGenerator
             }
 
             string tvfPath = _postScanIniFile.GetTVFFileDirectory();  
-            if (!Directory.Exists(tvfPath))
+            if (!string.IsNullOrEmpty(tvfPath) && !Directory.Exists(tvfPath))
             {
                 Directory.CreateDirectory(tvfPath);
             }
@@ -198,7 +198,7 @@ namespace ATSIICore.OutputGenerator
                 if (bProcessBackSide)
                 {
                     bool isFirstSideWrittenInCLFFile = IsFirstSideWrittenInCLFFile(false, pressType);
-                    m_jobAndDensityInfoHolderSecond = m_jobAndDensityInfoHolderFactory.CreateJobAndDensityInfoHolder(m_job, m_densityCollectorHolderFront,
+                    m_jobAndDensityInfoHolderSecond = m_jobAndDensityInfoHolderFactory.CreateJobAndDensityInfoHolder(m_job, m_densityCollectorHolderBack,
                         m_fileWriterCLFUtility.GetStartingColumnNumberPerSide(m_job, isFirstSideWrittenInCLFFile), false);
                 }
             }
@@ -211,7 +211,7 @@ namespace ATSIICore.OutputGenerator
             else
             {
                 bool isFirstSideWrittenInCLFFile = IsFirstSideWrittenInCLFFile(false, pressType);
-                m_jobAndDensityInfoHolderSecond = m_jobAndDensityInfoHolderFactory.CreateJobAndDensityInfoHolder(m_job, m_densityCollectorHolderFront,
+                m_jobAndDensityInfoHolderSecond = m_jobAndDensityInfoHolderFactory.CreateJobAndDensityInfoHolder(m_job, m_densityCollectorHolderBack,
                     m_fileWriterCLFUtility.GetStartingColumnNumberPerSide(m_job, isFirstSideWrittenInCLFFile), false);
             }
 
