@@ -250,6 +250,7 @@ namespace ATSIICore.Jobs
             m_dCDeltaECIE94 = dCDeltaECIE94;
             m_dKL = dLDeltaECIE2000;
             m_dKC = dCDeltaECIE2000;
+            m_dKH = dHDeltaECIE2000;
 
             // this is the compensation factor for how much to adjust dot gain percent when
             // minus paper is being used
