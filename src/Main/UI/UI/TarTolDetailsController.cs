@@ -152,6 +152,7 @@ namespace ATSIICore.UI
             m_pnlInkTolerances.TargetMode = false;
             m_pnlInkTolerances.SaveCurrentLocationAsOriginal();
             m_pnlInkTolerances.Scale();
+            m_pnlInkTolerances.eModifiedSelectedTarget += OnModifiedSelectedTarget;
         }
 
         private static void OnModifiedSelectedTarget()
