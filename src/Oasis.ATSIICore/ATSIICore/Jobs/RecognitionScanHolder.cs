@@ -89,7 +89,7 @@ namespace ATSIICore.Jobs
                 ClearColorbarRecognitionInformation();
                 return;
             }
-            if (sheetNumber < RecognitionScanSheetNumber)
+            if (IsRecognitionScanSheetIDSet() && sheetNumber < RecognitionScanSheetNumber)
             {
                 recognitionScanSheetNumber--;
             }
