@@ -258,8 +258,15 @@ namespace ATSIICore.UI.Targets
 				!_targetInk.TargetColor.Color2.ColorDataFor(_measurementCondition).IsReflsAvailable() ||
 				!_targetInk.TargetColor.Color3.ColorDataFor(_measurementCondition).IsReflsAvailable())
 			{
-				var spotResponse = new ListBoxItem("Spot");
-				_densityResponses.Remove(spotResponse);
+				foreach (var item in _densityResponses)
+				{
+					if (item.Value == EDensityResponse.Spot)
+					{
+						_lstFilterTypes.ListBoxItems.Remove(item.Key);
+						_densityResponses.Remove(item.Key);
+						break;
+					}
+				}
 
 				_lstFilterTypes.ListBoxItemHeightPx = 48;
 			}
