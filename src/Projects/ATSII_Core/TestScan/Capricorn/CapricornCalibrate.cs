@@ -85,6 +85,7 @@ namespace ATSIICore.Measurement.Capricorn
             {
                 ATSIIScanLogger.LogException(e);
                 m_errorAdder.AddUserError(e.Message, e.StackTrace);
+                return false;
             }
             finally
             {
