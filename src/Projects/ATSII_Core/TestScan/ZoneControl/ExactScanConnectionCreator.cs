@@ -144,7 +144,6 @@ namespace ATSIICore.Measurement.ZoneControl
             if (IsConnected())
             {
                 Disconnect();
-                Dispose();
             }
         }          
 
