@@ -841,7 +841,7 @@ namespace ATSIICore.OutputGenerator
                     }
                     else
                     {
-                        return FormatMultiDensityString(noResponseDontShowAll, tMeasuredDensities, true);
+                        return FormatMultiDensityString(noResponseDontShowAll, tMeasuredDensities, false);
                     }
                 }
                 catch
