@@ -37,7 +37,14 @@ namespace ATSIICore.TargetTolerance
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = m_dActionTolerance.GetHashCode();
+                hash = hash * 31 + m_dControlTolerance.GetHashCode();
+                hash = hash * 31 + m_dTarget.GetHashCode();
+                hash = hash * 31 + MeasurementCondition.GetHashCode();
+                return hash;
+            }
         }
 
         public virtual double ControlTolerance 
@@ -71,7 +78,7 @@ namespace ATSIICore.TargetTolerance
             var ttd = obj as TarTolData;
             if (ttd == null)
             {
-                throw new System.ArgumentException("Object is not a TarTolData.");
+                return false;
             }
             if (m_dActionTolerance != ttd.m_dActionTolerance)
                 return false;
