@@ -362,7 +362,7 @@ namespace ATSIICore.BestMatch
 						if (Bb <= r) 
 						{
 							r = Bb;
-							q = jj;
+							q = 0;
 						}
 						if (Bb < 1e-6f) 
 						{
