@@ -20,6 +20,7 @@ namespace ATSIICore.CapricornPaperInfo
 		private DlgWait m_DlgWait = null;
 	
 		private System.Threading.Timer m_timer;
+		private volatile bool m_busyIndicatorOn = false;
 
 		public BackgroundMeasureCapricornPaperInfoView(Form parentDlg)
 		{
@@ -35,6 +36,7 @@ namespace ATSIICore.CapricornPaperInfo
 		{
 			set
 			{
+				m_busyIndicatorOn = value;
 				if( value == true )
 				{
 	        		System.Threading.Thread thread = new System.Threading.Thread( new System.Threading.ThreadStart(DoShowWaitDialog) );
@@ -70,12 +72,24 @@ namespace ATSIICore.CapricornPaperInfo
 			{
 				SynchronizedInvokeHelper.ExecuteOnCreateThread( parentDlg, new MethodInvoker( delegate()
                 {
-					m_DlgWait.ShowDialog( parentDlg );
+					ShowWaitDialogIfBusy();
                 } ) );
 			}
 			else
 			{
+				ShowWaitDialogIfBusy();
+			}
+		}
+
+		private void ShowWaitDialogIfBusy()
+		{
+			if( m_busyIndicatorOn )
+			{
 				m_DlgWait.ShowDialog( parentDlg );
+			}
+			else
+			{
+				m_timer.Dispose();
 			}
 		}
 
