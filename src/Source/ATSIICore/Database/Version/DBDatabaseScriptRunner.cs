@@ -115,7 +115,10 @@ namespace ATSIICore.Database.Version
             while (strScriptBlock != null)
             {
                 cmd.CommandText = strScriptBlock;
-                cmd.ExecuteNonQuery();
+                if (strScriptBlock.Length > 0)
+                {
+                    cmd.ExecuteNonQuery();
+                }
                 strScriptBlock = sqlScriptIterator.GetNextBlock();
             }
         }
