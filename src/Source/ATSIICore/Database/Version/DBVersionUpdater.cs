@@ -59,7 +59,7 @@ namespace ATSIICore.Database.Version
                 }
                 catch
                 {
-                    return DBDatabaseScriptRunner.MINIMUM_VALID_DB_VERSION;
+                    throw;
                 }
                 finally
                 {
