@@ -73,7 +73,7 @@ namespace ATSIICore.Sheets
                 }
                 else
                 {
-                    if(i == iOldOK)
+                    if(i == iOldOK && i != iSheetIndex)
                     {
                         if (!SetSheetState(i, ESheetState.EProduction))
                             return false;
