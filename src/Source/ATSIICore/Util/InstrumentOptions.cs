@@ -308,7 +308,7 @@ namespace ATSIICore.Util
 
         public EHandheldType GetHandheldModel()
         {
-            var number = m_iniFile.GetIniValue(Sections.HANDHELDDEVICE, Keys.HandheldModel, "0");
+            var number = m_iniFile.GetIniValue(Sections.HANDHELDDEVICE, Keys.HandheldModel, "");
             int intValue;
             if (!string.IsNullOrEmpty(number) && int.TryParse(number, out intValue))
             {
