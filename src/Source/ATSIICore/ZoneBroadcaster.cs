@@ -33,7 +33,7 @@ namespace ATSIICore
 
             for (int i = 0; i < m_ZoneContainer.GetMaxPrintedZone(); i++)
             {
-                if (m_ZoneContainer.ZoneExists(i + 1))
+                if (this.eBroadcastZoneDelegate != null && m_ZoneContainer.ZoneExists(i + 1))
                 {
                     this.eBroadcastZoneDelegate(i + 1, m_ZoneContainer.GetZone(i + 1));
                 }
