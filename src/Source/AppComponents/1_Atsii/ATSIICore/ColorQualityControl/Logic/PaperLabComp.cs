@@ -17,7 +17,7 @@ namespace ATSIICore.PaperComp
             }
             else
             {
-                inkRefls = ColorLibIIIEx.LabToRefl(inkColorData.GetLab(), EIllumObs.ED50_10);
+                inkRefls = ColorLibIIIEx.LabToRefl(inkColorData.GetLab(), inkColorData.GetIllumObs());
             }
 
             double[]compensatedRefls;
