@@ -1,5 +1,6 @@
 namespace ATSIICore.LegacyImport
 {
+    [System.Serializable]
     public class Target3ColorOverprint : Target
     {
         private TargetColor
