@@ -42,7 +42,11 @@ namespace ColorBar
 
         public override bool Equals(object obj)
         {
-            var segment = (ColorBarSegment)obj;
+            var segment = obj as ColorBarSegment;
+            if (segment == null)
+            {
+                return false;
+            }
             return AlraLio.Utility.Compare.ArrayOneDimension(m_Patches.ToArray(typeof(Patch)), segment.m_Patches.ToArray(typeof(Patch)));
         }
 
