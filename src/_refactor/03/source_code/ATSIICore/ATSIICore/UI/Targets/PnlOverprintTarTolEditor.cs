@@ -262,7 +262,15 @@ namespace ATSIICore.UI.Targets
             if (!_targetInk.TargetColor.Color1.ColorDataFor(_measurementCondition).IsReflsAvailable() ||
                 !_targetInk.TargetColor.Color2.ColorDataFor(_measurementCondition).IsReflsAvailable())
             {
-                _densityResponses.Remove(new ListBoxItem("Spot"));
+                foreach (KeyValuePair<ListBoxItem, AlraLio.ColorEnumerations.EDensityResponse> keyValuePair in _densityResponses)
+                {
+                    if (keyValuePair.Value == EDensityResponse.EDensitySpot)
+                    {
+                        _lstFilterTypes.ListBoxItems.Remove(keyValuePair.Key);
+                        _densityResponses.Remove(keyValuePair.Key);
+                        break;
+                    }
+                }
                 _lstFilterTypes.ListBoxItemHeightPx = 48;
             }
 
