@@ -172,6 +172,7 @@ namespace ATSIICore.Targets
             {
                 SetTintDensityTarTol( (int) hash_enum.Key, CreateEmptyTarTolDatasFor( measConds ) );
                 SetTintDotGainTarTol( (int) hash_enum.Key, CreateEmptyTarTolDatasFor( measConds ) );
+                SetTintCTVTarTol( (int) hash_enum.Key, CreateEmptyTarTolDatasFor( measConds ) );
                 SetTintLTarTol( (int) hash_enum.Key, CreateEmptyTarTolDatasFor( measConds ) );
                 SetTintATarTol( (int) hash_enum.Key, CreateEmptyTarTolDatasFor( measConds ) );
                 SetTintBTarTol( (int) hash_enum.Key, CreateEmptyTarTolDatasFor( measConds ) );
