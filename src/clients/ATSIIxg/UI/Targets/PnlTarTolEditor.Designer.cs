@@ -176,6 +176,8 @@ namespace ATSIICore.UI.Targets
                                                                    editableControlToleranceTypes);
                                            SetCTVEditable(editableTargetTypes, editableActionToleranceTypes,
                                                           editableControlToleranceTypes);
+                                           SetTintLabEditable(editableTargetTypes, editableActionToleranceTypes,
+                                                              editableControlToleranceTypes);
                                        });
         }
 
@@ -547,7 +549,15 @@ namespace ATSIICore.UI.Targets
 
             if (!_targetInk.TargetColor.ColorDataFor(_measurementCondition).IsReflsAvailable())
             {
-                _densityResponses.Remove(new ListBoxItem("Spot"));
+                foreach (var tuple in _densityResponses)
+                {
+                    if (tuple.Value == EDensityResponse.eFromReflectances)
+                    {
+                        _lstFilterTypes.ListBoxItems.Remove(tuple.Key);
+                        _densityResponses.Remove(tuple.Key);
+                        break;
+                    }
+                }
                 _lstFilterTypes.ListBoxItemHeightPx = 48;
             }
 
@@ -564,6 +574,10 @@ namespace ATSIICore.UI.Targets
             {
                 SetTintSelectVisible(false);
             }
+            else
+            {
+                SetTintSelectVisible(true);
+            }
 
             ResumeLayout(true);
         }
@@ -577,6 +591,7 @@ namespace ATSIICore.UI.Targets
                 _btnTintScrollLeft.Enabled = false;
                 _btnTintScrollRight.Enabled = false;
                 _currentTintIndex = 0;
+                ReloadTintTarTols();
             }
             else if (_targetInk.TintPercentages.Length == 0)
             {
@@ -588,9 +603,14 @@ namespace ATSIICore.UI.Targets
                 _tartolTintDotGain.Visible = false;
                 _tartolTintPrintContrast.Visible = false;
                 _tarTolTintCTV.Visible = false;
+                _tarTolTintL.Visible = false;
+                _tarTolTintA.Visible = false;
+                _tarTolTintB.Visible = false;
             }
             else
             {
+                _btnTintScrollLeft.Enabled = true;
+                _btnTintScrollRight.Enabled = true;
                 _currentTintIndex = 0;
                 ReloadTintTarTols();
             }
@@ -604,6 +624,10 @@ namespace ATSIICore.UI.Targets
         private void ReloadTintTarTols()
         {
             int currentTintPercentage = GetCurrentTintPercentage();
+
+            _tarTolTintL.Visible = true;
+            _tarTolTintA.Visible = true;
+            _tarTolTintB.Visible = true;
 
             TargetTolerance.TarTolData tarTol;
 
@@ -762,6 +786,8 @@ namespace ATSIICore.UI.Targets
         {
             SetPnlTarTolDataWidgetEditable(_tarTolTintL, EAttributeType.ATTRIBUTE_L, editableTargetTypes,
                                            editableActionToleranceTypes, editableControlToleranceTypes);
+            _tarTolTintA.TargetEditable = editableTargetTypes.Contains(EAttributeType.ATTRIBUTE_A);
+            _tarTolTintB.TargetEditable = editableTargetTypes.Contains(EAttributeType.ATTRIBUTE_B);
         }
 
         private static void SetPnlTarTolDataWidgetEditable(TarTolWidget tarTolWidget, EAttributeType attributeType,
