@@ -181,8 +181,8 @@ namespace ColorBar.UI
 
             g.FillRectangle(brush, x, y, iWidth, iHeight);
 
-            int width2 = (iWidth - x) / 2;
-            int height2 = (iHeight - y) / 2;
+            int width2 = x + iWidth / 2;
+            int height2 = y + iHeight / 2;
 
             //determine the width, and height of the focus rectangle 
             //take the shorter side, and take 50% of that.
@@ -202,8 +202,8 @@ namespace ColorBar.UI
         protected void PaintNotUsedPatch(Graphics g, int x, int y, int iWidth, int iHeight)
         {
             Pen pen = new Pen(Color.Black, 3);
-            g.DrawLine(pen, x + iWidth * .25f, y + iHeight * .25f, (x + iWidth) * .75f, (y + iHeight) * .75f);
-            g.DrawLine(pen, (x + iWidth) * .75f, y + iHeight * .25f, x + iWidth * .25f, (y + iHeight) * .75f);
+            g.DrawLine(pen, x + iWidth * .25f, y + iHeight * .25f, x + iWidth * .75f, y + iHeight * .75f);
+            g.DrawLine(pen, x + iWidth * .75f, y + iHeight * .25f, x + iWidth * .25f, y + iHeight * .75f);
 
         }
     }
