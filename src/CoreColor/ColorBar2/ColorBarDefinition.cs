@@ -232,8 +232,8 @@ namespace ColorBar
 		/// <returns>true/false</returns>
 		public override bool Equals(object obj)
 		{
-			ColorBarDefinition cd = (ColorBarDefinition) obj;
-			return (cd.ColorBarSegment.Equals(ColorBarSegment) && cd.ColorbarType == ColorbarType);
+			ColorBarDefinition cd = obj as ColorBarDefinition;
+			return (cd != null && cd.ColorBarSegment.Equals(ColorBarSegment) && cd.ColorbarType == ColorbarType);
 		}
 		/// <summary>
 		/// Returns the hash code for yourself
