@@ -24,5 +24,31 @@ namespace ATSIICore.Tests.Domain
             Assert.IsTrue(colorBar.IsPaperPatchPresent());
             Assert.IsTrue(colorBar.IsSolidPatchPresent());
         }
+
+        [Test]
+        public void ReplaceInkwell_OverprintInkRaisedThenSingleBarUpdated_ChangesTheInkThatWasReplaced()
+        {
+            Patch overprint = Patch.CreateOverPrint(1, 2, 5, 3, true, 1);
+            ColorBarDefinition colorBar = new ColorBarDefinition("Overprint", EColorbarType.NormalBar, "", 3, 5, new ColorBarSegment(overprint), new ApplicationOptionsMock());
+            ColorBarModifier modifier = new ColorBarModifier(new[] { colorBar });
+
+            modifier.ReplaceInkwellInColorBarsWithNewInkwell(1, 10);
+            modifier.UpdateSingleColorBarWithNewInkwell(0, 2, 5);
+
+            Assert.AreEqual(new[] { 5, 10 }, overprint.GetInkwellsForPatch());
+        }
+
+        [Test]
+        public void Equals_CloneWithOtherCommentsAndNull_HashesAlikeAndAnswersFalseForNull()
+        {
+            ColorBarDefinition colorBar = new ColorBarDefinition("Solid", EColorbarType.NormalBar, null, 3, 5, new ColorBarSegment(Patch.CreateSolid(1, 5, 3, true, 1)), new ApplicationOptionsMock());
+            ColorBarDefinition clone = (ColorBarDefinition)colorBar.Clone();
+            clone.Comments = "Standard";
+
+            Assert.IsTrue(clone.Equals(colorBar));
+            Assert.AreEqual(colorBar.GetHashCode(), clone.GetHashCode());
+            Assert.IsFalse(colorBar.Equals(null));
+            Assert.IsFalse(colorBar.ColorBarSegment.Equals(null));
+        }
     }
 }

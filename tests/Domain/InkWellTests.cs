@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Linq;
 using ATSIICore.Inks;
 using NUnit.Framework;
@@ -31,6 +32,18 @@ namespace ATSIICore.Tests.Domain
 
             Assert.AreEqual(EPatchManagedStatus.Disabled, tracker.IsEnabled(1, 12));
             Assert.AreEqual(EPatchManagedStatus.Disabled, tracker.IsEnabled(16, 12));
+        }
+
+        [Test]
+        public void SwapInk_GreenIntoEmptyWellSeven_ListsGreenInWellSeven()
+        {
+            InkWellsInterface inkWells = new InkWellsMock();
+
+            inkWells.SwapInk(6, 7);
+
+            SortedList turnedOn = inkWells.GetAllTurnedOnInkWellsAndUniqueNames();
+            Assert.AreEqual(inkWells.GetInk(7).InkUniqueName, turnedOn[6]);
+            Assert.IsFalse(turnedOn.ContainsKey(5));
         }
     }
 }

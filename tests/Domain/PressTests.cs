@@ -1,6 +1,7 @@
 using System.IO;
 using AlraLio.Utility.IniFile;
 using ATSIICore;
+using ATSIICore.Inks;
 using NUnit.Framework;
 using PressInterface;
 
@@ -24,6 +25,16 @@ namespace ATSIICore.Tests.Domain
             Assert.AreEqual(4, utility.GetNumTopInkWells());
             Assert.AreEqual(6, utility.GetNumBottomInkWells());
             Assert.AreEqual(5, utility.GetStartLocationForInkWells(false));
+        }
+
+        [Test]
+        public void ParsePressAndInkWells_NoBottomInkWells_CountsNoBottomInkWells()
+        {
+            PnlPressInkWellsUtility utility = new PnlPressInkWellsUtility();
+
+            utility.ParsePressAndInkWells(new InkWellsMock(), null);
+
+            Assert.AreEqual(0, utility.GetPressInkWellAmountBottom());
         }
     }
 }
