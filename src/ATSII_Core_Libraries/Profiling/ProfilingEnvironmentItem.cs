@@ -521,7 +521,7 @@ namespace ATSIICore.Profiling
         /// <returns></returns>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return (m_strProfileFolderName + m_strProfileFileName).GetHashCode() ^ m_nDudMaxNumber;
         }
         #endregion // Public Members.
     }
