@@ -77,5 +77,17 @@ namespace ATSIICore.Tests.Domain
             Assert.AreEqual(ESheetState.EProduction, job.GetCurrentMode(true));
             Assert.AreEqual(ESheetState.EMakeReady, job.GetCurrentMode(false));
         }
+
+        [Test]
+        public void RecognitionScan_SheetDeletedBeforeAnyScanIsRecorded_RecordsTheNextScannedSheet()
+        {
+            Job job = new JobMock();
+            RecognitionScanHolder holder = job.GetRecognitionScanHolder();
+
+            holder.OnSheetDeleted(1);
+            job.GetSheetsModelVisitor().OnNewMeasurement();
+
+            Assert.AreEqual(1, holder.RecognitionScanSheetNumber);
+        }
     }
 }

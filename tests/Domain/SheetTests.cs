@@ -65,5 +65,25 @@ namespace ATSIICore.Tests.Domain
             Assert.AreEqual(ESheetState.EProduction, controller.GetCurrentMode());
             Assert.IsFalse(controller.SetSheetAsOKSheet(9, false));
         }
+
+        [Test]
+        public void SetSheetAsOKSheet_TheOKSheetAgainWithoutRetargeting_KeepsItTheOKSheet()
+        {
+            Job job = new JobMock();
+            SheetsModel sheets = job.GetSheetsModelVisitor();
+            SheetStateController controller = new SheetStateController(sheets, false, job.GetSheetStateMode());
+            job.SetCurrentMode(ESheetState.EMakeReady);
+            for (int i = 0; i < 3; i++)
+            {
+                sheets.OnNewMeasurement();
+                controller.OnNewSheetEvent();
+            }
+
+            Assert.IsTrue(controller.SetSheetAsOKSheet(1, false));
+            Assert.IsTrue(controller.SetSheetAsOKSheet(1, false));
+
+            Assert.AreEqual(1, controller.GetOKSheetIndex());
+            Assert.AreEqual(ESheetState.EOKSheet, controller.GetSheetState(1));
+        }
     }
 }

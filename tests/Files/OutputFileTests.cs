@@ -23,6 +23,22 @@ namespace ATSIICore.Tests.Files
             public string CLCExecutablePath { get; set; }
         }
 
+        private class OutputFolder : FileLocationHelper
+        {
+            private readonly string m_strDir;
+
+            public OutputFolder(string strDir)
+                : base(false, EApplicationType.None, false)
+            {
+                m_strDir = strDir;
+            }
+
+            public override string GetFileWriterDirectory()
+            {
+                return m_strDir;
+            }
+        }
+
         private string m_strDir;
         private ATS2IniFile m_iniFile;
         private MeasuredJob m_measured;
@@ -45,7 +61,7 @@ namespace ATSIICore.Tests.Files
             return new FileWriterVisitor(m_measured.Job, bBelrero, false, clcOptions, new CLCProcess(clcOptions), m_measured.Densities, m_measured.Densities,
                 new FileWriterCLFFactory(), new JobAndDensityInfoHolderFactory(), m_iniFile, new FileWriterCLFUtility(), false,
                 new SVFLastSheetColorbarSegmentGetter(), new Util.PressToolOptionsFromIniFile(new AlraLio.Utility.IniFile.TestingINIFileFactory()),
-                new FileLocationHelper(false, EApplicationType.None, false));
+                new OutputFolder(m_strDir));
         }
 
         [Test]
@@ -105,6 +121,22 @@ namespace ATSIICore.Tests.Files
         }
 
         [Test]
+        public void AfterScan_PatchesWithoutADensityInTheirZone_GetDashesForTheMeasuredDensitiesInTheSvf()
+        {
+            m_iniFile.SetSDFPrintOnAfterScan(false);
+            m_iniFile.SetIsCLFOnAfterScan(false);
+            m_iniFile.SetIsSVFOnAfterScan(true);
+            m_iniFile.SetSVFFileDirectory(m_strDir);
+            m_measured.Densities.ClearValues();
+
+            CreateVisitor().OnMeasurementDoneEvent(3, 4);
+
+            string strSvf = File.ReadAllText(Path.Combine(m_strDir, "Brochure_Run 1.svf"));
+            // density difference, colour difference, target density and colour, then the measured densities: none known
+            StringAssert.Contains("\n0\t3\t97.50\tSolid\t1\tFALSE\t--" + string.Concat(Enumerable.Repeat("\t--", 22)) + "\t84.11\t", strSvf);
+        }
+
+        [Test]
         public void AfterScan_WritesTheClfFileOfTheSheet()
         {
             m_iniFile.SetSDFPrintOnAfterScan(false);
@@ -147,6 +179,19 @@ namespace ATSIICore.Tests.Files
             StringAssert.Contains("Mode:\tSetup", strTvf);
             StringAssert.Contains("\n2\tMagenta\tM\t--\t--\t1.40\t--\t", strTvf);
             Assert.IsFalse(handler.Handle(ETVFStartActivity.LoadJob, true));
+        }
+
+        [Test]
+        public void LoadingTheJob_WithoutATvfDirectory_WritesTheTvfFileIntoTheOutputFolder()
+        {
+            m_iniFile.SetTVFFileDirectory("");
+            Jobs.Job job = m_measured.Job;
+            TVFFileHandler handler = new TVFFileHandler(job, CreateVisitor(),
+                new SheetStateController(job.GetSheetsModelVisitor(), false, job.GetSheetStateMode()));
+
+            Assert.IsTrue(handler.Handle(ETVFStartActivity.LoadJob, true));
+
+            StringAssert.Contains("Mode:\tSetup", File.ReadAllText(Path.Combine(m_strDir, "Brochure_Run 1.tvf")));
         }
     }
 }
