@@ -2190,7 +2190,11 @@ namespace ATSIICore.Targets
         public override bool Equals(object obj)
         {
             bool eq = true;
-            var tc = (TargetColor)obj;
+            var tc = obj as TargetColor;
+            if (tc == null)
+            {
+                return false;
+            }
 
             eq &= _colorName.Equals(tc._colorName);
             eq &= ColorGroupName.Equals(tc.ColorGroupName);
