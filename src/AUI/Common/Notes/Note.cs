@@ -178,14 +178,9 @@ namespace ATSIICore.Notes
 		/// <returns></returns>
 		public override bool Equals(object obj)
 		{
-			if (obj == null)
+			if (obj == null || obj.GetType() != typeof(Note))
 			{
-				throw new ArgumentNullException("obj");
-			}
-
-			if (obj.GetType() != typeof(Note))
-			{
-				throw new ArgumentException("Object is not an instance of Note.");
+				return false;
 			}
 
 			Note note = obj as Note;
