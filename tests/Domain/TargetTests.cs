@@ -80,5 +80,30 @@ namespace ATSIICore.Tests.Domain
             Assert.AreEqual(new[] { 40.0, 80.0 }, tints.Select(tc => target[tc, EAttributeType.ATTRIBUTE_CTV][0].Target).ToArray());
             Assert.AreEqual(15.0, target[tints[0], EAttributeType.ATTRIBUTE_DOT_GAIN][0].Target);
         }
+
+        [Test]
+        public void TargetInk_ForMeasurementConditions_HasCTVTolerancesForEachTint()
+        {
+            Job job = new JobMock();
+            Ink cyan = job.GetInkWellsInterface().GetInk(2);
+            TargetColor tcCyan = TargetColor.CreateSolid(cyan.GetColorName(), new TemplateColorGroup { Name = cyan.GetColorGroupName() },
+                0, null, cyan.GetInkColorList().ToList(), cyan.DensityResponse);
+
+            TargetInk target = Target.CreateTargetInk(tcCyan, new[] { 40, 80 }, EDeltaECalculation.CIE_2000, job.GetValidPrintContrast(),
+                new List<DeviceMeasurementCondition> { DeviceMeasurementCondition.M0, DeviceMeasurementCondition.M1 });
+            target.SetTintTarTol(40, EAttributeType.ATTRIBUTE_CTV, DeviceMeasurementCondition.M1, new TarTolData(1, 2, 40, DeviceMeasurementCondition.M1));
+
+            Assert.AreEqual(2, target.GetTintCTVTarTol(80).Count);
+            Assert.AreEqual(40.0, target.GetTintCTVTarTol(40)[1].Target);
+        }
+
+        [Test]
+        public void TarTolData_EqualValues_AreOneSetElementAndUnequalToNull()
+        {
+            HashSet<TarTolData> set = new HashSet<TarTolData> { new TarTolData(1, 2, 40, DeviceMeasurementCondition.M1), new TarTolData(1, 2, 40, DeviceMeasurementCondition.M1) };
+
+            Assert.AreEqual(1, set.Count);
+            Assert.IsFalse(new TarTolData().Equals(null));
+        }
     }
 }

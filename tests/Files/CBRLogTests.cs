@@ -25,5 +25,17 @@ namespace ATSIICore.Tests.Files
                 Assert.IsNull(log.GetNextCBRLogRecord());
             }
         }
+
+        [Test, SetCulture("de-DE")]
+        public void CbrLog_UnderACommaDecimalCulture_ReadsTheDecimalPoints()
+        {
+            using (CBRLogInputStream log = new CBRLogInputStream(File.OpenRead(Path.Combine(TestContext.CurrentContext.TestDirectory, "Files", "Data", "Scan.cbrlog"))))
+            {
+                CBRLogRecord solid = log.GetNextCBRLogRecord();
+
+                Assert.AreEqual(12.5, solid.StartPos);
+                Assert.AreEqual(54.5, solid.LChMeasured.L);
+            }
+        }
     }
 }

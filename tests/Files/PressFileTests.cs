@@ -29,5 +29,16 @@ namespace ATSIICore.Tests.Files
             Assert.AreEqual(40, source.LoadPress("New Press").ZoneCount);
             StringAssert.Contains("<prName>New Press</prName>", File.ReadAllText(strPss));
         }
+
+        [Test]
+        public void Pss_InANewFolder_IsCreatedOnStore()
+        {
+            string strPss = Path.Combine(Path.GetDirectoryName(FilesTestData.CopyToNewFolder("Presses.pss")), "New", "presses.pss");
+            XMLPressDataSource source = new PressDataSourceFactory().CreateXMLPressDataSource(strPss);
+
+            source.StorePress(PressFactory.Create("New Press", "", EPressType.PRESS_NONPERFECTED, 6, 25.0, 25.0, 40, true, false, 0));
+
+            CollectionAssert.AreEquivalent(new[] { "New Press" }, source.ListPressNames());
+        }
     }
 }

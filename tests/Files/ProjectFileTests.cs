@@ -53,5 +53,32 @@ namespace ATSIICore.Tests.Files
             Assert.AreEqual("Magenta", project.ArrStrFrontInkColorNames[1]);
             Assert.AreEqual("Process", project.ArrStrFrontColorLibraryNames[1]);
         }
+
+        [Test]
+        public void ProjectSettings_AreStoredAndLoadedBack()
+        {
+            string strIni = FilesTestData.CopyToNewFolder("ATSII.ini");
+            MeasuredJob measured = new MeasuredJob(new ATS2IniFile(new FilesTestData.FolderINIFileFactory(Path.GetDirectoryName(strIni))));
+            string strJtl = Path.Combine(Path.GetDirectoryName(strIni), "projects.jtl");
+            XMLProjectDataSource source = new ProjectDataSourceFactory().CreateXMLProjectDataSource(strJtl,
+                new XMLProjectDataSource.XMLProjectDataSourceTest.IProfilingTargetDataSourceMock(), new ConfigurationSettings(),
+                new PressToolOptionsFromIniFile(new TestingINIFileFactory()), new ATS2IniFile(new TestingINIFileFactory()),
+                new DefaultSystemCalSpaceTypeMock());
+            Project stored = new JobToProjectConverter(new PressToolGraphOptions(new PressToolOptionsFromIniFile(new TestingINIFileFactory()))).Convert(measured.Job);
+            stored.BReStateAllSheetOnOk = true;
+            stored.bMinusPaper = false;
+            stored.dLDeltaECMC = 1.5;
+            stored.eVerbalColor = EVerbalColorType.LAB;
+            stored.dCompensationFactorForDotGain = 0.8;
+
+            source.StoreProject(stored);
+
+            Project project = source.LoadProject("Brochure");
+            Assert.IsTrue(project.BReStateAllSheetOnOk);
+            Assert.IsFalse(project.bMinusPaper);
+            Assert.AreEqual(1.5, project.dLDeltaECMC);
+            Assert.AreEqual(EVerbalColorType.LAB, project.eVerbalColor);
+            Assert.AreEqual(0.8, project.dCompensationFactorForDotGain);
+        }
     }
 }

@@ -36,6 +36,22 @@ namespace ATSIICore.Tests.Files
             CollectionAssert.AreEqual(refls, imported.TargetColor.ColorDataList[0].GetRefls());
         }
 
+        [Test]
+        public void PaperTarget_OpenForReadingElsewhere_IsImported()
+        {
+            TargetColor paperColor = new TargetColor(new List<ColorData> { new ColorData(Enumerable.Repeat(90.0, 31).ToArray(), EIllumObs.eD50_TwoDegrees,
+                EDensityStatus.eStatusT, ECalSpaceType.XRGA, DeviceMeasurementCondition.M1) }, null, null, null, null, "Coated paper", EPatchType.PAPER,
+                EDensityResponse.eDR_Visual, 0, 0, 0, EStandardType.NONE);
+            string strFile = Path.Combine(Path.GetDirectoryName(FilesTestData.CopyToNewFolder("ColorBar.ini")), "paper.xml");
+            TargetSerializer<Target, object> serializer = new TargetSerializer<Target, object>(null);
+            serializer.Serialize(Target.CreateTargetPaper(paperColor, EDeltaECalculation.CIE_2000), strFile);
+
+            using (new FileStream(strFile, FileMode.Open, FileAccess.Read, FileShare.Read))
+            {
+                Assert.AreEqual("Coated paper", ((TargetPaper)serializer.Deserialize(strFile)).TargetColor.ColorName);
+            }
+        }
+
         private class XRGASystem : ICurrentSystemCalSpaceType
         {
             public ECalSpaceType CurrentCalSpace
