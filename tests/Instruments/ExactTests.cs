@@ -1,6 +1,11 @@
 using System;
 using ATSIICore.CapricornPaperInfo;
 using ATSIICore.Connection.Exact;
+using ATSIICore.Measurement;
+using ATSIICore.Measurement.ZoneControl;
+using ATSIICore.Util;
+using AlraLio.Utility.IniFile;
+using AlraLio.Utility.Timers;
 using NUnit.Framework;
 
 namespace ATSIICore.Tests.Instruments
@@ -44,6 +49,22 @@ namespace ATSIICore.Tests.Instruments
             {
                 autoScan.DisconnectDevice();
             }
+        }
+
+        // The eXact Scan reconnected while connected is disconnected again when its connection is let go.
+        [Test]
+        public void ExactScan_ReconnectWhileConnected_DisposeDisconnectsTheDevice()
+        {
+            Environment.SetEnvironmentVariable("ATSII_EXACT_READINGS", HandheldTests.DataPath("capricorn.txt"));
+            var aries = new InstrumentConnectionAries();
+            var creator = new ExactScanConnectionCreator(aries, new InstrumentOptions(new TestingINIFileFactory()),
+                new KeepAliveTimer(new SynchronizedTimer(KeepAliveTimer.DEFAULT_PING_TIME)));
+            creator.EstablishConnection(creator.GetConnectionName());
+
+            Assert.IsTrue(creator.Reconnect(creator.GetConnectionName(), creator.GetEthernetPort()));
+            creator.Dispose();
+
+            Assert.IsFalse(aries.IsDeviceConnected());
         }
     }
 }

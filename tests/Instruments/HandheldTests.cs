@@ -111,6 +111,65 @@ namespace ATSIICore.Tests.Instruments
             }
         }
 
+        // An ATSIIInst.ini from before the handheld model was stored names the SpectroEye by its old setting only.
+        [Test]
+        public void SpectroEyeInIniFileWithoutModel_Measurement_BroadcastsTheSpectroEyeReadings()
+        {
+            Environment.SetEnvironmentVariable(SpectroEye.READINGS_SETTING, DataPath("handheld530.txt"));
+            using (var device = new SpectroEye())
+            {
+                var iniFactory = new TestingINIFileFactory();
+                iniFactory.CreateINIFile("ATSIIInst.ini").SetValue("capricorninstrument", "CapricornMeasurementStandard", ((int)ECalSpaceType.XRGA).ToString());
+                var options = new InstrumentOptions(iniFactory);
+                options.SetIsHandheldSpectroEye(true);
+                options.SetHandheldPort(EHandheldType.SpectroEye, device.Start());
+                options.SetIsHandheldThroughPCSerial(true);
+                HandheldDeviceManager manager = HandheldDeviceManager.GetInstance();
+                var received = new BlockingQueue();
+                HandheldDelegate listener = received.Add;
+                manager.SetInstrumentOptions(options);
+                manager.SetCurrentSystemHolders(null);
+                try
+                {
+                    manager.Initialize();
+                    manager.AddHandheldListener(listener);
+
+                    device.PressButton();
+
+                    Assert.AreEqual(2, received.Take().Data.Count);
+                }
+                finally
+                {
+                    manager.RemoveHandheldListener(listener);
+                    manager.Disconnect();
+                    manager.SetInstrumentOptions(null);
+                }
+            }
+        }
+
+        // A 530 that answers with a model the driver does not know is refused on every try.
+        [Test]
+        public void Handheld5XX_UnknownModel_ConnectAndInitFailsEachTime()
+        {
+            Environment.SetEnvironmentVariable(Handheld530.READINGS_SETTING, DataPath("handheld530.txt"));
+            Environment.SetEnvironmentVariable(Handheld530.MODEL_SETTING, "XRGA 528 V1.00");
+            try
+            {
+                using (var device = new Handheld530())
+                {
+                    string strAddress = device.StartEthernet();
+                    var instrument = new InstrumentHandheld5XX(false);
+
+                    Assert.Throws<InstrumentConnectionException>(() => instrument.ConnectAndInit(strAddress));
+                    Assert.Throws<InstrumentConnectionException>(() => instrument.ConnectAndInit(strAddress));
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable(Handheld530.MODEL_SETTING, null);
+            }
+        }
+
         internal sealed class BlockingQueue
         {
             private readonly System.Collections.Concurrent.BlockingCollection<EventHandheld> _events = new System.Collections.Concurrent.BlockingCollection<EventHandheld>();

@@ -1,5 +1,7 @@
 using System;
+using System.Threading.Tasks;
 using System.Windows.Forms;
+using ATSIICore.CapricornPaperInfo;
 using ATSIICore.UI;
 using ATSIICore.Util;
 using AlraLio.ColorEnumerations;
@@ -41,6 +43,43 @@ namespace ATSIICore.Tests.Instruments
             finally
             {
                 manager.RemoveHandheldListener(listener);
+                manager.Disconnect();
+                manager.SetInstrumentOptions(null);
+            }
+        }
+
+        // The IntelliTrax paper measurement passes over a reading without M0 and ends when the user cancels it.
+        [Test]
+        public void IntellitraxPaperMeasurement_ReadingWithoutM0ThenCancel_EndsCancelled()
+        {
+            var options = new InstrumentOptions(new TestingINIFileFactory());
+            options.SetHandheldModel(EHandheldType.Handheld530);
+            options.SetHandheldPort(EHandheldType.Handheld530, HandheldDeviceVirtualBase.VIRTUAL_DEVICE_NAME);
+            options.SetIsHandheldThroughPCSerial(false);
+            HandheldDeviceManager manager = HandheldDeviceManager.GetInstance();
+            manager.SetInstrumentOptions(options);
+            try
+            {
+                manager.Initialize();
+                var helper = new FileChoosingHelper(manager, HandheldTests.DataPath("virtual_handheld_solid.txt"));
+                var measurer = new IntellitraxPaperMeasurer();
+                Task<CapricornPaperMeasurement> measuring = Task.Run(() => measurer.MeasurePaper());
+
+                for (int i = 0; i < 5 && !measuring.Wait(50); i++)
+                {
+                    helper.HandleKeyDown(null, new KeyEventArgs(Keys.Control | Keys.F5));
+                }
+                Assert.IsFalse(measuring.IsCompleted, "a reading without M0 ended the paper measurement");
+                for (int i = 0; i < 100 && !measuring.Wait(50); i++)
+                {
+                    measurer.CancelMeasurePaper();
+                }
+
+                Assert.IsTrue(measuring.IsCompleted, "the cancelled paper measurement still waits");
+                Assert.IsTrue(measuring.Result.IsCancelled);
+            }
+            finally
+            {
                 manager.Disconnect();
                 manager.SetInstrumentOptions(null);
             }
