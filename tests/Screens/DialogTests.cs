@@ -198,5 +198,31 @@ namespace ATSIICore.Tests.Screens
             Assert.IsFalse(bMeasureEnabled);
             Assert.IsTrue(frm.IsDisposed);
         }
+
+        [Test]
+        public void CapricornPaperInfo_BusyIndicatorTurnedOnThenOffAtOnce_NoWaitDialogOpens()
+        {
+            MeasureCapricornPaperInfoView frm = new MeasureCapricornPaperInfoView();
+            BackgroundMeasureCapricornPaperInfoView background = new BackgroundMeasureCapricornPaperInfoView(frm);
+            ScreenUser.Show(frm);
+            int iWaitShown = 0;
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (sender, e) => Application.OpenForms.OfType<DlgWait>().ToList().ForEach(dlg => { iWaitShown++; dlg.Close(); });
+            timer.Start();
+
+            frm.ShowBusyIndicator = true;
+            frm.ShowBusyIndicator = false;
+            background.ShowBusyIndicator = true;
+            background.ShowBusyIndicator = false;
+            for (int i = 0; i < 20; i++)
+            {
+                System.Threading.Thread.Sleep(50);
+                Application.DoEvents();
+            }
+            timer.Dispose();
+            frm.Close();
+
+            Assert.AreEqual(0, iWaitShown);
+        }
     }
 }

@@ -2,12 +2,15 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using AlraLio.UI.TigerStudio;
+using AlraLio.UI.TigerStudio.ListBox;
+using AlraLio.Utility.Application;
 using ATSIICore.Inks;
 using ATSIICore.Jobs;
 using ATSIICore.UI.Targets;
 using ATSIICore.WideTolerance;
 using ATSIICore.WideTolerance.UI;
 using AlraLio.ColorEnumerations;
+using AlraLio.ColorEnumerations.ColorStructs;
 using ATSIICore.Targets;
 using ATSIICore.TargetTolerance;
 using ATSIICore.UI;
@@ -43,6 +46,51 @@ namespace ATSIICore.Tests.Screens
             TarTolData density = target.GetSolidTarTol(EAttributeType.ATTRIBUTE_DENSITY, DeviceMeasurementCondition.M0);
             Assert.AreEqual(1.45, density.Target, 1e-9);
             Assert.AreEqual(0.12, density.ControlTolerance, 1e-9);
+        }
+
+        [Test]
+        public void TarTolEditor_InkWithOneTintThenInkWithoutTints_ShowsTheTintThenHidesItsLabFields()
+        {
+            Job job = new JobMock();
+            Ink cyan = job.GetInkWellsInterface().GetInk(2);
+            TargetColor tcCyan = TargetColor.CreateSolid(cyan.GetColorName(), new TemplateColorGroup { Name = cyan.GetColorGroupName() },
+                0, null, cyan.GetInkColorList().ToList(), cyan.DensityResponse);
+            PnlTarTolEditor pnl = new PnlTarTolEditor();
+            Form frm = ScreenUser.Show(pnl);
+
+            pnl.SetTargetInk(Target.CreateTargetInk(tcCyan, new[] { 40 }, EDeltaECalculation.CIE_2000, job.GetValidPrintContrast()), DeviceMeasurementCondition.M0);
+            string strTintShown = ScreenUser.Find<Control>(pnl, "_btnTint").Text;
+            pnl.SetTargetInk(Target.CreateTargetInk(tcCyan, new int[0], EDeltaECalculation.CIE_2000, job.GetValidPrintContrast()), DeviceMeasurementCondition.M0);
+            bool bTintLShown = ScreenUser.Find<TarTolWidget>(pnl, "_tarTolTintL").Visible;
+            frm.Close();
+
+            Assert.AreEqual("40%", strTintShown);
+            Assert.IsFalse(bTintLShown);
+        }
+
+        [Test]
+        public void TarTolEditor_InkWithoutReflectances_DoesNotOfferTheSpotFilter()
+        {
+            ApplicationOptions.SetApplicationMode(EApplicationMode.SPECTRAL_MODE, false, EApplicationType.Cap, false, false);
+            try
+            {
+                ColorData labOnly = new ColorData(new CIELABCOORD(20, 30, -70), EIllumObs.D50_2, EDensityStatus.eStatusT, ECalSpaceType.XRGA, DeviceMeasurementCondition.M0);
+                TargetColor tcBlue = TargetColor.CreateSolid("Blue", new TemplateColorGroup { Name = "Spots" }, new List<ColorData> { labOnly });
+                TargetInk target = Target.CreateTargetInk(tcBlue, new int[0], EDeltaECalculation.CIE_2000, new JobMock().GetValidPrintContrast());
+                PnlTarTolEditor pnl = new PnlTarTolEditor();
+                Form frm = ScreenUser.Show(pnl);
+
+                pnl.SetTargetInk(target, DeviceMeasurementCondition.M0);
+                ScalableListControl lstFilters = ScreenUser.Find<ScalableListControl>(pnl, "_lstFilterTypes");
+                string[] arrShown = ((ListBox)lstFilters.Controls[0]).Items.Cast<object>().Select(o => o.ToString()).ToArray();
+                frm.Close();
+
+                Assert.AreEqual(new[] { "Visual", "Cyan", "Magenta", "Yellow" }, arrShown);
+            }
+            finally
+            {
+                ApplicationOptions.SetApplicationMode(EApplicationMode.DENSITY_MODE, false, EApplicationType.ColorBar, false, false);
+            }
         }
 
         [Test]
