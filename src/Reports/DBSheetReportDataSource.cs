@@ -190,6 +190,7 @@ namespace ATSIICore.Report
         public virtual XmlDocument Generate(int iJobID, bool bIsFront, int iSheetNumber, Set setAttTypes, bool bActualMode)
         {
             _isPL = HasPantoneLiveColors(iJobID, bIsFront);
+            _solidInkDensityFailure = _trappingFailure = _dotGainFailure = _ctvFailure = _grayBalanceFailure = _paperFailure = false;
             _xmlDocument = new XmlDocument();
             _xmlDocument.AppendChild(_xmlDocument.CreateXmlDeclaration("1.0", "UTF-16", null));
 
