@@ -10,6 +10,7 @@ using AlraLio.Utility.IniFile;
 using ATSIICore.Database.AutoArchive;
 using ATSIICore.Database.Selection;
 using ATSIICore.Database.Version;
+using ATSIICore.Jobs;
 using ATSIICore.Report;
 using ATSIICore.TargetTolerance;
 using ColorBar;
@@ -114,6 +115,32 @@ namespace ATSIICore.Tests.Data
             StringAssert.Contains("ALTER DATABASE [Press2] SET MULTI_USER", archiveData.Scripts[1]);
             StringAssert.DoesNotContain("SINGLE_USER", archiveData.Scripts[1]);
             StringAssert.DoesNotContain("%", archiveData.Scripts[0] + archiveData.Scripts[1]);
+        }
+
+        [Test]
+        public void FailedVersionReadAndScoreSave_ReachTheCaller_EmptyScriptBlocksAreNotSent()
+        {
+            using (var connection = new SqlConnection(ATSIIAppsHelper.CreateConnectionString(@"PRESSROOM\ATSII", "Press2")))
+            {
+                var versionUpdater = new DBVersionUpdater();
+                versionUpdater.SetConnection(connection);
+                var runner = new DBDatabaseScriptRunner();
+                runner.SetConnection(connection);
+
+                // no server here: whatever reaches the closed connection throws
+                Assert.Throws<InvalidOperationException>(() => versionUpdater.ReadVersion());
+                Assert.Throws<InvalidOperationException>(() => new ClosedJobs(connection).UpdateJobScoreJson(84, "{\"score\":97}"));
+                runner.RunScript("GO" + Environment.NewLine + "GO" + Environment.NewLine);
+                Assert.Throws<InvalidOperationException>(() => runner.RunScript("GO" + Environment.NewLine + "SELECT 1"));
+            }
+        }
+
+        private class ClosedJobs : DBJobDataSource
+        {
+            public ClosedJobs(SqlConnection connection)
+            {
+                m_Connection = connection;
+            }
         }
 
         private class ScriptCatcher : DBArchiveDataSource

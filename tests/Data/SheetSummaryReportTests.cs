@@ -24,25 +24,7 @@ namespace ATSIICore.Tests.Data
         [Test]
         public void SheetSummary_AveragesEachInksZonesAndFlagsTheSheetWhenAZoneIsOut()
         {
-            var rows = new DataTable();
-            foreach (string strColumn in new[] { "coName", "cogrName", "shMemo", "shBarcode" })
-            {
-                rows.Columns.Add(strColumn, typeof(string));
-            }
-            foreach (string strColumn in new[] { "zoNumber", "cotType", "shState" })
-            {
-                rows.Columns.Add(strColumn, typeof(int));
-            }
-            rows.Columns.Add("iwIsSelectedForMakeOK", typeof(bool));
-            rows.Columns.Add("shScanningDateTime", typeof(DateTime));
-            rows.Columns.Add("pjCalSpaceType", typeof(byte));
-            foreach (string strAttribute in new[] { "Density", "L", "A", "B" })
-            {
-                foreach (string strField in new[] { "za", "okTarget", "ttTarget", "ttActionTolerance", "ttControlTolerance" })
-                {
-                    rows.Columns.Add(strField + strAttribute, typeof(double));
-                }
-            }
+            DataTable rows = ZoneRows();
             AddZone(rows, "Cyan_(1.1)(1)", 1, 1.40, 1.45, 55, -37, -50);
             AddZone(rows, "Cyan_(1.1)(1)", 2, 1.45, 1.45, 55, -37, -50);
             AddZone(rows, "Cyan_(1.1)(1)", 3, 1.52, 1.45, 55, -37, -50);
@@ -60,6 +42,43 @@ namespace ATSIICore.Tests.Data
             Assert.AreEqual(2, densities.Count);
             Assert.AreEqual("Cyan_(1) 1.45 1.46 1.40 1.52 1 67", Summary(densities[0]));
             Assert.AreEqual("Magenta_(1) 1.40 1.41 1.40 1.42 0 100", Summary(densities[1]));
+        }
+
+        [Test]
+        public void SheetSummary_EachReportFlagsOnlyItsOwnFailures()
+        {
+            var source = new SheetRows(ZoneRows());
+            AddZone(source.Rows, "Cyan_(1.1)(1)", 1, 1.60, 1.45, 55, -37, -50);
+            var attributes = new Set(new[] { EAttributeType.ATTRIBUTE_DENSITY, EAttributeType.ATTRIBUTE_L, EAttributeType.ATTRIBUTE_A, EAttributeType.ATTRIBUTE_B });
+            XmlDocument failing = source.Generate(84, true, 2, attributes, true);
+            source.Rows = ZoneRows();
+            AddZone(source.Rows, "Cyan_(1.1)(1)", 1, 1.45, 1.45, 55, -37, -50);
+
+            XmlDocument passing = source.Generate(84, true, 2, attributes, true);
+
+            Assert.AreEqual("True", Text(failing.SelectSingleNode("/Report/Sheet"), "SolidInkDensityFailure"));
+            Assert.AreEqual("False", Text(passing.SelectSingleNode("/Report/Sheet"), "SolidInkDensityFailure"));
+        }
+
+        [Test]
+        public void SheetSummary_DeltaEOnlyForZonesWithLab_NoAttributesWhenOnlyLabIsChosen()
+        {
+            DataTable rows = ZoneRows();
+            AddZone(rows, "Cyan_(1.1)(1)", 1, 1.45, 1.45, 55, -37, -50);
+            AddZone(rows, "Magenta_(1.1)(1)", 2, 1.40, 1.40, 48, 74, -3);
+            rows.Rows[1]["zaL"] = rows.Rows[1]["zaA"] = rows.Rows[1]["zaB"] = DBNull.Value;
+            var source = new SheetRows(rows);
+
+            XmlDocument report = source.Generate(84, true, 2, new Set(new[] { EAttributeType.ATTRIBUTE_DENSITY, EAttributeType.ATTRIBUTE_L,
+                EAttributeType.ATTRIBUTE_A, EAttributeType.ATTRIBUTE_B, EAttributeType.ATTRIBUTE_DELTAE_CIE2000 }), true);
+            XmlDocument labOnly = source.Generate(84, true, 2, new Set(new[] { EAttributeType.ATTRIBUTE_L, EAttributeType.ATTRIBUTE_A, EAttributeType.ATTRIBUTE_B }), true);
+
+            XmlNodeList deltaEs = report.SelectNodes("/Report/LAB");
+            Assert.AreEqual(1, deltaEs.Count);
+            Assert.AreEqual("Cyan_(1)", Text(deltaEs[0], "ColorName"));
+            Assert.AreEqual(2, report.SelectNodes("/Report/DENSITY").Count);
+            Assert.AreEqual("Brochures", Text(labOnly.SelectSingleNode("/Report/Sheet"), "Project"));
+            Assert.AreEqual(0, labOnly.SelectNodes("/Report/DENSITY|/Report/LAB").Count);
         }
 
         [Test]
@@ -86,6 +105,34 @@ namespace ATSIICore.Tests.Data
             typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(button, new object[] { EventArgs.Empty });
         }
 
+        private static DataTable ZoneRows()
+        {
+            var rows = new DataTable();
+            foreach (string strColumn in new[] { "coName", "cogrName", "shMemo", "shBarcode" })
+            {
+                rows.Columns.Add(strColumn, typeof(string));
+            }
+            foreach (string strColumn in new[] { "zoNumber", "cotType", "shState" })
+            {
+                rows.Columns.Add(strColumn, typeof(int));
+            }
+            rows.Columns.Add("iwIsSelectedForMakeOK", typeof(bool));
+            rows.Columns.Add("shScanningDateTime", typeof(DateTime));
+            rows.Columns.Add("pjCalSpaceType", typeof(byte));
+            foreach (string strAttribute in new[] { "Density", "L", "A", "B" })
+            {
+                foreach (string strField in new[] { "za", "okTarget", "ttTarget", "ttActionTolerance", "ttControlTolerance" })
+                {
+                    rows.Columns.Add(strField + strAttribute, typeof(double));
+                }
+            }
+            foreach (string strField in new[] { "ttTarget", "ttActionTolerance", "ttControlTolerance" })
+            {
+                rows.Columns.Add(strField + "DeltaECIE2000", typeof(double));
+            }
+            return rows;
+        }
+
         private static void AddZone(DataTable rows, string strColor, int iZone, double dDensity, double dTarget, double dL, double dA, double dB)
         {
             rows.Rows.Add(strColor, "Process", DBNull.Value, DBNull.Value, iZone, (int)EPatchType.SOLID, (int)ESheetState.EMakeReady, false,
@@ -109,12 +156,12 @@ namespace ATSIICore.Tests.Data
         // check, the printed zone range and the sheet's zone rows.
         private class SheetRows : DBSheetSummaryReportDataSource
         {
-            private readonly DataTable _rows;
+            public DataTable Rows;
 
             public SheetRows(DataTable rows)
                 : base(new JobInformation(), new RetargetContext(), ResourceBundleReport.GetResourceBundle())
             {
-                _rows = rows;
+                Rows = rows;
             }
 
             public override bool HasPantoneLiveColors(int jobID, bool isFront)
@@ -133,7 +180,7 @@ namespace ATSIICore.Tests.Data
 
             protected override IDataReader GetDataFromDatabase(int ijbID, bool bIsFront, int iSheetNumber, Set setAttTypes, AttributeToFieldMapper attributeToFieldMapper)
             {
-                return _rows.CreateDataReader();
+                return Rows.CreateDataReader();
             }
         }
 
