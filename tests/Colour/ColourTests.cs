@@ -116,6 +116,18 @@ namespace ATSIICore.Tests.Colour
         }
 
         [Test]
+        public void BestMatch_DarkReferenceNoFilmReaches_StopsAtTheThickestFilm()
+        {
+            BestMatchCalculator bestMatch = new BestMatchCalculator(new ColorCalculator(), new DeltaEParameters(EDeltaECalculation.CIE_76, 2, 1, 1, 1, 1, 1, 1),
+                EIllumObs.D50_2, EDensityStatus.ET2_Status_T, ECalSpaceType.CAL_SPACE_SPECTRAL);
+
+            IBestMatchResult result = bestMatch.Calculate(Spectrum(_dPaper), new CIELABCOORD(10, 20, 0), Spectrum(_dCyan));
+
+            Assert.AreEqual(900.0, result.RelativeCorrelation, 1e-6); // ten times the film, the most the fit allows
+            Assert.Less(result.BestDeltaE, result.ActualDeltaE);
+        }
+
+        [Test]
         public void SpectralCorrection_BringsTheSpectrumToTheTargetLab()
         {
             CIELABCOORD original = ColorLib.ReflToCIELab(_dCyan, EIllumObs.D50_2);
@@ -157,6 +169,39 @@ namespace ATSIICore.Tests.Colour
             {
                 Environment.CurrentDirectory = strOldDirectory;
             }
+        }
+
+        [Test]
+        public void ColorData_DensitiesWithoutReflectances_KeepsTheDensities()
+        {
+            ColorData colorData = new ColorData(null, 1.2, 1.3, 0.5, 0.15, EIllumObs.D50_2, EDensityStatus.ET2_Status_T, ECalSpaceType.CAL_SPACE_SPECTRAL,
+                default(DeviceMeasurementCondition), default(DeviceMeasurementCondition));
+
+            Assert.IsFalse(colorData.IsReflsAvailable());
+            Assert.AreEqual(1.3, colorData.GetDensity().c, 1e-9);
+        }
+
+        [Test]
+        public void ColorData_EqualSpectraInTwoArrays_OneSetEntry()
+        {
+            HashSet<ColorData> colorDatas = new HashSet<ColorData> { Spectrum(_dCyan), Spectrum(_dCyan.ToArray()) };
+
+            Assert.AreEqual(1, colorDatas.Count);
+        }
+
+        [Test]
+        public void ColorUtility_CombinedColourOfFourInks()
+        {
+            // Black, cyan, magenta and yellow of the mock ink wells at 100 %, over a spectral and over a L*a*b* paper.
+            int[] iInkWells = { 1, 2, 3, 4 };
+            int[] iPercents = { 100, 100, 100, 100 };
+            ATSIICore.Inks.InkWellsMock inkWells = new ATSIICore.Inks.InkWellsMock();
+
+            ColorData spectral = global::Util.ColorUtility.GetCombinedColor(iInkWells, iPercents, inkWells, Spectrum(_dPaper), EIllumObs.D50_2, EDensityStatus.ET2_Status_T, ECalSpaceType.CAL_SPACE_SPECTRAL);
+            ColorData lab = global::Util.ColorUtility.GetCombinedColor(iInkWells, iPercents, inkWells, Lab(95, 0, -2), EIllumObs.D50_2, EDensityStatus.ET2_Status_T, ECalSpaceType.CAL_SPACE_SPECTRAL);
+
+            Assert.Less(spectral.GetLab().L, 20);
+            Assert.Less(lab.GetLab().L, 20);
         }
 
         [Test]
