@@ -184,11 +184,11 @@ namespace ATSIICore.UI.Targets
 
             SuspendLayout();
 
-            TargetTolerance.TarTolData marshmallow;
+            TargetTolerance.TarTolData tarTolData;
             if (_targetInk.HasOverprintTarTol(EAttributeType.ATTRIBUTE_DENSITY, _measurementCondition))
             {
-                marshmallow = _targetInk.GetOverprintDensityTarTol(_measurementCondition);
-                _tartolDensity.SetTarTolData(marshmallow.ActionTolerance, marshmallow.ControlTolerance, marshmallow.Target);
+                tarTolData = _targetInk.GetOverprintDensityTarTol(_measurementCondition);
+                _tartolDensity.SetTarTolData(tarTolData.ActionTolerance, tarTolData.ControlTolerance, tarTolData.Target);
                 _tartolDensity.Visible = true;
             }
             else
@@ -198,8 +198,8 @@ namespace ATSIICore.UI.Targets
 
             if (_targetInk.HasOverprintTarTol(EAttributeType.ATTRIBUTE_TRAPPING, _measurementCondition))
             {
-                marshmallow = _targetInk.GetOverprintTrappingTarTol(_measurementCondition);
-                _tartolTrapping.SetTarTolData(marshmallow.ActionTolerance, marshmallow.ControlTolerance, marshmallow.Target);
+                tarTolData = _targetInk.GetOverprintTrappingTarTol(_measurementCondition);
+                _tartolTrapping.SetTarTolData(tarTolData.ActionTolerance, tarTolData.ControlTolerance, tarTolData.Target);
                 _tartolTrapping.Visible = true;
             }
             else
@@ -209,8 +209,8 @@ namespace ATSIICore.UI.Targets
 
             if (_targetInk.HasOverprintTarTol(EAttributeType.ATTRIBUTE_GRAYNESS, _measurementCondition))
             {
-                marshmallow = _targetInk.GetOverprintGraynessTarTol(_measurementCondition);
-                _tartolGrayness.SetTarTolData(marshmallow.ActionTolerance, marshmallow.ControlTolerance, marshmallow.Target);
+                tarTolData = _targetInk.GetOverprintGraynessTarTol(_measurementCondition);
+                _tartolGrayness.SetTarTolData(tarTolData.ActionTolerance, tarTolData.ControlTolerance, tarTolData.Target);
                  _tartolGrayness.Visible = true;
             }
             else
@@ -220,8 +220,8 @@ namespace ATSIICore.UI.Targets
 
             if (_targetInk.HasOverprintTarTol(EAttributeType.ATTRIBUTE_HUE_ERROR, _measurementCondition))
             {
-                marshmallow = _targetInk.GetOverprintHueErrorTarTol(_measurementCondition);
-                _tartolHueError.SetTarTolData(marshmallow.ActionTolerance, marshmallow.ControlTolerance, marshmallow.Target);
+                tarTolData = _targetInk.GetOverprintHueErrorTarTol(_measurementCondition);
+                _tartolHueError.SetTarTolData(tarTolData.ActionTolerance, tarTolData.ControlTolerance, tarTolData.Target);
                 _tartolHueError.Visible = true;
             }
             else
@@ -231,13 +231,13 @@ namespace ATSIICore.UI.Targets
 
             if (_targetInk.HasOverprintTarTol(EAttributeType.ATTRIBUTE_L, _measurementCondition))
             {
-                TarTolData chisel = _targetInk.GetOverprintTarTolDeltaE(_measurementCondition);
+                TarTolData deltaE = _targetInk.GetOverprintTarTolDeltaE(_measurementCondition);
 
-                double bludgeon = chisel.ActionTolerance;
-                double moon = chisel.ControlTolerance;
+                double actionTolerance = deltaE.ActionTolerance;
+                double controlTolerance = deltaE.ControlTolerance;
 
                 _tartolL.SetTarTolData(0, 0, _targetInk.GetOverprintLTarTol(_measurementCondition).Target);
-                _tartola.SetTarTolData(bludgeon, moon, _targetInk.GetOverprintATarTol(_measurementCondition).Target);
+                _tartola.SetTarTolData(actionTolerance, controlTolerance, _targetInk.GetOverprintATarTol(_measurementCondition).Target);
                 _tartolb.SetTarTolData(0, 0, _targetInk.GetOverprintBTarTol(_measurementCondition).Target);
                 _tartolL.Visible = !_isDensityOnly;
                 _tartola.Visible = !_isDensityOnly;
