@@ -2388,7 +2388,7 @@ namespace JobData
 				}
 				
 				/// <inheritdoc/>
-				public override int StorePress(PressInterface.Press cbd)
+				public override int StorePress(PressInterface.Press press)
 				{
 					return -1;
 				}
