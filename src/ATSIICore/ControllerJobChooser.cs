@@ -1,6 +1,5 @@
 using System;
 using GenericGUI;
-using aI = ATSIICore.Data;
 using ATSIICore.UI;
 using System.Windows.Forms;
 
@@ -11,7 +10,7 @@ namespace ATSIICore
 		#region Properties
 
 		private FrmJobChooserView   m_frmReport;
-		private aI.ModelJobChooser  m_modelReport;
+		private Data.ModelJobChooser  m_modelReport;
 		private Shower              m_showerReport;
 		private string              m_strProjectSelected;
 
@@ -21,7 +20,7 @@ namespace ATSIICore
 
 		protected ControllerJobChooser() {}
 
-		public ControllerJobChooser(FrmJobChooserView frm, aI.ModelJobChooser model, Shower shower)
+		public ControllerJobChooser(FrmJobChooserView frm, Data.ModelJobChooser model, Shower shower)
 		{
 			#region argument checking
 			if (frm == null)

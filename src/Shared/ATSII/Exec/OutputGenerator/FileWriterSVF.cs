@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text;
 using ATSIICore.Util;
 using ATSIICore.Utility;
-using TarTol = ATSIICore;
 #endregion // Using directives
 
 namespace ATSIICore.OutputGenerator
@@ -577,13 +576,13 @@ namespace ATSIICore.OutputGenerator
                 tLabValue = _targetColor.ColorDataFor(colorMeasCond).GetLab();
             }
             // support for dynamic target colors
-            else if (tarTolsWrapper.HasTarTol(_targetColor.ColorName, TarTol.EAttributeType.ATTRIBUTE_L) &&
-                tarTolsWrapper.HasTarTol(_targetColor.ColorName, TarTol.EAttributeType.ATTRIBUTE_A) &&
-                tarTolsWrapper.HasTarTol(_targetColor.ColorName, TarTol.EAttributeType.ATTRIBUTE_B))
+            else if (tarTolsWrapper.HasTarTol(_targetColor.ColorName, EAttributeType.ATTRIBUTE_L) &&
+                tarTolsWrapper.HasTarTol(_targetColor.ColorName, EAttributeType.ATTRIBUTE_A) &&
+                tarTolsWrapper.HasTarTol(_targetColor.ColorName, EAttributeType.ATTRIBUTE_B))
             {
-                TargetTolerance.TarTol tL = tarTolsWrapper.GetTarTol(_targetColor.ColorName, TarTol.EAttributeType.ATTRIBUTE_L);
-                TargetTolerance.TarTol ta = tarTolsWrapper.GetTarTol(_targetColor.ColorName, TarTol.EAttributeType.ATTRIBUTE_A);
-                TargetTolerance.TarTol tb = tarTolsWrapper.GetTarTol(_targetColor.ColorName, TarTol.EAttributeType.ATTRIBUTE_B);
+                TargetTolerance.TarTol tL = tarTolsWrapper.GetTarTol(_targetColor.ColorName, EAttributeType.ATTRIBUTE_L);
+                TargetTolerance.TarTol ta = tarTolsWrapper.GetTarTol(_targetColor.ColorName, EAttributeType.ATTRIBUTE_A);
+                TargetTolerance.TarTol tb = tarTolsWrapper.GetTarTol(_targetColor.ColorName, EAttributeType.ATTRIBUTE_B);
                 tLabValue = new AlraLio.ColorEnumerations.ColorStructs.CIELABCOORD(tL.GetTarget(1, colorMeasCond), ta.GetTarget(1, colorMeasCond), tb.GetTarget(1, colorMeasCond));
             }
             else
@@ -598,14 +597,14 @@ namespace ATSIICore.OutputGenerator
             if (ptoFromIni != null)
             {
                 EDeltaECalculation typeOfDeltaE = ptoFromIni.GetDeltaECalculation();
-                TarTol.EAttributeType eAttribute = TarTol.EAttributeType.ATTRIBUTE_DELTAE_LAB;
+                EAttributeType eAttribute = EAttributeType.ATTRIBUTE_DELTAE_LAB;
 
                 if (typeOfDeltaE == EDeltaECalculation.CIE_2000)
-                    eAttribute = TarTol.EAttributeType.ATTRIBUTE_DELTAE_CIE2000;
+                    eAttribute = EAttributeType.ATTRIBUTE_DELTAE_CIE2000;
                 if (typeOfDeltaE == EDeltaECalculation.CIE_94)
-                    eAttribute = TarTol.EAttributeType.ATTRIBUTE_DELTAE_CIE94;
+                    eAttribute = EAttributeType.ATTRIBUTE_DELTAE_CIE94;
                 if (typeOfDeltaE == EDeltaECalculation.CMC)
-                    eAttribute = TarTol.EAttributeType.ATTRIBUTE_DELTAE_CMC;
+                    eAttribute = EAttributeType.ATTRIBUTE_DELTAE_CMC;
 
                 if (tarTolsWrapper.HasTarTol(_targetColor.ColorName, eAttribute))
                 {
@@ -773,7 +772,7 @@ namespace ATSIICore.OutputGenerator
 
             if (tps.PatchType != ColorBar.EPatchType.GRAYTINT)
             {
-                TargetTolerance.TarTol tarTol = tarTolsWrapper.GetTarTol(_targetColor.ColorName, TarTol.EAttributeType.ATTRIBUTE_DENSITY);
+                TargetTolerance.TarTol tarTol = tarTolsWrapper.GetTarTol(_targetColor.ColorName, EAttributeType.ATTRIBUTE_DENSITY);
                 dTargetDensity = tarTol.GetTarget(iZoneNumber, densMeasurementCondition);
                 ActionTol = tarTol.GetActionToleranceDelta(densMeasurementCondition);
                 ControlTol = tarTol.GetControlToleranceDelta(densMeasurementCondition);
@@ -783,9 +782,9 @@ namespace ATSIICore.OutputGenerator
                 ColorData _colorData = _targetColor.GetCombinedColorWithDefaultPaper();
                 dTargetDensity = _colorData.GetDensity(AlraLio.ColorEnumerations.EDensityResponse.Visual);
 
-                if (tarTolsWrapper.HasTarTol(_targetColor.ColorName, TarTol.EAttributeType.ATTRIBUTE_G7_NEUTRAL_DENSITY))
+                if (tarTolsWrapper.HasTarTol(_targetColor.ColorName, EAttributeType.ATTRIBUTE_G7_NEUTRAL_DENSITY))
                 {
-                    TargetTolerance.TarTol dTarget = tarTolsWrapper.GetTarTol(_targetColor.ColorName, TarTol.EAttributeType.ATTRIBUTE_G7_NEUTRAL_DENSITY);
+                    TargetTolerance.TarTol dTarget = tarTolsWrapper.GetTarTol(_targetColor.ColorName, EAttributeType.ATTRIBUTE_G7_NEUTRAL_DENSITY);
                     dTargetDensity = dTarget.GetTarget(iZoneNumber, densMeasurementCondition);
                     ActionTol = dTarget.GetActionToleranceDelta(densMeasurementCondition);
                     ControlTol = dTarget.GetControlToleranceDelta(densMeasurementCondition);
@@ -870,9 +869,9 @@ namespace ATSIICore.OutputGenerator
                                                                         bool bFront)
         {
             Targets.TargetColor tarColor = targetColorMap[tps];
-            if (tarTolsWrapper.HasKeyTargetForZone(tarColor.ColorName, iZoneNumber, bFront, TarTol.EAttributeType.ATTRIBUTE_DENSITY))
+            if (tarTolsWrapper.HasKeyTargetForZone(tarColor.ColorName, iZoneNumber, bFront, EAttributeType.ATTRIBUTE_DENSITY))
             {
-                double target = tarTolsWrapper.GetTarTol(tarColor.ColorName, TarTol.EAttributeType.ATTRIBUTE_DENSITY).GetTarget(iZoneNumber, densMeasCondition);
+                double target = tarTolsWrapper.GetTarTol(tarColor.ColorName, EAttributeType.ATTRIBUTE_DENSITY).GetTarget(iZoneNumber, densMeasCondition);
                 switch (tarColor.DensityResponse)
                 {
                     case AlraLio.ColorEnumerations.EDensityResponse.Visual:
@@ -1042,10 +1041,10 @@ namespace ATSIICore.OutputGenerator
                     string inkName = ink.InkUniqueName;
                     if (!String.IsNullOrEmpty(inkName))
                     {
-                        TargetTolerance.TarTolData densTarTol = ttWrapper.GetTarTol(inkName, TarTol.EAttributeType.ATTRIBUTE_DENSITY).GetTarTolDataClone().First();
-                        TargetTolerance.TarTolData labLTarTol = ttWrapper.GetTarTol(inkName, TarTol.EAttributeType.ATTRIBUTE_L).GetTarTolDataClone().First();
-                        TargetTolerance.TarTolData labaTarTol = ttWrapper.GetTarTol(inkName, TarTol.EAttributeType.ATTRIBUTE_A).GetTarTolDataClone().First();
-                        TargetTolerance.TarTolData labbTarTol = ttWrapper.GetTarTol(inkName, TarTol.EAttributeType.ATTRIBUTE_B).GetTarTolDataClone().First();
+                        TargetTolerance.TarTolData densTarTol = ttWrapper.GetTarTol(inkName, EAttributeType.ATTRIBUTE_DENSITY).GetTarTolDataClone().First();
+                        TargetTolerance.TarTolData labLTarTol = ttWrapper.GetTarTol(inkName, EAttributeType.ATTRIBUTE_L).GetTarTolDataClone().First();
+                        TargetTolerance.TarTolData labaTarTol = ttWrapper.GetTarTol(inkName, EAttributeType.ATTRIBUTE_A).GetTarTolDataClone().First();
+                        TargetTolerance.TarTolData labbTarTol = ttWrapper.GetTarTol(inkName, EAttributeType.ATTRIBUTE_B).GetTarTolDataClone().First();
 
                         string strLine = i + "\t" + inkName + "\t";
 
