@@ -627,7 +627,7 @@ namespace ColorBar
 			public class ColorBarDefinitionMock : ColorBarDefinition
 			{
 				protected const int NUM_ZONES = 32;
-				protected const int PATCHHEIGHT = 5;
+				protected const int PATCH_WIDTHMM = 5;
 
 				public ColorBarDefinitionMock()
 				{
@@ -635,17 +635,17 @@ namespace ColorBar
 					_applicationOptions = new ApplicationOptionsMock();
 					for (int i = 0; i < NUM_ZONES; i++)
 					{
-						AddPatch(Patch.CreateSolid(1, PATCHHEIGHT, 5.0d, true, i));
-						AddPatch(Patch.CreateSolid(2, PATCHHEIGHT, 5.0d, true, i + 1));
-						AddPatch(Patch.CreateSolid(3, PATCHHEIGHT, 5.0d, true, i + 2));
-						AddPatch(Patch.CreatePaper(PATCHHEIGHT, 5.0d, true, i + 3));
-						AddPatch(Patch.CreateSolid(4, PATCHHEIGHT, 5.0d, true, i + 4));
-						AddPatch(Patch.CreatePaper(PATCHHEIGHT - 2, 5.0d, false, i + 5));
-						AddPatch(Patch.CreateSolid(5, PATCHHEIGHT, 5.0d, true, i + 6));
+						AddPatch(Patch.CreateSolid(1, PATCH_WIDTHMM, 5.0d, true, i));
+						AddPatch(Patch.CreateSolid(2, PATCH_WIDTHMM, 5.0d, true, i + 1));
+						AddPatch(Patch.CreateSolid(3, PATCH_WIDTHMM, 5.0d, true, i + 2));
+						AddPatch(Patch.CreatePaper(PATCH_WIDTHMM, 5.0d, true, i + 3));
+						AddPatch(Patch.CreateSolid(4, PATCH_WIDTHMM, 5.0d, true, i + 4));
+						AddPatch(Patch.CreatePaper(PATCH_WIDTHMM - 2, 5.0d, false, i + 5));
+						AddPatch(Patch.CreateSolid(5, PATCH_WIDTHMM, 5.0d, true, i + 6));
 
 					}
-					AddPatch(Patch.CreateSolid(1, PATCHHEIGHT, 5.0d, true, 217));
-					AddPatch(Patch.CreateSolid(2, PATCHHEIGHT, 5.0d, true, 218));
+					AddPatch(Patch.CreateSolid(1, PATCH_WIDTHMM, 5.0d, true, 217));
+					AddPatch(Patch.CreateSolid(2, PATCH_WIDTHMM, 5.0d, true, 218));
 				}
 
 			}
