@@ -5,32 +5,32 @@ namespace ATSIICore.TargetTolerance
     public class TarTolFactory
     {
         public TarTolFactory(
-            ToleranceFactor wtfFront,
-            ToleranceFactor wtfBack,
+            ToleranceFactor toleranceFactorFront,
+            ToleranceFactor toleranceFactorBack,
             RetargetContext retargetContext)
         {
-            SetToleranceFactorFront(wtfFront);
-            SetToleranceFactorBack(wtfBack);
+            SetToleranceFactorFront(toleranceFactorFront);
+            SetToleranceFactorBack(toleranceFactorBack);
             m_retargetContext = retargetContext;
         }
 
-        public void SetToleranceFactorFront(ToleranceFactor wtfFront)
+        public void SetToleranceFactorFront(ToleranceFactor toleranceFactorFront)
         {
-            m_wtfFront = wtfFront;
+            m_toleranceFactorFront = toleranceFactorFront;
         }
 
-        public void SetToleranceFactorBack(ToleranceFactor wtfBack)
+        public void SetToleranceFactorBack(ToleranceFactor toleranceFactorBack)
         {
-            m_wtfBack = wtfBack;
+            m_toleranceFactorBack = toleranceFactorBack;
         }
 
         ToleranceFactor GetWideToleranceFactor(bool bIsFront)
         {
             if (bIsFront)
             {
-                return m_wtfFront;
+                return m_toleranceFactorFront;
             }
-            return m_wtfBack;
+            return m_toleranceFactorBack;
         }
 
         public TarTol CreateTarTol(
@@ -89,8 +89,8 @@ namespace ATSIICore.TargetTolerance
             throw new System.ApplicationException("Invalid patch type specified for CreateSolidTarTolWithDefaults.");
         }
 
-        private ToleranceFactor m_wtfFront;
-        private ToleranceFactor m_wtfBack;
+        private ToleranceFactor m_toleranceFactorFront;
+        private ToleranceFactor m_toleranceFactorBack;
         private readonly RetargetContext m_retargetContext;
     }
 }
