@@ -76,7 +76,7 @@ namespace ATSIICore
 				case EAttributeType.ATTRIBUTE_MAX:
 					return "Invalid";
 				default:
-					throw new ArgumentOutOfRangeException("attrType", (object)attrType, (string)null);
+					throw new ArgumentOutOfRangeException("attrType", attrType, null);
 			}
 		}
 	}

@@ -81,17 +81,17 @@ namespace ATSIICore.JobLoading
              AlraLio.ColorEnumerations.EIllumObs.D50_10Deg,
              AlraLio.ColorEnumerations.EDensityStatus.Status_T,
              AlraLio.ColorEnumerations.ECalSpaceType.NeutralCapONLY,
-             (string)null,
-             0,
-             (string)null,
              null,
-             (PLColorData)null);
+             0,
+             null,
+             null,
+             null);
 
             TargetColor defaultPaper = TargetColor.CreatePaper(
                 "DefaultPaper",
                 templateColorGroup,
                 0,
-                (string)null,
+                null,
                 new List<ColorData> { defaultPaperColorData },
                 AlraLio.ColorEnumerations.EDensityResponse.UVCut);
 

@@ -844,25 +844,25 @@ namespace ATSIICore.JobLoading
 
 							if (!reader.IsDBNull(ordpchInkWell1))
 							{
-								ipchInkWell1 = (int)reader.GetInt32(ordpchInkWell1);
+								ipchInkWell1 = reader.GetInt32(ordpchInkWell1);
 								if (!reader.IsDBNull(ordpchTint1))
 								{
-									ipchTint1 = (int)reader.GetInt32(ordpchTint1);
+									ipchTint1 = reader.GetInt32(ordpchTint1);
 								}
 							}
 
 							if (!reader.IsDBNull(ordpchInkWell2))
 							{
-								ipchInkWell2 = (int)reader.GetInt32(ordpchInkWell2);
+								ipchInkWell2 = reader.GetInt32(ordpchInkWell2);
 								if (!reader.IsDBNull(ordpchTint2))
 								{
-									ipchTint2 = (int)reader.GetInt32(ordpchTint2);
+									ipchTint2 = reader.GetInt32(ordpchTint2);
 								}
 							}
 						
 							if (!reader.IsDBNull(ordpchInkWell3))
 							{
-								ipchInkWell3 = (int)reader.GetInt32(ordpchInkWell3);
+								ipchInkWell3 = reader.GetInt32(ordpchInkWell3);
 								if (!reader.IsDBNull(ordpchTint3))
 								{
 									ipchTint3 = (int) reader.GetInt32(ordpchTint3);

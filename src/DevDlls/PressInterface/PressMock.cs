@@ -5,7 +5,7 @@ namespace PressInterface
         public PressMock()
             :base("Belrero", 
                     "comment",
-                    (EPressType) EPressType.PRESS_NONPERFECTED,
+                    EPressType.PRESS_NONPERFECTED,
                     6,
                     46.5,
                     70,

@@ -109,7 +109,7 @@ namespace PressLibrary.Data
 
         private static PressDataSet.TemplatePressesRow GetRow(string strName, PressDataSet dataSet)
         {
-            return (PressDataSet.TemplatePressesRow)dataSet.TemplatePresses.FindByprName(strName);
+            return dataSet.TemplatePresses.FindByprName(strName);
         }
 
         public override void RemovePress(string strName)

@@ -73,7 +73,7 @@ namespace ATSIICore.UI
         public Color BorderColorL
         {
             get { return m_btnL.BorderColor; }
-            set { m_btnL.BorderColor = (Color)value; }
+            set { m_btnL.BorderColor = value; }
         }
 
         [Category("Layout")]
@@ -83,7 +83,7 @@ namespace ATSIICore.UI
         public bool PaintBorderL
         {
             get { return m_btnL.PaintBorder; }
-            set { m_btnL.PaintBorder = (bool)value; }
+            set { m_btnL.PaintBorder = value; }
         }
 
         [Category("Layout")]
@@ -93,7 +93,7 @@ namespace ATSIICore.UI
         public Color BorderColora
         {
             get { return m_btnA.BorderColor; }
-            set { m_btnA.BorderColor = (Color)value; }
+            set { m_btnA.BorderColor = value; }
         }
 
         [Category("Layout")]
@@ -103,7 +103,7 @@ namespace ATSIICore.UI
         public bool PaintBordera
         {
             get { return m_btnA.PaintBorder; }
-            set { m_btnA.PaintBorder = (bool)value; }
+            set { m_btnA.PaintBorder = value; }
         }
 
         [Category("Layout")]
@@ -113,7 +113,7 @@ namespace ATSIICore.UI
         public Color BorderColorb
         {
             get { return m_btnB.BorderColor; }
-            set { m_btnB.BorderColor = (Color)value; }
+            set { m_btnB.BorderColor = value; }
         }
 
         [Category("Layout")]
@@ -123,7 +123,7 @@ namespace ATSIICore.UI
         public bool PaintBorderb
         {
             get { return m_btnB.PaintBorder; }
-            set { m_btnB.PaintBorder = (bool)value; }
+            set { m_btnB.PaintBorder = value; }
         }
 
         [Category("Custom")]

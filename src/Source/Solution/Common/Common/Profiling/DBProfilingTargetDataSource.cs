@@ -13,7 +13,7 @@ namespace ATSIICore
         {
             ProfilingTargetItem targetLeft = (ProfilingTargetItem)ProfiletargetLeft;
             ProfilingTargetItem targetRight = (ProfilingTargetItem)ProfiletargetRight;
-            return (int)(new CaseInsensitiveComparer().Compare(targetLeft.ToString(), targetRight.ToString()));
+            return new CaseInsensitiveComparer().Compare(targetLeft.ToString(), targetRight.ToString());
         }
 
     }
