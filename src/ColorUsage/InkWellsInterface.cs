@@ -119,7 +119,7 @@ namespace ATSIICore.Inks
         /// Default Ctor of InkWellsInterface. Will use 1 as the start well index and 16 ink wells.
         /// </summary>
         public InkWellsInterface()
-            : this( 1, 16 )
+            : this( 1, MAXNUMBEROFINKWELL )
         {
         }
 

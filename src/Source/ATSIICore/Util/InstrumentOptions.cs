@@ -95,9 +95,9 @@ namespace ATSIICore.Util
         {
             if (ATSIIAppsHelper.IsTestMode())
             {
-                int iTestPort = 4900;
+                int iTestPort = Defaults.PORT;
                 int.TryParse(ATSIIAppsHelper.GetTestModePort(), out iTestPort);
-                if (iTestPort > 4900) // test port
+                if (iTestPort > Defaults.PORT) // test port
                     return "localhost"; 
             }
             return m_iniFile.GetString(Sections.INSTRUMENT,
