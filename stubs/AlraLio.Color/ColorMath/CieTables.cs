@@ -254,7 +254,7 @@ namespace AlraLio.ColorMath
             {
                 return 2;
             }
-            if (iLength == 36)
+            if (iLength == Count)
             {
                 return 0;
             }
