@@ -68,8 +68,7 @@ namespace ColorBar
 
         public System.Collections.Generic.IList<Patch> GetPatchList()
         {
-            var retval = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Cast<Patch>(m_Patches));
-            return retval;
+            return m_Patches.Cast<Patch>().ToList();
         }
 
         public int PatchCount

@@ -30,9 +30,7 @@ namespace ATSIICore.Report
         {
             get
             {
-                var result = new List<ColorKey>(colorKeyToJobAttributeResults.Keys);
-
-                return result;
+                return new List<ColorKey>(colorKeyToJobAttributeResults.Keys);
             }
         }
 

@@ -37,9 +37,7 @@ namespace ATSIICore.Report
         {
             get
             {
-                var result = new List<EAttributeType>(attributeToColorResults.Keys);
-
-                return result;
+                return new List<EAttributeType>(attributeToColorResults.Keys);
             }
         }
 

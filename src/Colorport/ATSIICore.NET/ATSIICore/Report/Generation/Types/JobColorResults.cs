@@ -65,9 +65,7 @@ namespace ATSIICore.Report
         {
             get
             {
-                var result = new List<ColorKey>(colorKeyToJobAttributeColorResults.Keys);
-
-                return result;
+                return new List<ColorKey>(colorKeyToJobAttributeColorResults.Keys);
             }
         }
         public ColorKeyAndAttributeColorResults GetColorKeyAttributeResultFor(int sheetNumber)
