@@ -4,7 +4,7 @@ using NUnit.Framework;
 
 namespace ATSIICore.Tests.Domain
 {
-    /// <summary>Job 4: a colour bar for six inks, its patches validated as they are added.</summary>
+    /// <summary>A colour bar for six inks, its patches validated as they are added.</summary>
     [TestFixture]
     public class ColorBarTests
     {

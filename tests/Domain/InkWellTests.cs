@@ -5,7 +5,7 @@ using NUnit.Framework;
 
 namespace ATSIICore.Tests.Domain
 {
-    /// <summary>Job 7: the instructions that turn one set of ink wells into another.</summary>
+    /// <summary>The instructions that turn one set of ink wells into another.</summary>
     [TestFixture]
     public class InkWellTests
     {

@@ -11,7 +11,7 @@ using NUnit.Framework;
 
 namespace ATSIICore.Tests.Domain
 {
-    /// <summary>Job 1: the job model, validated before measuring, and its perfecting sides.</summary>
+    /// <summary>The job model, validated before measuring, and its perfecting sides.</summary>
     [TestFixture]
     public class JobTests
     {

@@ -5,7 +5,7 @@ using NUnit.Framework;
 
 namespace ATSIICore.Tests.Domain
 {
-    /// <summary>Job 8: the measurement-complete pipeline of a job's sheets.</summary>
+    /// <summary>The measurement-complete pipeline of a job's sheets.</summary>
     [TestFixture]
     public class MeasurementCompleteTests
     {

@@ -7,7 +7,7 @@ using PressInterface;
 
 namespace ATSIICore.Tests.Domain
 {
-    /// <summary>Job 5: a press read from the [Press] section of an INI file, its ink units split at the tumbler.</summary>
+    /// <summary>A press read from the [Press] section of an INI file, its ink units split at the tumbler.</summary>
     [TestFixture]
     public class PressTests
     {

@@ -9,7 +9,7 @@ using PressInterface;
 
 namespace ATSIICore.Tests.Domain
 {
-    /// <summary>Job 6: patches located in the press's zones, a sheet measured and averaged.</summary>
+    /// <summary>Patches located in the press's zones, a sheet measured and averaged.</summary>
     [TestFixture]
     public class SheetTests
     {

@@ -8,7 +8,7 @@ using NUnit.Framework;
 
 namespace ATSIICore.Tests.Domain
 {
-    /// <summary>Job 3: the standard a sheet side follows, from its inks and paper.</summary>
+    /// <summary>The standard a sheet side follows, from its inks and paper.</summary>
     [TestFixture]
     public class StandardTests
     {

@@ -11,7 +11,7 @@ using NUnit.Framework;
 
 namespace ATSIICore.Tests.Domain
 {
-    /// <summary>Job 2: default targets and tolerances generated for a job's ink.</summary>
+    /// <summary>Default targets and tolerances generated for a job's ink.</summary>
     [TestFixture]
     public class TargetTests
     {

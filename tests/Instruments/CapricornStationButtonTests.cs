@@ -56,7 +56,7 @@ namespace ATSIICore.Tests.Instruments
             _station.Dispose();
         }
 
-        // Job 5 (colour data): the paper measurement and the average of two spot measurements of a solid become colour data.
+        // The paper measurement and the average of two spot measurements of a solid become colour data.
         [Test]
         public void ColorData_FromPaperMeasurementAndAveragedSpotMeasurements()
         {
@@ -82,7 +82,7 @@ namespace ATSIICore.Tests.Instruments
             Assert.Less(solid.GetLab().a, -20.0);
         }
 
-        // Job 5 (station button): the user event the connection layer hands over when the station button is pushed makes a
+        // The user event the connection layer hands over when the station button is pushed makes a
         // spot measurement on the station that reaches the listener of the Capricorn handheld device.
         [Test]
         public void StationButtonPushed_MeasuresOnTheStationAndBroadcastsTheMeasurement()

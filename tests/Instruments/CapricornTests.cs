@@ -36,7 +36,7 @@ namespace ATSIICore.Tests.Instruments
             Environment.SetEnvironmentVariable(CapricornStation.READINGS_SETTING, HandheldTests.DataPath("capricorn.txt"));
         }
 
-        // Job 5: connect to the station named in ATSIIInst.ini, measure the paper, then spot-measure paper and solid.
+        // Connect to the station named in ATSIIInst.ini, measure the paper, then spot-measure paper and solid.
         [Test]
         public void SpotMeasurement_OnConnectedStation_GivesTheSampleReflectancesAndDensities()
         {
@@ -74,7 +74,7 @@ namespace ATSIICore.Tests.Instruments
             }
         }
 
-        // Job 8: the reminder prompts once the interval since the station's last calibration is over; "no" snoozes it,
+        // The reminder prompts once the interval since the station's last calibration is over; "no" snoozes it,
         // a new job prompts again and "yes" calibrates the station, after which measuring goes on without a prompt.
         [Test]
         public void CalibrationReminder_PromptsSnoozesAndCalibratesTheStation()
@@ -114,7 +114,7 @@ namespace ATSIICore.Tests.Instruments
             }
         }
 
-        // Job 7: the IntelliTrax connection dialog connects the station named in it, calibrates it and disconnects it.
+        // The IntelliTrax connection dialog connects the station named in it, calibrates it and disconnects it.
         [Test]
         public void IntelliTraxConnectionDialog_ConnectCalibrateDisconnect()
         {

@@ -13,7 +13,7 @@ namespace ATSIICore.Tests.Instruments
     [TestFixture]
     public class ExactTests
     {
-        // Job 6: the eXact on USB is calibrated and reads the paper (ZoneControl); on its AutoScan guide it scans
+        // The eXact on USB is calibrated and reads the paper (ZoneControl); on its AutoScan guide it scans
         // a strip of patches and hands each patch's reflectances back.
         [Test]
         public void Exact_CalibratesReadsPaperAndScans()

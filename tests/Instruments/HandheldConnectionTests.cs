@@ -18,7 +18,7 @@ namespace ATSIICore.Tests.Instruments
     [TestFixture]
     public class HandheldConnectionTests
     {
-        // Job 1: the handheld connection dialog offers the COM port connected last; Connect starts the 530 on it
+        // The handheld connection dialog offers the COM port connected last; Connect starts the 530 on it
         // through the handheld manager, which then hands the handheld's measurements to its listeners.
         [Test, Apartment(ApartmentState.STA)]
         public void ConnectionDialog_ConnectOnTheLastComPort_HandheldMeasuresThroughTheManager()

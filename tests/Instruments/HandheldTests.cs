@@ -20,7 +20,7 @@ namespace ATSIICore.Tests.Instruments
             return Path.Combine(TestContext.CurrentContext.TestDirectory, "Instruments", "Data", strName);
         }
 
-        // Job 2: the 530 on Ethernet, reached through the handheld manager from the port in ATSIIInst.ini.
+        // The 530 on Ethernet, reached through the handheld manager from the port in ATSIIInst.ini.
         [Test]
         public void Handheld530OverEthernet_ButtonPress_BroadcastsTheSampleOnTheHead()
         {
@@ -65,7 +65,7 @@ namespace ATSIICore.Tests.Instruments
             }
         }
 
-        // Job 3: the SpectroEye on its serial line (a pseudo-terminal), found through the handheld manager.
+        // The SpectroEye on its serial line (a pseudo-terminal), found through the handheld manager.
         [Test]
         public void SpectroEyeOnSerialPort_Measurement_BroadcastsNoFilterAndPolarizedReflectances()
         {

@@ -15,7 +15,7 @@ namespace ATSIICore.Tests.Instruments
     [TestFixture]
     public class VirtualHandheldTests
     {
-        // Job 4: Ctrl+F5 with the virtual handheld connected broadcasts the reflectance line of the chosen file.
+        // Ctrl+F5 with the virtual handheld connected broadcasts the reflectance line of the chosen file.
         [Test]
         public void CtrlF5_OnVirtualHandheld_BroadcastsTheFileReflectances()
         {

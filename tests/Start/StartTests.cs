@@ -63,7 +63,7 @@ namespace ATSIICore.Tests.Start
             return new ATS2IniFile(new FolderINIFileFactory(_strDir));
         }
 
-        // Job 1: the start stops at the licence check, before logging and the database.
+        // The start stops at the licence check, before logging and the database.
         [Test]
         public void LoadRefusesAtLicenceCheck()
         {
@@ -75,7 +75,7 @@ namespace ATSIICore.Tests.Start
             Assert.IsFalse(Directory.Exists(fileLocationHelper.GetLogFileDirectory()), "logging must not start");
         }
 
-        // Job 1: the nag/About box shows the install's AUI and the licence status; on an install that is not
+        // The nag/About box shows the install's AUI and the licence status; on an install that is not
         // Belrero's it offers Register and shows the vendor copyright (CopyriteController).
         [Test]
         public void AboutBoxShowsAUIAndUnlicensedStatus()
@@ -93,7 +93,7 @@ namespace ATSIICore.Tests.Start
             }
         }
 
-        // Job 2: the level in the install's AUI (its last two digits) selects the edition: 24 = ICC profiling.
+        // The level in the install's AUI (its last two digits) selects the edition: 24 = ICC profiling.
         [Test]
         public void ApplicationModeFromAUILevel()
         {
@@ -107,7 +107,7 @@ namespace ATSIICore.Tests.Start
             Assert.IsTrue(ConfigurationSettingsFactory.GetConfigurationSettings(EApplicationType.IntelliTrax).IsG7Enabled());
         }
 
-        // Job 2: EasyTrax is the Capricorn product: the CTX database instance and the EasyTrax ink-well tables.
+        // EasyTrax is the Capricorn product: the CTX database instance and the EasyTrax ink-well tables.
         [Test]
         public void EasyTraxIsCapricorn()
         {
@@ -120,7 +120,7 @@ namespace ATSIICore.Tests.Start
             Assert.AreEqual(6, ApplicationOptions.MaximumNumberOfSupportedInkwells(PressInterface.EPressType.PRESS_NONPERFECTED));
         }
 
-        // Job 3: the AUI is kept in AlraLio.ini under the product's section; a wrong one is refused.
+        // The AUI is kept in AlraLio.ini under the product's section; a wrong one is refused.
         [Test]
         public void InstallInfoKeepsAUI()
         {
@@ -136,7 +136,7 @@ namespace ATSIICore.Tests.Start
             Assert.AreEqual("2223-1456-7890-1234-5610", installInfo.AUI);
         }
 
-        // Job 4: a saved password logs in at once; otherwise the one entered in the login dialog is checked
+        // A saved password logs in at once; otherwise the one entered in the login dialog is checked
         // against the data source.
         [Test]
         public void AuthenticateWithSavedOrEnteredPassword()
@@ -150,7 +150,7 @@ namespace ATSIICore.Tests.Start
             Assert.AreEqual(1, errors.Messages.Count);
         }
 
-        // Job 4: changing the password from the login dialog stores the new one (encrypted) and logs in.
+        // Changing the password from the login dialog stores the new one (encrypted) and logs in.
         [Test]
         public void ChangePasswordFromLogin()
         {
@@ -187,7 +187,7 @@ namespace ATSIICore.Tests.Start
             }
         }
 
-        // Job 5: culture and keyboard come from ATSII.ini.
+        // Culture and keyboard come from ATSII.ini.
         [Test]
         public void CultureAndKeyboardFromIni()
         {
@@ -217,7 +217,7 @@ namespace ATSIICore.Tests.Start
             return (EKeyboardType)typeof(VirtualKeyboardFactory).GetProperty("KeyboardType", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null, null);
         }
 
-        // Job 5: instrument error codes become messages; unknown codes are shown with their number.
+        // Instrument error codes become messages; unknown codes are shown with their number.
         [Test]
         public void ErrorStrings()
         {
@@ -226,7 +226,7 @@ namespace ATSIICore.Tests.Start
             Assert.AreEqual("Instrument Error. Error Code: 7", ATSIIAppsHelper.GetErrorString(resources, 7));
         }
 
-        // Job 5: test mode keeps the automatic job; key-zone events go to the virtual folder's result file.
+        // Test mode keeps the automatic job; key-zone events go to the virtual folder's result file.
         [Test]
         public void TestModeLogsKeyZoneEvents()
         {
@@ -250,7 +250,7 @@ namespace ATSIICore.Tests.Start
             }
         }
 
-        // Job 5: the help launcher starts the help file it is given.
+        // The help launcher starts the help file it is given.
         [Test]
         public void HelpLauncherStartsHelpFile()
         {
@@ -271,7 +271,7 @@ namespace ATSIICore.Tests.Start
             Assert.IsTrue(File.Exists(strMarker));
         }
 
-        // Job 1: a licence key typed in the register dialog is handed on (LicenseKeyEnteredEvent, LicenseKey) to the
+        // A licence key typed in the register dialog is handed on (LicenseKeyEnteredEvent, LicenseKey) to the
         // install's licence, joined here as a registration program joins them (the first commit holds no controller
         // for IRegisterView); no key is accepted, so the licence stays unlicensed and the licence check still refuses.
         [Test]
