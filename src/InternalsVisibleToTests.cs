@@ -1,5 +1,5 @@
-// The first commit built its whole test fixtures into the library; here tests/ATSIICore.Tests.csproj builds them,
-// and they reach the library's internal members as before (MeasurementConditionUtility.CompareListsEqual).
+// The library's test fixtures are built by tests/ATSIICore.Tests.csproj; this lets them reach the library's
+// internal members (MeasurementConditionUtility.CompareListsEqual).
 using System.Runtime.CompilerServices;
 
 [assembly: InternalsVisibleTo("ATSIICore.Tests")]

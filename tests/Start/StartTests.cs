@@ -272,7 +272,7 @@ namespace ATSIICore.Tests.Start
         }
 
         // A licence key typed in the register dialog is handed on (LicenseKeyEnteredEvent, LicenseKey) to the
-        // install's licence, joined here as a registration program joins them (the first commit holds no controller
+        // install's licence, joined here as a registration program joins them (the library holds no controller
         // for IRegisterView); no key is accepted, so the licence stays unlicensed and the licence check still refuses.
         [Test]
         public void LicenceKeyEnteredStaysUnlicensed()

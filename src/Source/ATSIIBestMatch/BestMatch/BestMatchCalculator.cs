@@ -11,7 +11,7 @@ namespace ATSIICore.BestMatch
     /// The ink is modelled over its paper: its spectral density above the paper, log10(paper / ink), grows with the
     /// ink film as (relative film)^0.61, so the ink at relative film x reflects paper * (ink / paper)^(x^0.61).
     /// Beer-Lambert alone would make that exponent 1; 0.61 is not part of it, but the value that brings the results
-    /// near the first commit's TestBestMatchCalculator numbers. The best colour difference reached does not depend
+    /// near TestBestMatchCalculator's expected numbers. The best colour difference reached does not depend
     /// on the exponent, the RelativeCorrelation reported does (cyan-tint case: 0.60 gives 548, 0.61 gives 528,
     /// 1.0 gives 207). The relative film (0.1 to 10) that brings the colour difference to the
     /// reference to its least is fitted with the BestMatchWorker (non linear least squares on the squared colour

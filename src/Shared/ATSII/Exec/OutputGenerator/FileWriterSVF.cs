@@ -37,7 +37,7 @@ namespace ATSIICore.OutputGenerator
         private static PressToolOptionsFromIniFile _pressToolOptionsFromINIFile;
         /// <summary>
         /// To preserve backward compatibility we want to replace 0 with 0.1
-        /// Bug 4902 0 is coming for 0nm wavelength so we want to replace 0 with 0.1
+        /// 0 is coming for 0nm wavelength so we want to replace 0 with 0.1
         /// </summary>
         private const double ZERO_REPLACEMENT_REFL = 0.1;
 
