@@ -45,7 +45,7 @@ namespace ATSIICore.Measurement.Capricorn
         {
             const string setupInstructions = "capricorn.calibrate.directions1";
             const string performCalibrationMessage = "capricorn.calibrate.directions.title";
-            Shower shower = (Shower)_showerHolder.Shower;
+            Shower shower = _showerHolder.Shower;
 
             Image image = GetPerformCalibrationImage();
 
