@@ -57,10 +57,6 @@ namespace ATSIICore.Database.Version
                         return DBDatabaseScriptRunner.MINIMUM_VALID_DB_VERSION;
                     }
                 }
-                catch
-                {
-                    throw;
-                }
                 finally
                 {
                     if (dataReader != null)
