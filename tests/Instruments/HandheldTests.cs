@@ -69,20 +69,45 @@ namespace ATSIICore.Tests.Instruments
         [Test]
         public void SpectroEyeOnSerialPort_Measurement_BroadcastsNoFilterAndPolarizedReflectances()
         {
+            int iStarts;
+            EventHandheld paper = MeasureOnSpectroEye(options => options.SetHandheldModel(EHandheldType.SpectroEye), out iStarts);
+
+            Assert.AreEqual(1, iStarts);
+            Assert.AreEqual(2, paper.Data.Count);
+            Assert.AreEqual(78.00, paper.Data[0].GetReflectanceArray()[0], 1e-6);
+            Assert.AreEqual(88.99, paper.Data[1].GetReflectanceArray()[30], 1e-6);
+            Assert.AreEqual(DeviceMeasurementCondition.Polarized, paper.Data[1].DensitometricMeasurementCondition);
+            Assert.AreEqual(ECalSpaceType.XRGA, paper.Data[0].CalSpaceType);
+        }
+
+        // An ATSIIInst.ini from before the handheld model was stored names the SpectroEye by its old setting only.
+        [Test]
+        public void SpectroEyeInIniFileWithoutModel_Measurement_BroadcastsTheSpectroEyeReadings()
+        {
+            int iStarts;
+            EventHandheld paper = MeasureOnSpectroEye(options => options.SetIsHandheldSpectroEye(true), out iStarts);
+
+            Assert.AreEqual(2, paper.Data.Count);
+        }
+
+        // Connects the SpectroEye stand-in through the handheld manager, the SpectroEye chosen in ATSIIInst.ini as given,
+        // and returns the reading of one button press and the number of measurement starts the manager broadcast.
+        private static EventHandheld MeasureOnSpectroEye(Action<InstrumentOptions> chooseSpectroEye, out int iStarts)
+        {
             Environment.SetEnvironmentVariable(SpectroEye.READINGS_SETTING, DataPath("handheld530.txt"));
             using (var device = new SpectroEye())
             {
                 var iniFactory = new TestingINIFileFactory();
                 iniFactory.CreateINIFile("ATSIIInst.ini").SetValue("capricorninstrument", "CapricornMeasurementStandard", ((int)ECalSpaceType.XRGA).ToString());
                 var options = new InstrumentOptions(iniFactory);
-                options.SetHandheldModel(EHandheldType.SpectroEye);
+                chooseSpectroEye(options);
                 options.SetHandheldPort(EHandheldType.SpectroEye, device.Start());
                 options.SetIsHandheldThroughPCSerial(true);
                 HandheldDeviceManager manager = HandheldDeviceManager.GetInstance();
                 var received = new BlockingQueue();
                 HandheldDelegate listener = received.Add;
-                int iStarts = 0;
-                GenericEventHandler startListener = () => iStarts++;
+                int iCount = 0;
+                GenericEventHandler startListener = () => iCount++;
                 manager.SetInstrumentOptions(options);
                 manager.SetCurrentSystemHolders(null);
                 try
@@ -92,55 +117,15 @@ namespace ATSIICore.Tests.Instruments
                     manager.AddHandheldMeasurementStartListener(startListener);
 
                     device.PressButton();
-                    EventHandheld paper = received.Take();
+                    EventHandheld reading = received.Take();
 
-                    Assert.AreEqual(1, iStarts);
-                    Assert.AreEqual(2, paper.Data.Count);
-                    Assert.AreEqual(78.00, paper.Data[0].GetReflectanceArray()[0], 1e-6);
-                    Assert.AreEqual(88.99, paper.Data[1].GetReflectanceArray()[30], 1e-6);
-                    Assert.AreEqual(DeviceMeasurementCondition.Polarized, paper.Data[1].DensitometricMeasurementCondition);
-                    Assert.AreEqual(ECalSpaceType.XRGA, paper.Data[0].CalSpaceType);
+                    iStarts = iCount;
+                    return reading;
                 }
                 finally
                 {
                     manager.RemoveHandheldListener(listener);
                     manager.RemoveHandheldMeasurementStartListener(startListener);
-                    manager.Disconnect();
-                    manager.SetInstrumentOptions(null);
-                }
-            }
-        }
-
-        // An ATSIIInst.ini from before the handheld model was stored names the SpectroEye by its old setting only.
-        [Test]
-        public void SpectroEyeInIniFileWithoutModel_Measurement_BroadcastsTheSpectroEyeReadings()
-        {
-            Environment.SetEnvironmentVariable(SpectroEye.READINGS_SETTING, DataPath("handheld530.txt"));
-            using (var device = new SpectroEye())
-            {
-                var iniFactory = new TestingINIFileFactory();
-                iniFactory.CreateINIFile("ATSIIInst.ini").SetValue("capricorninstrument", "CapricornMeasurementStandard", ((int)ECalSpaceType.XRGA).ToString());
-                var options = new InstrumentOptions(iniFactory);
-                options.SetIsHandheldSpectroEye(true);
-                options.SetHandheldPort(EHandheldType.SpectroEye, device.Start());
-                options.SetIsHandheldThroughPCSerial(true);
-                HandheldDeviceManager manager = HandheldDeviceManager.GetInstance();
-                var received = new BlockingQueue();
-                HandheldDelegate listener = received.Add;
-                manager.SetInstrumentOptions(options);
-                manager.SetCurrentSystemHolders(null);
-                try
-                {
-                    manager.Initialize();
-                    manager.AddHandheldListener(listener);
-
-                    device.PressButton();
-
-                    Assert.AreEqual(2, received.Take().Data.Count);
-                }
-                finally
-                {
-                    manager.RemoveHandheldListener(listener);
                     manager.Disconnect();
                     manager.SetInstrumentOptions(null);
                 }
