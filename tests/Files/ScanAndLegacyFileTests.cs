@@ -1,4 +1,7 @@
+using System.Collections.Specialized;
 using System.IO;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Soap;
 using AlraLio.ColorEnumerations;
 using AlraLio.Utility;
 using AlraLio.Utility.Application;
@@ -73,6 +76,14 @@ namespace ATSIICore.Tests.Files
             TarTolData paperL = paper.GetPaperLTarTol(DeviceMeasurementCondition.M1);
             Assert.AreEqual(new[] { 92.5, 2, 4 }, new[] { paperL.Target, paperL.ActionTolerance, paperL.ControlTolerance });
             Assert.AreEqual(5, paper.GetPaperTarTolDeltaE(DeviceMeasurementCondition.M1).ControlTolerance);
+
+            // an old SOAP file that holds no target but a list of names: its type is not built
+            string strList = Path.Combine(Path.GetDirectoryName(FilesTestData.CopyToNewFolder("ATSII.ini")), "List.xml");
+            using (FileStream stream = File.Create(strList))
+            {
+                new SoapFormatter().Serialize(stream, new StringCollection { "Coated paper" });
+            }
+            Assert.Throws<SerializationException>(() => serializer.Deserialize(strList));
         }
     }
 }

@@ -1,5 +1,7 @@
 using System;
+using System.Collections;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Soap;
 using System.Text;
 using ATSIICore.Data;
@@ -39,10 +41,32 @@ namespace ATSIICore.LegacyImport
 
             using (var stream = _targetImportPreProcessor.GetProcessedStream(memoryStream))
             {
-                var formatter = new SoapFormatter();
+                var formatter = new SoapFormatter { Binder = new LegacyTypesBinder() };
                 return (T) formatter.Deserialize(((TestableStream) stream)._Stream);
             }
         }
 
+        // The file may only build the legacy target types and the hashtables they hold
+        private class LegacyTypesBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                if (typeName == typeof(Hashtable).FullName)
+                {
+                    return typeof(Hashtable);
+                }
+
+                if (typeName.StartsWith(typeof(LegacyTypesBinder).Namespace + "."))
+                {
+                    Type type = typeof(LegacyTypesBinder).Assembly.GetType(typeName);
+                    if (type != null)
+                    {
+                        return type;
+                    }
+                }
+
+                throw new SerializationException("The file names a type that is not a legacy target type: " + typeName);
+            }
+        }
     }
 }
