@@ -136,6 +136,11 @@ namespace ATSIICore.Tests.Colour
             double[] dCorrected = SpectralCorrectionClass.CorrectSpectralViaLAB(new List<double>(_dCyan), target, original);
 
             Assert.Less(ColorLib.CalculateDE(target, ColorLib.ReflToCIELab(dCorrected, EIllumObs.D50_2), EDEType.CIE2000), 0.5);
+
+            // a darker, greener cyan: the steps along the reversed red, green and blue tables adjust the spectrum itself
+            target = new CIELABCOORD(20, -40, -10);
+            dCorrected = SpectralCorrectionClass.CorrectSpectralViaLAB(new List<double>(_dCyan), target, original);
+            Assert.Less(ColorLib.CalculateDE(target, ColorLib.ReflToCIELab(dCorrected, EIllumObs.D50_2), EDEType.CIE2000), 0.5);
         }
 
         [Test]

@@ -409,7 +409,7 @@ namespace ATSIICore.Calculations
                     newColor = ReverseAndAdjust(R, 1);
                     for (int i = 0; i < NUM_REFLS; i++)
                     {
-                        newSpec[i] = Math.Max(0, Math.Min(100, newColor[i] - R[i]));
+                        newSpec[i] = Math.Max(0, Math.Min(100, newSpec[i] - newColor[i]));
                     }
                 }
                 else
@@ -417,7 +417,7 @@ namespace ATSIICore.Calculations
                     newColor = ReverseAndAdjust(brightness, 1);
                     for (int i = 0; i < NUM_REFLS; i++)
                     {
-                        newSpec[i] = Math.Max(0, Math.Min(100, newColor[i] - brightness[i]));
+                        newSpec[i] = Math.Max(0, Math.Min(100, newSpec[i] - newColor[i]));
                     }
                 }
 
@@ -451,7 +451,7 @@ namespace ATSIICore.Calculations
                     newColor = ReverseAndAdjust(R, 1);
                     for (int i = 0; i < NUM_REFLS; i++)
                     {
-                        newSpec[i] = Math.Max(0, Math.Min(100, newColor[i] + R[i]));
+                        newSpec[i] = Math.Max(0, Math.Min(100, newSpec[i] + newColor[i]));
                     }
                 }
                 else
@@ -459,7 +459,7 @@ namespace ATSIICore.Calculations
                     newColor = ReverseAndAdjust(brightness, 1);
                     for (int i = 0; i < NUM_REFLS; i++)
                     {
-                        newSpec[i] = Math.Max(0, Math.Min(100, newColor[i] + brightness[i]));
+                        newSpec[i] = Math.Max(0, Math.Min(100, newSpec[i] + newColor[i]));
                     }
                 }
 
@@ -573,7 +573,7 @@ namespace ATSIICore.Calculations
                     newColor = ReverseAndAdjust(G, 1);
                     for (int i = 0; i < NUM_REFLS; i++)
                     {
-                        newSpec[i] = Math.Max(0, Math.Min(100, newColor[i] - G[i]));
+                        newSpec[i] = Math.Max(0, Math.Min(100, newSpec[i] - newColor[i]));
                     }
                 }
                 else
@@ -581,7 +581,7 @@ namespace ATSIICore.Calculations
                     newColor = ReverseAndAdjust(darkness, 1);
                     for (int i = 0; i < NUM_REFLS; i++)
                     {
-                        newSpec[i] = Math.Max(0, Math.Min(100, newColor[i] - darkness[i]));
+                        newSpec[i] = Math.Max(0, Math.Min(100, newSpec[i] - newColor[i]));
                     }
                 }
 
@@ -615,7 +615,7 @@ namespace ATSIICore.Calculations
                     newColor = ReverseAndAdjust(G, 1);
                     for (int i = 0; i < NUM_REFLS; i++)
                     {
-                        newSpec[i] = Math.Max(0, Math.Min(100, newColor[i] + G[i]));
+                        newSpec[i] = Math.Max(0, Math.Min(100, newSpec[i] + newColor[i]));
                     }
                 }
                 else
@@ -623,7 +623,7 @@ namespace ATSIICore.Calculations
                     newColor = ReverseAndAdjust(darkness, 1);
                     for (int i = 0; i < NUM_REFLS; i++)
                     {
-                        newSpec[i] = Math.Max(0, Math.Min(100, newColor[i] + darkness[i]));
+                        newSpec[i] = Math.Max(0, Math.Min(100, newSpec[i] + newColor[i]));
                     }
                 }
 
@@ -737,7 +737,7 @@ namespace ATSIICore.Calculations
                     newColor = ReverseAndAdjust(B, 1);
                     for (int i = 0; i < NUM_REFLS; i++)
                     {
-                        newSpec[i] = Math.Max(0, Math.Min(100, newColor[i] - B[i]));
+                        newSpec[i] = Math.Max(0, Math.Min(100, newSpec[i] - newColor[i]));
                     }
                 }
                 else
@@ -745,7 +745,7 @@ namespace ATSIICore.Calculations
                     newColor = ReverseAndAdjust(moreSaturation, 1);
                     for (int i = 0; i < NUM_REFLS; i++)
                     {
-                        newSpec[i] = Math.Max(0, Math.Min(100, newColor[i] - moreSaturation[i]));
+                        newSpec[i] = Math.Max(0, Math.Min(100, newSpec[i] - newColor[i]));
                     }
                 }
 
@@ -779,7 +779,7 @@ namespace ATSIICore.Calculations
                     newColor = ReverseAndAdjust(B, 1);
                     for (int i = 0; i < NUM_REFLS; i++)
                     {
-                        newSpec[i] = Math.Max(0, Math.Min(100, newColor[i] + B[i]));
+                        newSpec[i] = Math.Max(0, Math.Min(100, newSpec[i] + newColor[i]));
                     }
                 }
                 else
@@ -787,7 +787,7 @@ namespace ATSIICore.Calculations
                     newColor = ReverseAndAdjust(moreSaturation, 1);
                     for (int i = 0; i < NUM_REFLS; i++)
                     {
-                        newSpec[i] = Math.Max(0, Math.Min(100, newColor[i] + moreSaturation[i]));
+                        newSpec[i] = Math.Max(0, Math.Min(100, newSpec[i] + newColor[i]));
                     }
                 }
 
