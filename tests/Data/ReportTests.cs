@@ -88,6 +88,9 @@ namespace ATSIICore.Tests.Data
             StringAssert.Contains("(  Color Name=Cyan Attribute=ATTRIBUTE_DENSITY Average=1.460 Minimum=1.410 Maximum=1.520 StdDev=0.040 KeysOut=1: ) Tj", strPdf);
             StringAssert.Contains("(  Color Name=Magenta Attribute=ATTRIBUTE_DENSITY Average=1.397 Minimum=1.360 Maximum=1.440 StdDev=0.030 KeysOut=0: ) Tj", strPdf);
             StringAssert.Contains("(  Job Attribute=ATTRIBUTE_DENSITY StdDev=0.034: ) Tj", strPdf);
+            // the job's statistics leave each colour's readings as they were measured
+            Assert.AreEqual(new[] { 1.41, 1.43, 1.52, 1.49, 1.46, 1.45 }, results.GetJobAttributeColorResultsFor(new ColorKey("Cyan", "Process"))
+                .GetColorResultFor(EAttributeType.ATTRIBUTE_DENSITY).ActualValues);
         }
 
         [Test]

@@ -45,7 +45,8 @@ namespace ATSIICore.Report
         {
             double sum = 0.0;
 
-            var loJobColorResult = attributeColorResults.GetColorResultFor(attributeType);
+            // a copy: the colour's own results keep their values and average
+            var loJobColorResult = new JobColorResult() + attributeColorResults.GetColorResultFor(attributeType);
             foreach (var actualValue in loJobColorResult.ActualValues)
             {
                 sum += actualValue;
