@@ -122,7 +122,7 @@ namespace ATSIICore
 					else if (m_tarTolGenerator is DBTarTolGeneratorCurrentToCurrent && (m_tarTolGenerator as DBTarTolGeneratorCurrentToCurrent).IsDestinationDifferent())
 					{
 						TargetColor sourceTC = currentSourceColorDS.LoadTargetColor(cn, cKey.GroupName, sqlTrans);
-						currentColorDS.StoreTargetColor(sourceTC, sqlTrans);
+						m_iLastStoredTargetColorID = currentColorDS.StoreTargetColor(sourceTC, sqlTrans);
 					}
 					else
 					{
@@ -150,7 +150,7 @@ namespace ATSIICore
 					if (m_tarTolGenerator is DBTarTolGeneratorCurrentToCurrent && (m_tarTolGenerator as DBTarTolGeneratorCurrentToCurrent).IsDestinationDifferent())
 					{
 						TargetColor sourceTC = currentSourceColorDS.LoadTargetColor(cn, cKey.GroupName, sqlTrans);
-						currentColorDS.StoreTargetColor(sourceTC, sqlTrans);
+						m_iLastStoredTargetColorID = currentColorDS.StoreTargetColor(sourceTC, sqlTrans);
 					}
 					else
 					{

@@ -1,18 +1,26 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using AlraLio.ColorEnumerations;
 using AlraLio.Utility.Application;
 using AlraLio.Utility.Database;
 using AlraLio.Utility.DB;
 using AlraLio.Utility.IniFile;
+using Castle.DynamicProxy;
+using ATSIICore.ColorLibrary;
 using ATSIICore.Database.AutoArchive;
 using ATSIICore.Database.Selection;
 using ATSIICore.Database.Version;
+using ATSIICore.Inks;
 using ATSIICore.Jobs;
 using ATSIICore.Report;
 using ATSIICore.TargetTolerance;
+using ATSIICore.Targets;
 using ColorBar;
 using NUnit.Framework;
 
@@ -132,6 +140,100 @@ namespace ATSIICore.Tests.Data
                 Assert.Throws<InvalidOperationException>(() => new ClosedJobs(connection).UpdateJobScoreJson(84, "{\"score\":97}"));
                 runner.RunScript("GO" + Environment.NewLine + "GO" + Environment.NewLine);
                 Assert.Throws<InvalidOperationException>(() => runner.RunScript("GO" + Environment.NewLine + "SELECT 1"));
+            }
+        }
+
+        [Test]
+        public void TarTolsCopiedToAnotherJob_SolidAndPaperMissingThere_AreStoredAndGetTheSourceJobsTolerances()
+        {
+            var inkWells = new InkWellsMock();
+            TargetColor paper = TargetColor.CreateDefaultPaper(EIllumObs.D50_2DEG, EDensityStatus.eStatusT);
+            var sourceJob = new Colors(paper, TargetColor.CreateSolid(inkWells.GetInk(1).InkUniqueName, new TemplateColorGroup { Name = inkWells.GetInk(1).ColorLibraryName }, new List<ColorData>(inkWells.GetInk(1).GetInkColorList())));
+            var destinationJob = new Colors();
+            var generator = new CopiedTarTols(2, 1);
+            var uploader = new DBTarTolsUploader(2, generator, DeviceMeasurementCondition.M0);
+            typeof(DBTarTolsUploader).GetField("m_colorDSFactory", BindingFlags.NonPublic | BindingFlags.Instance)
+                .SetValue(uploader, new JobColors { { 1, sourceJob }, { 2, destinationJob } });
+            var bar = new ColorBarDefinition("Black and paper", EColorbarType.NormalBar, "", 3, 5, new ColorBarSegment(Patch.CreateSolid(1, 5, 3, true, 1)), new ApplicationOptionsMock());
+            bar.AddPatch(Patch.CreatePaper(5, 3, true, 2));
+
+            uploader.UploadTarTols(new[] { bar }, inkWells, paper, EDeltaECalculation.CIE_2000, new JobSideValidPrintContrast(new[] { bar }), EStandardType.NONE, true, null);
+
+            Assert.AreEqual(new[] { "Black", "Paper" }, destinationJob.Stored.ToArray());
+            CollectionAssert.AreEquivalent(new[] { "Black 1", "Paper 2" }, generator.Updated.Distinct().ToArray());
+        }
+
+        // A job's colours, as its colour data source loads and stores them (the class proxied, no server).
+        private class Colors : IInterceptor
+        {
+            public readonly List<string> Stored = new List<string>();
+            private readonly List<TargetColor> _listColors;
+
+            public Colors(params TargetColor[] colors)
+            {
+                _listColors = new List<TargetColor>(colors);
+            }
+
+            public DBColorDataSource DataSource
+            {
+                get { return (DBColorDataSource)new ProxyGenerator().CreateClassProxy(typeof(DBColorDataSource), this); }
+            }
+
+            public void Intercept(IInvocation invocation)
+            {
+                object[] arrArgs = invocation.Arguments;
+                if (invocation.Method.Name == "StoreTargetColor")
+                {
+                    _listColors.Add((TargetColor)arrArgs[0]);
+                    Stored.Add(((TargetColor)arrArgs[0]).ColorName);
+                    invocation.ReturnValue = Stored.Count;
+                }
+                else
+                {
+                    Assert.AreEqual("LoadTargetColor", invocation.Method.Name);
+                    invocation.ReturnValue = _listColors.First(tc => tc.ColorName == (string)arrArgs[0] && tc.ColorGroupName == (string)arrArgs[1]);
+                }
+            }
+        }
+
+        private class JobColors : ColorDataSourceFactory, IEnumerable
+        {
+            private readonly Dictionary<int, Colors> _dictJobs = new Dictionary<int, Colors>();
+
+            public void Add(int iJobID, Colors colors)
+            {
+                _dictJobs.Add(iJobID, colors);
+            }
+
+            public override DBColorDataSource CreateCurrentColorDataSource(int iJobID, EIllumObs illumObs, EDensityStatus densityStatus, EApplicationType applicationType)
+            {
+                return _dictJobs[iJobID].DataSource;
+            }
+
+            public override DBColorDataSource CreateDBTemplateColorDataSource(EIllumObs illumObs, EDensityStatus densityStatus, EApplicationType applicationType)
+            {
+                return new Colors().DataSource;
+            }
+
+            public IEnumerator GetEnumerator()
+            {
+                return _dictJobs.GetEnumerator();
+            }
+        }
+
+        // Copies the tolerances from one job to another; records the colour and its stored ID for each.
+        private class CopiedTarTols : DBTarTolGeneratorCurrentToCurrent
+        {
+            public readonly List<string> Updated = new List<string>();
+
+            public CopiedTarTols(int iJobID, int iJobIDFrom)
+                : base(iJobID, iJobIDFrom, EDensityStatus.eStatusT, EIllumObs.D50_2DEG, 1, ECalSpaceType.L_A_B_)
+            {
+            }
+
+            public override void UpdateTarTol(TargetColor tc, int iCurrentColorID, string templateColorName, EAttributeType eAttributeType, TargetColor paperColor, SqlTransaction sqlTrans)
+            {
+                Updated.Add(tc.ColorName + " " + iCurrentColorID);
             }
         }
 
