@@ -641,17 +641,17 @@ namespace ATSIICore.Sheets
             }
 
             SqlTransaction trans = m_connection.BeginTransaction();
-            int iCurrentSheetID = GetCurrentSheetIDFromJobIDSheetSideIDSheetNumber(trans, iJobID, iSheetSideID, iCurrentSheetNumber);
-
-            SqlCommand cmdZoneSelect = PrepareZone(trans, false);
-            SqlCommand cmdMetaSpectralPatchDelete = PrepareDeleteMeasuredPatch(trans);
-            SqlCommand cmdZoneDelete = PrepareDeleteZone(trans);
-
-            SqlCommand cmdZoneAvgAdd = PrepareAddZoneAverages(trans);
-            SqlCommand cmdZoneAvgDelete = PrepareDeleteZoneAverages(trans);
-
             try
             {
+                int iCurrentSheetID = GetCurrentSheetIDFromJobIDSheetSideIDSheetNumber(trans, iJobID, iSheetSideID, iCurrentSheetNumber);
+
+                SqlCommand cmdZoneSelect = PrepareZone(trans, false);
+                SqlCommand cmdMetaSpectralPatchDelete = PrepareDeleteMeasuredPatch(trans);
+                SqlCommand cmdZoneDelete = PrepareDeleteZone(trans);
+
+                SqlCommand cmdZoneAvgAdd = PrepareAddZoneAverages(trans);
+                SqlCommand cmdZoneAvgDelete = PrepareDeleteZoneAverages(trans);
+
                 UpdateZoneOnKeysOnOffStatusChange(cmdZoneSelect, cmdZoneDelete, cmdZoneAvgDelete, cmdZoneAvgAdd, cmdMetaSpectralPatchDelete, sheet, iJobID, iCurrentSheetID, jobCalSpaceType);
                 trans.Commit();
             }
