@@ -89,5 +89,13 @@ namespace ATSIICore.Tests.Domain
 
             Assert.AreEqual(1, holder.RecognitionScanSheetNumber);
         }
+
+        [Test]
+        public void SheetLength_GivenBesideADefaultPressSheet_IsTheLengthOfTheJobsSheet()
+        {
+            Job job = new JobMock(); // 960 mm, its press sheet built with the default 380 mm
+
+            Assert.AreEqual(960, job.GetSheetLength());
+        }
     }
 }

@@ -200,6 +200,7 @@ namespace ATSIICore.Jobs
             // store the press
             m_press = press;
 
+            m_pressSheet = pressSheet;
             InitializeSheetLength(dSheetLength);
 
             // the read density type
@@ -258,9 +259,6 @@ namespace ATSIICore.Jobs
 
             // set the type of verbal color
             m_eVerbalColorType = verbalColorType;
-
-
-            m_pressSheet = pressSheet;
 
             // the hashtable of target colors
             m_hashTargetColors = hashTargetColors;
