@@ -471,7 +471,7 @@ namespace ColorBar
 
         public double GetWidthOfWidestPatch()
         {
-            return Patches.Cast<Patch>().Where(p => p.Type != EPatchType.BREAK).Max(p => p.WidthMM);
+            return Patches.Cast<Patch>().Where(p => p.Type != EPatchType.BREAK).Select(p => p.WidthMM).DefaultIfEmpty().Max();
         }
 
         public System.Collections.ArrayList GetArrayList()

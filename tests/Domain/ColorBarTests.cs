@@ -23,6 +23,8 @@ namespace ATSIICore.Tests.Domain
             Assert.AreEqual(7, colorBar.PatchCount);
             Assert.IsTrue(colorBar.IsPaperPatchPresent());
             Assert.IsTrue(colorBar.IsSolidPatchPresent());
+            Assert.AreEqual(5, colorBar.ColorBarSegment.GetWidthOfWidestPatch());
+            Assert.AreEqual(0, new ColorBarSegment(Patch.CreateBreak(8, 3, true, 1)).GetWidthOfWidestPatch());
         }
 
         [Test]
