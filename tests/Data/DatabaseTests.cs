@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
@@ -153,7 +152,7 @@ namespace ATSIICore.Tests.Data
             var generator = new CopiedTarTols(2, 1);
             var uploader = new DBTarTolsUploader(2, generator, DeviceMeasurementCondition.M0);
             typeof(DBTarTolsUploader).GetField("m_colorDSFactory", BindingFlags.NonPublic | BindingFlags.Instance)
-                .SetValue(uploader, new JobColors { { 1, sourceJob }, { 2, destinationJob } });
+                .SetValue(uploader, new JobColors(new Dictionary<int, Colors> { { 1, sourceJob }, { 2, destinationJob } }));
             var bar = new ColorBarDefinition("Black and paper", EColorbarType.NormalBar, "", 3, 5, new ColorBarSegment(Patch.CreateSolid(1, 5, 3, true, 1)), new ApplicationOptionsMock());
             bar.AddPatch(Patch.CreatePaper(5, 3, true, 2));
 
@@ -196,13 +195,13 @@ namespace ATSIICore.Tests.Data
             }
         }
 
-        private class JobColors : ColorDataSourceFactory, IEnumerable
+        private class JobColors : ColorDataSourceFactory
         {
-            private readonly Dictionary<int, Colors> _dictJobs = new Dictionary<int, Colors>();
+            private readonly Dictionary<int, Colors> _dictJobs;
 
-            public void Add(int iJobID, Colors colors)
+            public JobColors(Dictionary<int, Colors> dictJobs)
             {
-                _dictJobs.Add(iJobID, colors);
+                _dictJobs = dictJobs;
             }
 
             public override DBColorDataSource CreateCurrentColorDataSource(int iJobID, EIllumObs illumObs, EDensityStatus densityStatus, EApplicationType applicationType)
@@ -213,11 +212,6 @@ namespace ATSIICore.Tests.Data
             public override DBColorDataSource CreateDBTemplateColorDataSource(EIllumObs illumObs, EDensityStatus densityStatus, EApplicationType applicationType)
             {
                 return new Colors().DataSource;
-            }
-
-            public IEnumerator GetEnumerator()
-            {
-                return _dictJobs.GetEnumerator();
             }
         }
 
